@@ -1,0 +1,7 @@
+using UnityEngine;
+/// <summary>
+/// Empty placeholder; attaching it adds no behaviour to the object.
+/// </summary>
+public class BJGameAnimation : MonoBehaviour
+{
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TextIdentifierConversion : MonoBehaviour {
+
+	string str_1 = "<color=#";
+	string str_2 = ">";
+	string str_3 = "</color>";
+
+	// Use this for initialization
+	void Start () {
+		idenConvers ();
+	}
+
+	public void idenConvers(){
+		// Needs a Text component on this object.
+		Text text = transform.GetComponent<Text> ();
+
+		Debug.LogError ("text----" + text.text);
+
+		string str = text.text;
+
+
+		if (str.Contains ("[")) {
+			// Only the first "[" and "]" are found; without "]" eindex stays 0, the difference is
+			// negative, and the branch below runs.
+			int sindex = str.IndexOf ("[");
+			Debug.LogError ("Sindex--" + sindex);
+			int eindex = 0;
+			if (str.Contains ("]")) {
+				eindex = str.IndexOf ("]");
+				Debug.LogError ("Eindex--" + eindex);
+			}
+
+
+
+			if (eindex - sindex <= 9) {
+
+				Debug.LogError ("(Eindex - Sindex)--" + (eindex - sindex) );
+
+				str.Remove (sindex, 5);
+
+				Debug.LogError ("str--" + str);
+
+			}
+
+
+			if (str.Contains ("[-]")) {
+				str.Replace ("[-]", str_3);
+			} else {
+				str.Insert (str.Length, str_3);
+			}
+
+		}
+
+		text.text = str;
+
+		Debug.LogError ("text-2222---" + text.text);
+
+	}
+
+}
