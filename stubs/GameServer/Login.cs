@@ -130,7 +130,7 @@ namespace GameServer
         /// <summary>The profile fields of FPPlayerInfo.</summary>
         static Dictionary<string, object> PlayerInfo(Account a)
         {
-            return D("uid", a.uid.ToString(), "gameid", "10", "username", a.username, "nickname", a.nickname, "sex", a.sex, "golds", a.golds, "stones", a.stones.ToString(),
+            return D("uid", a.uid.ToString(), "gameid", "10", "username", a.username, "nickname", a.nickname, "sex", a.sex, "golds", a.golds.ToString(), "stones", a.stones.ToString(),
                 "level", a.level.ToString(), "exps", a.exps.ToString(), "vip", a.vip.ToString(), "seniorVip", a.seniorVip.ToString(), "saler", a.saler,
                 "rounds", a.rounds.ToString(), "wins", a.wins.ToString(), "bosses", a.bosses.ToString(), "upbosses", a.upbosses.ToString(),
                 "maxgolds", a.maxgolds.ToString(), "sign", a.sign, "maxLottery", a.lotto.ToString(), "vipbonus", (a.vip * 5000).ToString());

@@ -39,10 +39,18 @@ namespace GameServer
             s.listener.Start();
             s.Port = ((IPEndPoint)s.listener.LocalEndpoint).Port;
             new Thread(s.Accept) { IsBackground = true, Name = "GameServer" }.Start();
+            s.StartChat(); s.StartGame();
             return s;
         }
 
-        public void Stop() { listener.Stop(); }
+        public void Stop() { listener.Stop(); StopChat(); StopGame(); }
+
+        // The socket servers (chat in Chat/, the game table in Game/) start and stop with this one:
+        // each sets its port (ChatPort, GamePort) for the server settings reply.
+        partial void StartChat();
+        partial void StartGame();
+        partial void StopChat();
+        partial void StopGame();
 
         /// <summary>path alone, or path plus the action (the ac, r or cmd parameter) it answers.</summary>
         void Route(string path, Func<Req, object> handler) { routes[path] = handler; }

@@ -31,17 +31,15 @@ namespace GameServer
                 Account a = A(r);
                 Mail m = MailOf(a, r.Long("pid"));
                 if (m == null || (m.golds == 0 && m.stones == 0 && m.props == ""))
-                    return new { status = m == null ? "1" : "2", golds = 0L, stones = 0L, usergolds = a.golds.ToString(), props = new List<int>() };
+                    return new { status = m == null ? "1" : "2", golds = 0L, stones = 0L, usergolds = a.golds.ToString() };
                 long golds = m.golds, stones = m.stones;
-                List<int> props = Claim(a, m);
-                return new { status = "0", golds, stones, usergolds = a.golds.ToString(), props };
+                return Rewards(D("status", "0", "golds", golds, "stones", stones), Claim(a, m), a);
             });
             Route("/main/mail.php?get_all", r => {
                 Account a = A(r);
                 List<Mail> ms = Mails.Where(m => m.toid == a.uid).ToList();
                 long golds = ms.Sum(m => m.golds), stones = ms.Sum(m => m.stones);
-                List<int> props = ms.SelectMany(m => Claim(a, m)).ToList();
-                return new { golds, stones, props };
+                return Rewards(D("golds", golds, "stones", stones), ms.SelectMany(m => Claim(a, m)).ToList(), null);
             });
             Route("/main/mail.php?delete", r => {
                 Account a = A(r);
@@ -68,6 +66,14 @@ namespace GameServer
             // The befriending itself goes over the game socket (sendBeFriend); this call names nobody
             // and answers the caller's profile.
             Route("/main/purpose.php?drop", r => { Dictionary<string, object> d = PlayerInfo(A(r)); d["ret"] = 0; return d; });
+        }
+
+        /// <summary>A claim's reply: props only when cards came with it (the client shows a card row for any props key).</summary>
+        static Dictionary<string, object> Rewards(Dictionary<string, object> d, List<int> props, Account a)
+        {
+            if (a != null) d["usergolds"] = a.golds.ToString();
+            if (props.Count > 0) d["props"] = props;
+            return d;
         }
 
         Mail MailOf(Account a, long pid) { return Mails.Find(m => m.pid == pid && m.toid == a.uid); }
