@@ -23,7 +23,7 @@ namespace GameServer
                 "12", Url + "/mobile/download.php?gid=12", "13", Url + "/mobile/download.php?gid=13", "15", Url + "/mobile/download.php?gid=15"));
             // Guest (device id), own account (its token) and Facebook (its token) share one address.
             Route("/facebook/mobile.php", r => r["platform"] == "facebook" ? Login("facebook", r["access_token"], "")
-                : string.IsNullOrEmpty(r["access_token"]) ? Login("guest", r["duid"] ?? r["pid"], r["name"]) : Login("gardevio", r["access_token"], r["name"]));
+                : string.IsNullOrEmpty(r["access_token"]) ? Login("guest", string.IsNullOrEmpty(r["duid"]) ? r["pid"] : r["duid"], r["name"]) : Login("gardevio", r["access_token"], r["name"]));
             Route("/qq/mobile.php", r => Signed(r) ? Login("qq", r["openid"], r["name"]) : (object)new { error = "Bad signature", state = "1" });
             Route("/sina/mobile.php", r => Login("sina", r["access_token"], r["name"]));
             Route("/main/params.php", r => Settings(A(r)));

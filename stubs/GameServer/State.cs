@@ -126,7 +126,7 @@ namespace GameServer
 
         public Mail SendMail(int from, int to, string title, string ps, long golds, long stones, string props)
         {
-            Mail m = new Mail { pid = Mails.Count + 1, fromid = from, toid = to, title = title, ps = ps, golds = golds, stones = stones, props = props, sendtime = Systime };
+            Mail m = new Mail { pid = Mails.Count == 0 ? 1 : Mails.Max(x => x.pid) + 1, fromid = from, toid = to, title = title, ps = ps, golds = golds, stones = stones, props = props, sendtime = Systime };
             Mails.Add(m);
             return m;
         }
