@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using I2.Loc;
 using System;
-using MiniJSON;
 
 public class ChangeLanguage : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using VoBaSwf;
-using MiniJSON;
 
 /// <summary>
 /// Loads the shop list (tag 1) and the owned items (tag 2) on Start. The tag sends each response to

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using MiniJSON;
 
 /// <summary>
 /// Builds the card-friend rows from FPanelData.MyCardFriends.

@@ -5,7 +5,6 @@ using hs.framework.data.dataformat;
 using hs.framework.data.binding;
 using System.Collections;
 using System;
-using MiniJSON;
 
 public class FriendInfoitem : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using hs.framework.asset;
 using hs.framework.asset.data;
 using hs.framework.data.parse;
-using MiniJSON;
 
 public class OnLineFriendsScript : MonoBehaviour
 {

@@ -1,0 +1,3 @@
+// Namespaces of JSON libraries that files import but whose types nobody uses.
+namespace SimpleJSON { }
+namespace TinyJSON { }
