@@ -19,6 +19,12 @@ namespace Games.Tests
             public int setCount { set { count = value; } }
         }
 
+        class BadgeView : MonoBehaviour
+        {
+            public int count = -1;
+            public int setCount { set { count = value; } }
+        }
+
         [Fact]
         public void GetGivesTheDefaultUntilSetAndTheStoredValueAfter()
         {
@@ -88,6 +94,17 @@ namespace Games.Tests
             Binding.unbind(points, oneWay);
             points.propPointNum = 8;
             Assert.Equal("7", oneWay.shown);
+
+            // A destroyed view that never unbound gets nothing more.
+            FrameLoop.Reset();
+            GameObject go = new GameObject("badge");
+            BadgeView view = go.AddComponent<BadgeView>();
+            Binding.bind(points, view, DataUtil.Hash("allPointNum", "setCount"));
+            UnityEngine.Object.Destroy(go);
+            FrameLoop.Step();
+            points.allPointNum = 4;
+            Assert.Equal(0, view.count);
+            FrameLoop.Reset();
         }
 
         [Fact]
