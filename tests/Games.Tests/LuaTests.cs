@@ -1,0 +1,181 @@
+using System;
+using SLua;
+using LuaInterface;
+using Xunit;
+
+namespace Games.Tests
+{
+	// A tiny class and binding in the generated Lua_* style, to hold the SLua convention to what the bindings rely on.
+	public class Thing
+	{
+		public enum Kind { Small = 0, Big = 7 }
+		public static int made;
+		public string name;
+		public int count;
+		public event Action hit;
+		public Thing(string n) { name = n; made++; }
+		public string Greet(string who) { return name + " greets " + who; }
+		public string Add(int n) { count += n; return "int"; }
+		public string Add(string s) { name += s; return "string"; }
+		public void Hit() { if (hit != null) hit(); }
+		public static int Twice(int n) { return 2 * n; }
+		public static Kind Bigger(Kind k) { return k == Kind.Small ? Kind.Big : k; }
+	}
+	public class BigThing : Thing { public BigThing() : base("big") { } }
+
+	public class Lua_Thing : LuaObject
+	{
+		static public int constructor(IntPtr l)
+		{
+			try { string a1; checkType(l, 2, out a1); pushValue(l, true); pushValue(l, a1 == "big" ? new BigThing() : new Thing(a1)); return 2; }
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int Greet(IntPtr l)
+		{
+			try { Thing self = (Thing)checkSelf(l); string a1; checkType(l, 2, out a1); pushValue(l, true); pushValue(l, self.Greet(a1)); return 2; }
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int Add(IntPtr l)
+		{
+			try
+			{
+				int argc = LuaDLL.lua_gettop(l);
+				Thing self = (Thing)checkSelf(l);
+				if (matchType(l, argc, 2, typeof(int))) { int a1; checkType(l, 2, out a1); pushValue(l, true); pushValue(l, self.Add(a1)); return 2; }
+				if (matchType(l, argc, 2, typeof(string))) { string a1; checkType(l, 2, out a1); pushValue(l, true); pushValue(l, self.Add(a1)); return 2; }
+				pushValue(l, false);
+				LuaDLL.lua_pushstring(l, "No matched override function to call");
+				return 2;
+			}
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int Hit(IntPtr l)
+		{
+			try { ((Thing)checkSelf(l)).Hit(); pushValue(l, true); return 1; }
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int Twice_s(IntPtr l)
+		{
+			try { int a1; checkType(l, 1, out a1); pushValue(l, true); pushValue(l, Thing.Twice(a1)); return 2; }
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int Bigger_s(IntPtr l)
+		{
+			try { Thing.Kind a1; checkEnum(l, 1, out a1); pushValue(l, true); pushEnum(l, (int)Thing.Bigger(a1)); return 2; }
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int get_count(IntPtr l)
+		{
+			try { pushValue(l, true); pushValue(l, ((Thing)checkSelf(l)).count); return 2; }
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int set_count(IntPtr l)
+		{
+			try { Thing self = (Thing)checkSelf(l); int v; checkType(l, 2, out v); self.count = v; pushValue(l, true); return 1; }
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int get_made(IntPtr l)
+		{
+			try { pushValue(l, true); pushValue(l, Thing.made); return 2; }
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int set_hit(IntPtr l)
+		{
+			try
+			{
+				Thing self = (Thing)checkSelf(l);
+				Action v;
+				int op = checkDelegate(l, 2, out v, f => () => f.call());
+				if (op == 1) self.hit += v; else if (op == 2) self.hit -= v;
+				pushValue(l, true);
+				return 1;
+			}
+			catch (Exception e) { return error(l, e); }
+		}
+		static public void reg(IntPtr l)
+		{
+			getTypeTable(l, "Test.Thing");
+			addMember(l, Greet);
+			addMember(l, Add);
+			addMember(l, Hit);
+			addMember(l, Twice_s);
+			addMember(l, Bigger_s);
+			addMember(l, "count", get_count, set_count, true);
+			addMember(l, "made", get_made, null, false);
+			addMember(l, "hit", null, set_hit, true);
+			createTypeMetatable(l, constructor, typeof(Thing));
+			getEnumTable(l, "Test.Kind");
+			addMember(l, 0, "Small");
+			addMember(l, 7, "Big");
+			LuaDLL.lua_pop(l, 1);
+		}
+	}
+
+	public class LuaTests : IDisposable
+	{
+		readonly LuaState state = new LuaState();
+		public LuaTests() { Lua_Thing.reg(state.L); }
+		public void Dispose() { state.Dispose(); }
+
+		object Run(string code) { return state.doString(code); }
+		string Fails(string code) { return Assert.Throws<Exception>(() => state.doString(code)).Message; }
+
+		[Fact]
+		public void BindingConvention()
+		{
+			Thing.made = 0;
+			object[] r = (object[])Run(@"
+				local T = Test.Thing
+				local t = T('ann')
+				t.count = 5
+				local a = t:Add(3)
+				local s = t:Add('!')
+				local b = T('big')
+				return T.Twice(21), t:Greet('bob'), t.count, a, s, T.made, T.Bigger(Test.Kind.Small), b:Greet('x'), t == t, #tostring(t) > 0");
+			Assert.Equal(new object[] { 42.0, "ann! greets bob", 8.0, "int", "string", 2.0, 7.0, "big greets x", true, true }, r);
+		}
+
+		[Fact]
+		public void ConventionErrorsBecomeLuaErrors()
+		{
+			Assert.Contains("No matched override", Fails("Test.Thing('a'):Add(true)"));
+			Assert.Contains("Int32 expected, got string", Fails("Test.Thing.Twice('x')"));
+			Assert.Contains("expect self", Fails("local t = Test.Thing('a') t.Greet(5, 'x')"));
+			Assert.Contains("Int32 expected, got nil", Fails("Test.Thing.Twice(nil)"));
+			Assert.Contains("cannot be read", Fails("return Test.Thing('a').hit"));
+			Assert.Contains("cannot be set", Fails("Test.Thing.made = 3"));
+			// A nil where a reference is wanted arrives as null; errors can be caught in Lua.
+			Assert.Equal(new object[] { "a greets ", false, "arg 1 expect self, but get number" }, Run("local t = Test.Thing('a') return t:Greet(nil), pcall(t.Greet, 1)"));
+		}
+
+		[Fact]
+		public void DelegatesFromLuaFunctions()
+		{
+			Run(@"hits = 0
+				t = Test.Thing('a')
+				function f() hits = hits + 1 end
+				t.hit = {'+=', f}
+				t:Hit()
+				t.hit = {'+=', function() hits = hits + 10 end}
+				t:Hit()
+				t.hit = {'-=', f}
+				t:Hit()");
+			Assert.Equal(22.0, state["hits"]);
+			Assert.Contains("delegate expects", Fails("t.hit = {'*=', f}"));
+		}
+
+		[Fact]
+		public void CSharpCallsLuaWithValuesAndTables()
+		{
+			Run("function sum(a, b, t) local s = a + b for _, v in ipairs(t) do s = s + v end return s, #t end");
+			LuaTable t = new LuaTable(state);
+			t[1] = 10; t[2] = 20;
+			Assert.Equal(2, t.length());
+			Assert.Equal(new object[] { 33.0, 2.0 }, state.getFunction("sum").call(1, 2, t));
+			LuaTable back = (LuaTable)Run("return {'x', 'y', k = true}");
+			Assert.Equal(3, System.Linq.Enumerable.Count(back));
+			Assert.Equal("y", back[2]);
+			Assert.Contains("boom", Assert.Throws<Exception>(() => ((LuaFunction)Run("return function() error('boom') end")).call()).Message);
+		}
+	}
+}
