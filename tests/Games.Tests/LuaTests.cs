@@ -12,12 +12,12 @@ namespace Games.Tests
 		public static int made;
 		public string name;
 		public int count;
-		public event Action hit;
+		public event Action<string> hit;
 		public Thing(string n) { name = n; made++; }
 		public string Greet(string who) { return name + " greets " + who; }
 		public string Add(int n) { count += n; return "int"; }
 		public string Add(string s) { name += s; return "string"; }
-		public void Hit() { if (hit != null) hit(); }
+		public void Hit() { if (hit != null) hit(name); }
 		public static int Twice(int n) { return 2 * n; }
 		public static Kind Bigger(Kind k) { return k == Kind.Small ? Kind.Big : k; }
 	}
@@ -84,8 +84,8 @@ namespace Games.Tests
 			try
 			{
 				Thing self = (Thing)checkSelf(l);
-				Action v;
-				int op = checkDelegate(l, 2, out v, f => () => f.call());
+				Action<string> v;
+				int op = LuaDelegation.checkDelegate(l, 2, out v);
 				if (op == 1) self.hit += v; else if (op == 2) self.hit -= v;
 				pushValue(l, true);
 				return 1;
@@ -151,16 +151,16 @@ namespace Games.Tests
 		[Fact]
 		public void DelegatesFromLuaFunctions()
 		{
-			Run(@"hits = 0
+			Run(@"hits = ''
 				t = Test.Thing('a')
-				function f() hits = hits + 1 end
+				function f(n) hits = hits .. n end
 				t.hit = {'+=', f}
 				t:Hit()
-				t.hit = {'+=', function() hits = hits + 10 end}
+				t.hit = {'+=', function(n) hits = hits .. n:upper() end}
 				t:Hit()
 				t.hit = {'-=', f}
 				t:Hit()");
-			Assert.Equal(22.0, state["hits"]);
+			Assert.Equal("aaAA", state["hits"]);
 			Assert.Contains("delegate expects", Fails("t.hit = {'*=', f}"));
 		}
 
