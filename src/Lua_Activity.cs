@@ -34,6 +34,6 @@ public class Lua_Activity : SLua.LuaObject {
 		SLua.LuaObject.addMember(l,new LuaInterface.LuaCSFunction(Lua_Activity.ReStart));
 		// Declaring LuaBehaviour as the parent lets Activity objects reach inherited members from
 		// Lua.
-		SLua.LuaObject.createTypeMetatable(l,new LuaInterface.LuaCSFunction(Lua_Activity.constructor), typeof(Activity),typeof(LuaBehaviour));
+		SLua.LuaObject.createTypeMetatable(l,new LuaInterface.LuaCSFunction(Lua_Activity.constructor), typeof(Activity),typeof(SC_LuaBehaviour));
 	}
 }

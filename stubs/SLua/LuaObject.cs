@@ -294,7 +294,8 @@ namespace SLua
 		public static void pushValue(IntPtr l, object o)
 		{
 			Lua s = L(l);
-			if (o == null) { s.PushNil(); return; }
+			// A destroyed Unity object reads as nil, as it compares equal to null in C#.
+			if (o == null || o is UnityEngine.Object && (UnityEngine.Object)o == null) { s.PushNil(); return; }
 			Type t = o.GetType();
 			if (o is bool) s.PushBoolean((bool)o);
 			else if (o is string) s.PushString((string)o);

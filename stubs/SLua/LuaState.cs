@@ -19,6 +19,7 @@ namespace SLua
 		internal readonly Dictionary<Type, int> metas = new Dictionary<Type, int>(), insts = new Dictionary<Type, int>();
 		internal readonly Dictionary<int, LuaFunction> funcs = new Dictionary<int, LuaFunction>();
 		internal int nextId, helper;
+		internal bool closed;
 
 		// Lua side of the calling convention: a C# function answers (true, results...) or (false, message), which becomes a Lua error.
 		const string Helper = @"
@@ -54,7 +55,7 @@ return H";
 		}
 
 		[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
-		static int Log(IntPtr l) { Console.WriteLine(Lua.FromIntPtr(l).ToString(1)); return 0; }
+		static int Log(IntPtr l) { UnityEngine.Debug.Log(Lua.FromIntPtr(l).ToString(1)); return 0; }
 
 		public IntPtr L { get { return lua.Handle; } }
 
@@ -93,9 +94,12 @@ return H";
 
 		public void Dispose()
 		{
-			states.Remove(lua.Handle);
-			if (main == this) main = null;
+			if (closed) return;
+			closed = true;
+			IntPtr h = lua.Handle;
 			lua.Close();
+			states.Remove(h);
+			if (main == this) main = null;
 		}
 	}
 
@@ -105,7 +109,11 @@ return H";
 		internal readonly LuaState state;
 		internal readonly int r;
 		internal LuaVar(LuaState s, int r) { state = s; this.r = r; }
-		internal void push(Lua l) { l.RawGetInteger(LuaRegistry.Index, r); }
+		internal void push(Lua l)
+		{
+			if (state.closed) throw new ObjectDisposedException("LuaState");
+			l.RawGetInteger(LuaRegistry.Index, r);
+		}
 	}
 
 	public class LuaTable : LuaVar, IEnumerable<LuaTable.TablePair>
@@ -149,8 +157,8 @@ return H";
 		public object call(params object[] args)
 		{
 			Lua l = state.lua;
-			int top = l.GetTop();
 			push(l);
+			int top = l.GetTop() - 1;
 			foreach (object a in args ?? new object[0]) LuaObject.pushValue(l.Handle, a);
 			return state.pcall(top, args == null ? 0 : args.Length);
 		}

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using SLua;
 using LuaInterface;
+using UnityEngine;
 using Xunit;
 
 namespace Games.Tests
@@ -176,6 +179,113 @@ namespace Games.Tests
 			Assert.Equal(3, System.Linq.Enumerable.Count(back));
 			Assert.Equal("y", back[2]);
 			Assert.Contains("boom", Assert.Throws<Exception>(() => ((LuaFunction)Run("return function() error('boom') end")).call()).Message);
+		}
+	}
+
+	// The Lua game as it starts: GlobalGenerator unpacks data.zip, GameManager's SC_LuaGameStarter runs the main script.
+	public class LuaGameTests : IDisposable
+	{
+		readonly string data = Path.Combine(Path.GetTempPath(), "lua-game-" + Guid.NewGuid().ToString("N"));
+		readonly StringWriter log = new StringWriter();
+		readonly TextWriter console = Console.Out;
+		SC_LuaGameStarter starter;
+
+		public LuaGameTests()
+		{
+			FrameLoop.Reset();
+			Application.SetDataFolder(data);
+			Console.SetOut(log);
+			GlobalGenerator.onlyone = null;
+			new GameObject("GlobalGenerator").AddComponent<GlobalGenerator>();
+			Assert.True(FrameLoop.RunUntil(() => GameObject.Find("GameManager") != null));
+			starter = GameObject.Find("GameManager").GetComponent<SC_LuaGameStarter>();
+		}
+
+		public void Dispose()
+		{
+			Console.SetOut(console);
+			FrameLoop.Reset();
+			Directory.Delete(data, true);
+		}
+
+		[Fact]
+		public void MainScriptRunsThroughTheBindingsAtStart()
+		{
+			Assert.Contains("Lua game start: version ?, md5 " + StringTools.md5("?"), log.ToString());
+		}
+
+		[Fact]
+		public void CSharpCallsTheMainScriptsFunctions()
+		{
+			List<object> heard = new List<object>();
+			API.AddListener2(ComEvent.GAME_ENTER_TEXAS, heard.Add);
+			Assert.Equal(3.0, starter.CallMethod("OpenTexasGame", 3));
+			Assert.Equal(new object[] { 3.0 }, heard);
+			Assert.IsType<Track>(starter.CallMethod("OpenTestLuaObj"));
+			Assert.Null(starter.CallMethod("NoSuchFunction"));
+			API.RemoveListener(ComEvent.GAME_ENTER_TEXAS, (Action<object>)heard.Add);
+		}
+
+		[Fact]
+		public void LuaCallsCSharpThroughEachRegisteredBinding()
+		{
+			string file = Path.Combine(data, "hello.txt");
+			File.WriteAllText(file, "hello");
+			LuaState.main["file"] = file;
+			object[] r = (object[])LuaState.main.doString(@"
+				local wc = System.Net.WebClient()
+				local t = Track()
+				t.WinZone = 17
+				return wc:DownloadString(file), select(2, pcall(wc.DownloadString, wc, true)),
+					ComEvent.GAME_SOCKET_CONNET, ComEvent() ~= nil, StringTools.md5('a'),
+					TrackList.GetListFileName(1, BallType.B21, WheelSpeed.SLOW), t.WinZone,
+					CardType.CT_FLUSH + CellType.Number0, _SC_API.GetInstance() == _SC_API.GetInstance(), Activity() ~= nil");
+			Assert.Equal(new object[] { "hello", "No matched override function to call", ComEvent.GAME_SOCKET_CONNET, true,
+				StringTools.md5("a"), "RouletteR38B21SLOW", 17.0, 7.0, true, true }, r);
+		}
+
+		[Fact]
+		public void BroadcastReachesCSharpAndLuaListenersWithItsArguments()
+		{
+			List<string> heard = new List<string>();
+			Action<object> one = a => heard.Add("1:" + a);
+			Action<object, object> two = (a, b) => heard.Add("2:" + a + "," + b);
+			Action<object, object, object, object> four = (a, b, c, d) => heard.Add("4:" + a + "," + b + "," + c + "," + (d == null));
+			Action none = () => heard.Add("0");
+			API.AddListener2("E", one);
+			API.AddListener3("E", two);
+			API.AddListener4("E", four);
+			Cyrador.Event.API.AddListener("E", none);
+			LuaState.main.doString("API.AddListener('E', function(...) got = (got or '') .. '[' .. table.concat({...}, ',') .. ']' end)");
+			API.Broadcast("E", "x", 2, "z");
+			LuaState.main.doString("API.Broadcast('E', 'lua')");
+			Cyrador.Event.API.RemoveListener("E", none);
+			API.Broadcast("E");
+			Assert.Equal(new[] { "1:x", "2:x,2", "4:x,2,z,True", "0", "1:lua", "2:lua,", "4:lua,,,True", "0", "1:", "2:,", "4:,,,True" }, heard);
+			Assert.Equal("[x,2,z][lua][]", LuaState.main["got"]);
+			Assert.Equal(Cyrador.Event.ComEvent.GAME_SOCKET_CONNET, ComEvent.GAME_SOCKET_CONNET);
+			foreach (Delegate d in new Delegate[] { one, two, four }) API.RemoveListener("E", d);
+		}
+
+		[Fact]
+		public void LuaHelperAndActivityDriveTheLuaGame()
+		{
+			Directory.CreateDirectory(Path.Combine(data, "res/hall"));
+			File.WriteAllText(Path.Combine(data, "res/hall/item.lua"), "function ItemName(n) return 'item ' .. n end");
+			GameObject item = new GameObject("item");
+			LuaHelper.bindingLua(item, "hall/item.lua");
+			FrameLoop.Step();
+			Assert.Equal("item 5", item.GetComponent<SC_LuaBehaviour>().CallMethod("ItemName", 5));
+			LuaHelper.SetBackGround(true);
+			Assert.Equal(true, LuaState.main["background"]);
+
+			LuaState before = LuaState.main;
+			LuaFunction kept = (LuaFunction)before.doString("Activity():ReStart() return ItemName");
+			FrameLoop.Step();
+			Assert.NotSame(before, LuaState.main);
+			Assert.Null(LuaState.main["background"]);
+			Assert.Equal(2, log.ToString().Split("Lua game start").Length - 1);
+			Assert.Throws<ObjectDisposedException>(() => kept.call(1));
 		}
 	}
 }
