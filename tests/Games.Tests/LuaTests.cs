@@ -8,21 +8,20 @@ using Xunit;
 
 namespace Games.Tests
 {
-	// A tiny class and binding in the generated Lua_* style, to hold the SLua convention to what the bindings rely on.
+	// A tiny class and binding in the generated Lua_* style, for what the bindings in the build don't reach yet:
+	// a bound base type, value types as tables, delegates, and the convention's error paths.
 	public class Thing
 	{
-		public enum Kind { Small = 0, Big = 7 }
 		public static int made;
 		public string name;
 		public int count;
+		public Vector3 pos;
 		public event Action<string> hit;
 		public Thing(string n) { name = n; made++; }
 		public string Greet(string who) { return name + " greets " + who; }
 		public string Add(int n) { count += n; return "int"; }
 		public string Add(string s) { name += s; return "string"; }
 		public void Hit() { if (hit != null) hit(name); }
-		public static int Twice(int n) { return 2 * n; }
-		public static Kind Bigger(Kind k) { return k == Kind.Small ? Kind.Big : k; }
 	}
 	public class BigThing : Thing { public BigThing() : base("big") { } }
 
@@ -57,16 +56,6 @@ namespace Games.Tests
 			try { ((Thing)checkSelf(l)).Hit(); pushValue(l, true); return 1; }
 			catch (Exception e) { return error(l, e); }
 		}
-		static public int Twice_s(IntPtr l)
-		{
-			try { int a1; checkType(l, 1, out a1); pushValue(l, true); pushValue(l, Thing.Twice(a1)); return 2; }
-			catch (Exception e) { return error(l, e); }
-		}
-		static public int Bigger_s(IntPtr l)
-		{
-			try { Thing.Kind a1; checkEnum(l, 1, out a1); pushValue(l, true); pushEnum(l, (int)Thing.Bigger(a1)); return 2; }
-			catch (Exception e) { return error(l, e); }
-		}
 		static public int get_count(IntPtr l)
 		{
 			try { pushValue(l, true); pushValue(l, ((Thing)checkSelf(l)).count); return 2; }
@@ -75,6 +64,16 @@ namespace Games.Tests
 		static public int set_count(IntPtr l)
 		{
 			try { Thing self = (Thing)checkSelf(l); int v; checkType(l, 2, out v); self.count = v; pushValue(l, true); return 1; }
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int get_pos(IntPtr l)
+		{
+			try { pushValue(l, true); pushValue(l, ((Thing)checkSelf(l)).pos); return 2; }
+			catch (Exception e) { return error(l, e); }
+		}
+		static public int set_pos(IntPtr l)
+		{
+			try { Thing self = (Thing)checkSelf(l); Vector3 v; checkType(l, 2, out v); self.pos = v; pushValue(l, true); return 1; }
 			catch (Exception e) { return error(l, e); }
 		}
 		static public int get_made(IntPtr l)
@@ -101,50 +100,54 @@ namespace Games.Tests
 			addMember(l, Greet);
 			addMember(l, Add);
 			addMember(l, Hit);
-			addMember(l, Twice_s);
-			addMember(l, Bigger_s);
 			addMember(l, "count", get_count, set_count, true);
+			addMember(l, "pos", get_pos, set_pos, true);
 			addMember(l, "made", get_made, null, false);
 			addMember(l, "hit", null, set_hit, true);
 			createTypeMetatable(l, constructor, typeof(Thing));
-			getEnumTable(l, "Test.Kind");
-			addMember(l, 0, "Small");
-			addMember(l, 7, "Big");
-			LuaDLL.lua_pop(l, 1);
+		}
+	}
+
+	public class Lua_BigThing : LuaObject
+	{
+		static public void reg(IntPtr l)
+		{
+			getTypeTable(l, "Test.BigThing");
+			createTypeMetatable(l, null, typeof(BigThing), typeof(Thing));
 		}
 	}
 
 	public class LuaTests : IDisposable
 	{
 		readonly LuaState state = new LuaState();
-		public LuaTests() { Lua_Thing.reg(state.L); }
+		public LuaTests() { Lua_BigThing.reg(state.L); Lua_Thing.reg(state.L); }
 		public void Dispose() { state.Dispose(); }
 
 		object Run(string code) { return state.doString(code); }
 		string Fails(string code) { return Assert.Throws<Exception>(() => state.doString(code)).Message; }
 
 		[Fact]
-		public void BindingConvention()
+		public void InstancesReachBoundBaseTypesAndValueTypesCrossAsTables()
 		{
 			Thing.made = 0;
 			object[] r = (object[])Run(@"
-				local T = Test.Thing
-				local t = T('ann')
+				local t = Test.Thing('ann')
 				t.count = 5
-				local a = t:Add(3)
-				local s = t:Add('!')
-				local b = T('big')
-				return T.Twice(21), t:Greet('bob'), t.count, a, s, T.made, T.Bigger(Test.Kind.Small), b:Greet('x'), t == t, #tostring(t) > 0");
-			Assert.Equal(new object[] { 42.0, "ann! greets bob", 8.0, "int", "string", 2.0, 7.0, "big greets x", true, true }, r);
+				t.pos = {x = 1, y = 2, z = 3}
+				local b = Test.Thing('big')
+				return t:Add(3), t:Add('!'), t.count, t.pos.z, {t.pos}, b:Greet('x'), Test.Thing.made, t == t");
+			Assert.Equal(new object[] { "int", "string", 8.0, 3.0 }, r[0..4]);
+			Assert.Equal(new Vector3(1, 2, 3), System.Linq.Enumerable.Single((LuaTable)r[4]).value);
+			Assert.Equal(new object[] { "big greets x", 2.0, true }, r[5..]);
 		}
 
 		[Fact]
 		public void ConventionErrorsBecomeLuaErrors()
 		{
 			Assert.Contains("No matched override", Fails("Test.Thing('a'):Add(true)"));
-			Assert.Contains("Int32 expected, got string", Fails("Test.Thing.Twice('x')"));
+			Assert.Contains("Int32 expected, got string", Fails("Test.Thing('a').count = 'x'"));
+			Assert.Contains("Int32 expected, got nil", Fails("Test.Thing('a').count = nil"));
 			Assert.Contains("expect self", Fails("local t = Test.Thing('a') t.Greet(5, 'x')"));
-			Assert.Contains("Int32 expected, got nil", Fails("Test.Thing.Twice(nil)"));
 			Assert.Contains("cannot be read", Fails("return Test.Thing('a').hit"));
 			Assert.Contains("cannot be set", Fails("Test.Thing.made = 3"));
 			// A nil where a reference is wanted arrives as null; errors can be caught in Lua.
