@@ -214,7 +214,8 @@ namespace Games.Tests
 		[Fact]
 		public void MainScriptRunsThroughTheBindingsAtStart()
 		{
-			Assert.Contains("Lua game start: version ?, md5 " + StringTools.md5("?"), log.ToString());
+			string version = (string)LuaState.main.doString("return Configs and Configs.version or '?'");
+			Assert.Contains("Lua game start: version " + version + ", md5 " + StringTools.md5(version), log.ToString());
 		}
 
 		[Fact]
