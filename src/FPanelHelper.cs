@@ -222,6 +222,7 @@ public class FPanelHelper : MonoBehaviour {
 			SC_Tween.DOScale(obj.transform , new Vector3(1,1,1) , duation);
 		};
 	}
+	public static void ButtEnlargeAnim(GameObject obj){ ButtEnlargeAnim(obj, new Vector3(0.95f, 0.95f, 0.95f), 0.07f); }
 	public static void OpenPanelAnim(GameObject obj){
 		obj.transform.localScale = Vector3.zero;
 		// Pops from zero to 1.2 in 0.2 s, then settles to 1 in 0.1 s.

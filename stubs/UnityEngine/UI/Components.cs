@@ -65,10 +65,7 @@ namespace UnityEngine.UI
         public Texture texture { get; set; }
     }
 
-    public class Selectable : UIBehaviour
-    {
-        public bool interactable { get; set; } = true;
-    }
+    public class Selectable : UIBehaviour { }
 
     public class Button : Selectable
     {
@@ -84,9 +81,7 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         float m_Value;
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
-        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, minValue, maxValue); } }
+        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
     }
 
     [RequireComponent(typeof(RectTransform))]
