@@ -454,7 +454,7 @@ public class ChatDataHandler : MonoBehaviour
 												
 				}
 				
-				foreach (uint key in HallInfo.instance.onlineListSort.Keys) {
+				foreach (int key in HallInfo.instance.onlineListSort.Keys) {
 						RoomInfo roomInfo ;
 						bool isFound = false;
 						if (key != null) {

@@ -19,4 +19,5 @@ public class DataTypeDefine
         this.nArrayElemmentClass = _nArrayElemmentClass;
         this.preFunc = func;
     }
+    public DataTypeDefine(int _type, string _key, Type _nArrayElemmentClass, PreFormatValue func) : this(_type, _key, 0, _nArrayElemmentClass, func) { }
 }
