@@ -33,7 +33,7 @@ namespace GameServer
                 a.golds += bonus; a.shareDate = Now.Date;
                 return new { bonus };
             });
-            Route("/main/reload_sk.php", r => { Account a = A(r); a.sessionKey = Key(16); return new { sk = a.sessionKey, shortpkey = a.pkey.Substring(0, 8) }; });
+            Route("/main/reload_sk.php", r => { Account a = A(r); a.sessionKey = Key(16); return new { sk = a.sessionKey, shortpkey = ShortPkey(a) }; });
             Route("/main/ajax.php?getMobileNotice", Notices);
             Route("/ios/ajax.php?getMobileNotice", Notices);
             Route("/mobile/promote/index.php", r => new { act = "numset", type = "0", @params = new { num = Mails.Count(m => m.toid == A(r).uid && m.state == 0) } });
@@ -105,7 +105,7 @@ namespace GameServer
             bool first = a.newUser;
             a.newUser = false;
             if (first) a.turnPending = Random.Next(TurnPrizes.Length);
-            return D("uid", a.uid, "username", a.username, "name", a.nickname, "sex", a.sex, "sessionKey", a.sessionKey, "pkey", a.pkey, "shortpkey", a.pkey.Substring(0, 8),
+            return D("uid", a.uid, "username", a.username, "name", a.nickname, "sex", a.sex, "sessionKey", a.sessionKey, "pkey", a.pkey, "shortpkey", ShortPkey(a),
                 "param", "/main/params.php?sk=" + a.sessionKey, "new_user_login", first ? 1 : 0, "newplayer", first ? 1 : 0, "sysboard", Notice, "gold", a.golds,
                 "configs", LoginConfigs(a), "TableP_login", first ? new { num = a.turnPending, golds = TurnPrizes[a.turnPending][0], stones = TurnPrizes[a.turnPending][1] } : null);
         }
