@@ -22,7 +22,7 @@ namespace UnityEngine
         public int height { get; internal set; }
     }
 
-    // Keeps its size and pixels; LoadImage reads a PNG's or JPEG's size (the pixels stay blank).
+    // Keeps its size and pixels; LoadImage decodes a PNG, and reads a JPEG's size only (its pixels stay blank).
     public class Texture2D : Texture
     {
         Color[] m_Pixels;
@@ -53,10 +53,52 @@ namespace UnityEngine
         {
             if (data == null || data.Length < 24) return false;
             Func<int, int> be16 = i => data[i] << 8 | data[i + 1];
-            if (data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G') { Resize(be16(16) << 16 | be16(18), be16(20) << 16 | be16(22)); return true; }
+            if (data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G') return LoadPng(data);
             for (int i = 2; data[0] == 0xFF && data[1] == 0xD8 && i + 8 < data.Length; i += 2 + be16(i + 2))
                 if (data[i + 1] >= 0xC0 && data[i + 1] <= 0xC2) { Resize(be16(i + 7), be16(i + 5)); return true; }
             return false;
+        }
+        // Decodes an 8-bit, non-interlaced PNG (grey, RGB, palette, grey+alpha, RGBA); other PNGs keep only their size.
+        bool LoadPng(byte[] d)
+        {
+            Func<int, int> be32 = i => d[i] << 24 | d[i + 1] << 16 | d[i + 2] << 8 | d[i + 3];
+            var idat = new System.IO.MemoryStream();
+            byte[] plte = null;
+            int depth = 0, type = 0, interlace = 0;
+            for (int pos = 8; pos + 8 <= d.Length;)
+            {
+                int len = be32(pos), p = pos + 8;
+                string kind = Encoding.ASCII.GetString(d, pos + 4, 4);
+                if (kind == "IHDR") { Resize(be32(p), be32(p + 4)); depth = d[p + 8]; type = d[p + 9]; interlace = d[p + 12]; }
+                else if (kind == "PLTE") plte = d.Skip(p).Take(len).ToArray();
+                else if (kind == "IDAT") idat.Write(d, p, len);
+                else if (kind == "IEND") break;
+                pos = p + len + 4;
+            }
+            if (depth != 8 || interlace != 0) return true;
+            int ch = type == 2 ? 3 : type == 4 ? 2 : type == 6 ? 4 : 1, stride = width * ch;
+            idat.Position = 0;
+            var raw = new System.IO.MemoryStream();
+            using (var z = new System.IO.Compression.ZLibStream(idat, System.IO.Compression.CompressionMode.Decompress)) z.CopyTo(raw);
+            byte[] r = raw.ToArray(), prev = new byte[stride], cur = new byte[stride];
+            for (int y = 0, i = 0; y < height; y++, prev = (byte[])cur.Clone())
+            {
+                int f = r[i++];
+                for (int x = 0; x < stride; x++, i++)
+                {
+                    int a = x >= ch ? cur[x - ch] : 0, b = prev[x], c = x >= ch ? prev[x - ch] : 0, pa = Math.Abs(b - c), pb = Math.Abs(a - c), pc = Math.Abs(a + b - 2 * c);
+                    cur[x] = (byte)(r[i] + (f == 1 ? a : f == 2 ? b : f == 3 ? (a + b) / 2 : f == 4 ? (pa <= pb && pa <= pc ? a : pb <= pc ? b : c) : 0));
+                }
+                for (int x = 0; x < width; x++)
+                {
+                    int o = x * ch;
+                    Func<int, float> v = k => cur[o + k] / 255f;
+                    m_Pixels[(height - 1 - y) * width + x] = type == 2 || type == 6 ? new Color(v(0), v(1), v(2), type == 6 ? v(3) : 1f)
+                        : type == 3 ? new Color(plte[cur[o] * 3] / 255f, plte[cur[o] * 3 + 1] / 255f, plte[cur[o] * 3 + 2] / 255f, 1f)
+                        : new Color(v(0), v(0), v(0), type == 4 ? v(1) : 1f);
+                }
+            }
+            return true;
         }
     }
 

@@ -73,7 +73,8 @@ namespace UnityEngine
                 if (i.owner.m_Destroyed) { invokes.Remove(i); continue; }
                 if (i.at > Time.time || !invokes.Contains(i)) continue;
                 if (i.rate < 0) invokes.Remove(i); else i.at += Math.Max(i.rate, 1e-4f);
-                Call(i.owner, i.method);
+                if (Method(i.owner.GetType(), i.method, -1) == null) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
+                else Call(i.owner, i.method);
             }
             RunCoroutines(false);
             foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.m_OnEnabled && mb.m_Started && !mb.m_Destroyed) Call(mb, "LateUpdate");
@@ -127,7 +128,7 @@ namespace UnityEngine
                 if (co.done) break;
                 if (!more) { co.stack.Pop(); if (co.stack.Count == 0) co.done = true; continue; }
                 object y = top.Current;
-                if (y is IEnumerator && !(y is WWW)) { co.stack.Push((IEnumerator)y); continue; }
+                if (y is IEnumerator) { co.stack.Push((IEnumerator)y); continue; }
                 co.wait = y; co.waitFrame = Time.frameCount;
                 if (y is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)y).m_Seconds;
                 return;
