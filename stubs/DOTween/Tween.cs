@@ -45,7 +45,7 @@ namespace DG.Tweening
             killed = true;
             TweenManager.tweens.Remove(this);
         }
-        public void Complete() { if (!killed) Goto(duration); }
+        public void Complete() { if (!killed) { backwards = false; Goto(duration); } }
         public void Pause() { playing = false; }
         public void Play() { if (!killed) playing = true; }
         public void PlayBackwards() { backwards = true; Play(); }
@@ -67,7 +67,7 @@ namespace DG.Tweening
             if (!started) { started = true; begin(); }
             elapsed = Mathf.Clamp(to, 0f, duration);
             apply(elapsed >= duration ? 1f : Evaluate(easeType, elapsed / duration));
-            if (backwards ? elapsed <= 0f : elapsed < duration) return;
+            if (backwards ? elapsed > 0f : elapsed < duration) return;
             playing = false;
             if (backwards || completed) return;
             completed = true;
