@@ -180,7 +180,7 @@ namespace SLua
 				case LuaType.Table:
 					string n = tableType(l, p);
 					return isValueType(u) ? n == null || n == u.Name : t == typeof(object) || t == typeof(LuaTable) || t.IsArray && n == null;
-				case LuaType.Function: return t == typeof(object) || t == typeof(LuaFunction);
+				case LuaType.Function: return t == typeof(object) || t == typeof(LuaFunction) || typeof(Delegate).IsAssignableFrom(t);
 				case LuaType.UserData: return getObj(l, p, out o) && u.IsInstanceOfType(o);
 			}
 			return false;

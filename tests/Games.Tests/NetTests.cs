@@ -88,8 +88,8 @@ public class NetTests : IDisposable, BGIRequestResult
 		{
 			Lua_BestHTTP_HTTPRequest.reg(lua.L); Lua_BestHTTP_HTTPMethods.reg(lua.L); Lua_BestHTTP_HTTPRequestStates.reg(lua.L);
 			lua["uri"] = new Uri(url + "/api");
-			lua.doString("req = BestHTTP.HTTPRequest(uri) req.MethodType = BestHTTP.HTTPMethods.Post req:AddField('uid', '7')"
-				+ " req.Callback = function(r, resp) got = resp; state = r.State end req:Send()");
+			lua.doString("req = BestHTTP.HTTPRequest(uri, BestHTTP.HTTPMethods.Post, function(r, resp) got = resp; state = r.State end)"
+				+ " req:AddField('uid', '7') req:Send()");
 			Assert.Null(lua["got"]);
 			Assert.True(FrameLoop.RunUntil(() => lua["got"] != null));
 			Assert.Equal((double)(int)HTTPRequestStates.Finished, lua["state"]);
