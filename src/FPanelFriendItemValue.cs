@@ -342,7 +342,7 @@ public class FPanelFriendItemValue : MonoBehaviour, BGIRequestResult
 		// text.
 		if (Cyrador.Game.HallInfo.instance.onlineListSort.ContainsKey (uid)) {
 			offline = false;
-			Cyrador.Game.OnlineUserInfo onlineUser = Cyrador.Game.HallInfo.instance.onlineListSort[uid];
+			NChatInfo onlineUser = Cyrador.Game.HallInfo.instance.onlineListSort[uid];
 			Cyrador.Game.RoomInfo room = RoomData.FindRoomByID(onlineUser.id.ToString());
 			if (room != null && room.tableid != 0) {
 				roomState = room.tableName;

@@ -85,7 +85,7 @@ public class OnLinePlayerScript : MonoBehaviour{
 		OnlineFriend.Clear();
 		int num = 0;
 		foreach( KeyValuePair<int, NChatInfo> pair in HallInfo.instance.onlineListSort ){
-			Cyrador.Game.NChatInfo val =pair.Value;
+			NChatInfo val =pair.Value;
 			tmp = Instantiate(tmpObject, transform.position, transform.rotation) as GameObject;
 			if(val == null)continue;
 			// Dictionary.Add throws if two entries carry the same uid.
@@ -138,7 +138,7 @@ public class OnLinePlayerScript : MonoBehaviour{
 			Befirend = true;
 		}   
 	}
-	public void AddOnlineItem(Cyrador.Game.NChatInfo tmp){
+	public void AddOnlineItem(NChatInfo tmp){
 		if(sortOnlineItems.ContainsKey(tmp.uid))return;
 		GameObject eachOnlinePlayer = Instantiate(tmpObject, transform.position, transform.rotation) as GameObject;
 		eachOnlinePlayer.GetComponent<FriendInfoitem>().setfriendInfo(tmp);
