@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
+using System.Threading.Tasks;
 using Cyrador.Game;
 using GameServer;
 using UnityEngine;
@@ -66,14 +67,14 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void LoginReplyAndServerSettingsFillTheSessionThePlayerAndTheRooms()
+        public async Task LoginReplyAndServerSettingsFillTheSessionThePlayerAndTheRooms()
         {
             Server s = Server.Start();
             try
             {
                 Configs.UsePort(s.Port);
                 HttpClient http = new HttpClient();
-                UserData.analyzeLoginInfo(http.GetStringAsync(Configs.HttpServerUrl + "/facebook/mobile.php?duid=core-test&name=Tester").Result);
+                UserData.analyzeLoginInfo(await http.GetStringAsync(Configs.HttpServerUrl + "/facebook/mobile.php?duid=core-test&name=Tester"));
                 Account a = s.Accounts.Single();
                 Assert.Equal(a.sessionKey, UserData.sessionKey);
                 Assert.Equal(a.uid, HallInfo.instance.player.uid);
@@ -81,7 +82,7 @@ namespace Games.Tests
                 Assert.Equal("ANDROID,IPHONE,IPAD", UserData.configs["MobileGuestNotice"]);
 
                 a.golds = 123456789012L;
-                UserData.handleServerXML(http.GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result);
+                UserData.handleServerXML(await http.GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version));
                 HallInfo hall = HallInfo.instance;
                 Assert.Equal(123456789012L, hall.player.golds);
                 Assert.Equal(hall.player.golds, hall.player.chip);
