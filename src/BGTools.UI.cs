@@ -11,12 +11,12 @@ public static partial class BGTools
         if (image != null) image.color = color;
     }
 
-    /// <summary>A tab button: its picture tinted, clickable (unselected) or not (the selected tab).</summary>
-    public static void changeButtUI(Transform butt, bool interactable, Color color)
+    /// <summary>A tab button: its labels take the colour; its picture shows on an unselected tab (true), not on the selected one.</summary>
+    public static void changeButtUI(Transform butt, bool show, Color color)
     {
-        changeButtUI(butt, color);
-        Button button = butt.GetComponent<Button>();
-        if (button != null) button.interactable = interactable;
+        foreach (Text label in butt.GetComponentsInChildren<Text>(true)) label.color = color;
+        Image image = butt.GetComponent<Image>();
+        if (image != null) image.enabled = show;
     }
 
     /// <summary>Turns the listener on or off now, and back after time seconds (a click guard).</summary>

@@ -98,6 +98,10 @@ namespace Games.Tests
                 Assert.Equal(new[] { "127.0.0.1" }, RoomData.chatServices.Cast<RoomServiceInfo>().Select(r => r.ipAddress));
                 Assert.Single(RoomData.roomServices);
                 Assert.IsType<ArrayList>(((Hashtable)hall.quickJoin["10"])["1"]);
+                FriendInfo top = (FriendInfo)FPanelData.worldRanksGolds[0];
+                Assert.Equal(new object[] { a.uid, "Tester", 123456789012L }, new object[] { top.uid, top.name, top.golds });
+                Assert.Single(FPanelData.friendRankWins);
+                Assert.Equal(a.wingolds, FPanelData.SelfWorldWinGold);
                 RoomData.selectRoom(2);
                 Assert.Same(hall.roomlist[2], hall.currentRoomInfo);
                 RoomData.selectRoom(-1);
