@@ -44,7 +44,6 @@ public class UIButtonColor : MonoBehaviour
 // default). In a radio group (radioButtonRoot) checking one unchecks the others, and a checked one stays checked on click.
 public class UICheckbox : MonoBehaviour
 {
-    public static UICheckbox current;
     public UISprite checkSprite;
     public bool startsChecked = true, optionCanBeNone;
     public Transform radioButtonRoot;
@@ -74,10 +73,8 @@ public class UICheckbox : MonoBehaviour
                 if (cb != this && cb.radioButtonRoot == radioButtonRoot) cb.Set(false);
         mChecked = state;
         if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
-        current = this;
         if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
             eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
-        current = null;
     }
 }
 

@@ -19,7 +19,7 @@ public class UIGrid : MonoBehaviour
 
     void Start() { mStarted = true; Reposition(); }
     void Update() { if (repositionNow) { repositionNow = false; Reposition(); } }
-    public void Reposition()
+    void Reposition()
     {
         if (!mStarted) { repositionNow = true; return; }
         int x = 0, y = 0;
@@ -94,7 +94,7 @@ public class UIDraggablePanel : MonoBehaviour
 
     public UIPanel panel { get { return GetComponent<UIPanel>(); } }
     // The content's widgets, in the panel's space.
-    public Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(transform, transform); } }
+    Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(transform, transform); } }
 
     public void Press(bool pressed)
     {
@@ -129,14 +129,14 @@ public class UIDraggablePanel : MonoBehaviour
         if (restrictWithinPanel) RestrictWithinBounds(false);
     }
     // Moves the content, keeping the clip area in place.
-    public void MoveRelative(Vector3 relative)
+    void MoveRelative(Vector3 relative)
     {
         transform.localPosition += relative;
         UIPanel p = panel;
         Vector4 cr = p.clipRange;
         p.clipRange = new Vector4(cr.x - relative.x, cr.y - relative.y, cr.z, cr.w);
     }
-    public bool RestrictWithinBounds(bool instant)
+    bool RestrictWithinBounds(bool instant)
     {
         Bounds b = bounds;
         Vector3 c = panel.CalculateConstrainOffset(b.min, b.max);

@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 
 public class BetterList<T> : IEnumerable<T>
 {
-    public T[] buffer;
+    T[] buffer;
     public int size;
     public delegate int CompareFunc(T left, T right);
     public T this[int i] { get { return buffer[i]; } set { buffer[i] = value; } }

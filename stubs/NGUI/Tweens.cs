@@ -19,7 +19,6 @@ public abstract class UITweener : MonoBehaviour
 
     bool mStarted;
     float mStartTime, mFactor, mDirection = 1f;
-    public float factor { get { return mFactor; } }
 
     // Called with the eased factor (0 = from, 1 = to) every frame the tween runs.
     protected abstract void OnUpdate(float factor, bool isFinished);
@@ -48,7 +47,7 @@ public abstract class UITweener : MonoBehaviour
         else Sample(mFactor, false);
     }
 
-    public void Sample(float factor, bool isFinished)
+    void Sample(float factor, bool isFinished)
     {
         float f = Mathf.Clamp01(factor);
         if (method == Method.EaseIn) f = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - f));
@@ -86,7 +85,7 @@ public abstract class UITweener : MonoBehaviour
 public class TweenPosition : UITweener
 {
     public Vector3 from, to;
-    public Vector3 position { get { return transform.localPosition; } set { transform.localPosition = value; } }
+    Vector3 position { get { return transform.localPosition; } set { transform.localPosition = value; } }
     protected override void OnUpdate(float f, bool isFinished) { position = from * (1f - f) + to * f; }
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
@@ -99,7 +98,7 @@ public class TweenPosition : UITweener
 public class TweenScale : UITweener
 {
     public Vector3 from = Vector3.one, to = Vector3.one;
-    public Vector3 scale { get { return transform.localScale; } set { transform.localScale = value; } }
+    Vector3 scale { get { return transform.localScale; } set { transform.localScale = value; } }
     protected override void OnUpdate(float f, bool isFinished) { scale = from * (1f - f) + to * f; }
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {
@@ -140,7 +139,7 @@ public class TweenColor : UITweener
 {
     public Color from = Color.white, to = Color.white;
     Color mColor = Color.white;
-    public Color color
+    Color color
     {
         get { UIWidget w = GetComponentInChildren<UIWidget>(true); return w != null ? w.color : mColor; }
         set { UIWidget w = GetComponentInChildren<UIWidget>(true); if (w != null) w.color = value; else mColor = value; }

@@ -90,7 +90,7 @@ public class UIAtlas : MonoBehaviour
         public Rect outer = new Rect(0f, 0f, 1f, 1f);
     }
     public List<Sprite> spriteList = new List<Sprite>();
-    public Sprite GetSprite(string name) { return spriteList.FirstOrDefault(s => s.name == name); }
+    internal Sprite GetSprite(string name) { return spriteList.FirstOrDefault(s => s.name == name); }
 }
 
 // clipRange: centre x, y and size z, w in the panel's space; a zero size clips to the screen.
