@@ -102,12 +102,33 @@ namespace Games.Tests
                 Assert.Equal(new object[] { a.uid, "Tester", 123456789012L }, new object[] { top.uid, top.name, top.golds });
                 Assert.Single(FPanelData.friendRankWins);
                 Assert.Equal(a.wingolds, FPanelData.SelfWorldWinGold);
+                a.golds = 777;
+                Global.reloadUserInfo();
+                Assert.True(FrameLoop.RunUntil(() => hall.player.golds == 777));
                 RoomData.selectRoom(2);
                 Assert.Same(hall.roomlist[2], hall.currentRoomInfo);
                 RoomData.selectRoom(-1);
                 Assert.Null(hall.currentRoomInfo);
             }
             finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void SceneMovesClearTheSceneAndTellWhereThePlayerIs()
+        {
+            FrameLoop.Reset();
+            GameObject loginView = new GameObject("login view");
+            Global.goToHall();
+            FrameLoop.Step(1);
+            Assert.True(loginView == null);
+            Assert.True(Global.isInHall() && !Global.isInGame());
+            Global.goToGame();
+            HallInfo.instance.player.pos = 0;
+            Assert.True(Global.isInGame() && Global.isBanker());
+            HallInfo.instance.player.pos = 3;
+            Assert.False(Global.isBanker());
+            Global.goToLogin();
+            Assert.False(Global.isInHall() || Global.isInGame());
         }
 
         [Fact]
