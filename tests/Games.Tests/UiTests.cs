@@ -50,5 +50,18 @@ namespace Games.Tests
             Assert.Equal(0f, image.color.a);
             Assert.Equal(1, fadeIns); Assert.Equal(1, fadeOuts);
         }
+
+        [Fact]
+        public void HidePanelShrinksItsPanelOnClickAndDestroysIt()
+        {
+            GameObject panel = new GameObject("panel");
+            HidePanel hide = new GameObject("close").AddComponent<HidePanel>();
+            hide.hidePanel = panel;
+            hide.SendMessage("OnClick");
+            FrameLoop.Step(8);
+            Assert.InRange(panel.transform.localScale.x, 0.21f, 0.99f);
+            FrameLoop.Step(10);
+            Assert.True(panel == null);
+        }
     }
 }
