@@ -63,5 +63,28 @@ namespace Games.Tests
             FrameLoop.Step(10);
             Assert.True(panel == null);
         }
+
+        [Fact]
+        public void MessageBoxShowsItsTextFadesAfterASecondAndClosesOrClosesOnClick()
+        {
+            GameObject panel = new GameObject("Panel");
+            int done = 0;
+            GameMessageBoxBuilder.show(panel, "Table is full", () => done++);
+            GameObject box = panel.transform.GetChild(0).gameObject;
+            UILabel label = BGTools.FindChild(box, "Label").GetComponent<UILabel>();
+            Assert.Equal("Table is full", label.text);
+            FrameLoop.Step(60);
+            Assert.InRange(label.color.a, 0.01f, 0.99f);
+            Assert.True(FrameLoop.RunUntil(() => box == null, 100));
+            Assert.Equal(1, done);
+            Assert.False(GameMessageBoxBuilder.currentIsShow);
+
+            GameMessageBoxBuilder.show(panel, "Bet placed", () => done++);
+            box = panel.transform.GetChild(0).gameObject;
+            BGTools.FindChild(box, "Button").SendMessage("OnClick");
+            FrameLoop.Step();
+            Assert.True(box == null);
+            Assert.Equal(2, done);
+        }
     }
 }
