@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
+using FluorineFx;
 using FluorineFx.AMF3;
+using GameServer;
+using UnityEngine;
 using Xunit;
 
 namespace Games.Tests
@@ -85,6 +89,98 @@ namespace Games.Tests
 			Assert.Equal(NChatMsg.TYPE_GM, m.type);
 			Assert.Equal("hi", m.msg);
 			Assert.Equal(0, m.result);
+		}
+	
+		/// <summary>A chat client over BGSocketNew as ByteSocketHanler is one: frames taken off its stream, packs kept in arrival order.</summary>
+		class Peer : MonoBehaviour, BGISocket
+		{
+			public BGSocketNew socket;
+			public bool up;
+			public readonly ConcurrentQueue<NDataPack> got = new ConcurrentQueue<NDataPack>();
+			ByteStream buffer;
+			readonly NDataProtocol protocol = new NDataProtocol();
+
+			public void Connect(int port) { buffer = new ByteStream(); socket = new BGSocketNew(this); socket.connect("127.0.0.1", port); }
+			public void Send(int type, NDataObject body) { socket.sendData(new NDataPack((short)type, 0, body).generate()); }
+			public void Login(Account a)
+			{
+				ChatLogin login = new ChatLogin();
+				login.uid = a.uid; login.username = a.username; login.nickname = a.nickname; login.pkey = a.pkey.Substring(0, 8);
+				Send(1, login);
+			}
+			/// <summary>The next pack of that type (others before it are passed over), its body read into body.</summary>
+			public T Next<T>(int type, T body) where T : NDataObject
+			{
+				NDataPack pack = null;
+				Assert.True(FrameLoop.RunUntil(() => { while (got.TryDequeue(out pack)) if (pack.type() == type) return true; return false; }, 500), "no type " + type);
+				if (body != null) body.readExternal(pack.body());
+				if (body is NChatMsg) (body as NChatMsg).result = pack.result();
+				return body;
+			}
+			void LateUpdate() { if (socket != null) socket.onUpdate(Time.deltaTime); }
+			void BGISocket.receiveData(byte[] data) { buffer.write(data); while (protocol.exists(buffer)) got.Enqueue((NDataPack)protocol.next(buffer)); }
+			void BGISocket.socketConnected() { up = true; }
+			void BGISocket.scoketDiconnected() { up = false; }
+			void BGISocket.socketConnectFail() { }
+		}
+
+		// Two players log in, see each other online, chat both ways (world and private), and one drops and comes back.
+		[Fact]
+		public void TwoPlayersChatThroughTheChatServer()
+		{
+			FrameLoop.Reset();
+			Server s = Server.Start();
+			try
+			{
+				Account a = s.NewAccount("guest", "guest:a", "Ann"), b = s.NewAccount("guest", "guest:b", "Bob");
+				a.pkey = "aaaaaaaa11111111"; b.pkey = "bbbbbbbb22222222";
+				Peer pa = new GameObject("a").AddComponent<Peer>(), pb = new GameObject("b").AddComponent<Peer>();
+				pa.Connect(s.ChatPort); pb.Connect(s.ChatPort);
+				Assert.True(FrameLoop.RunUntil(() => pa.up && pb.up, 100));
+				pa.Login(a);
+				pa.Next<NDataObject>(1, null);
+				Assert.Equal(new[] { a.uid }, pa.Next(6, new NChatOnlineList()).list.Cast<NChatInfo>().Select(i => i.uid));
+				pb.Login(b);
+				pb.Next<NDataObject>(1, null);
+				Assert.Equal(new[] { a.uid, b.uid }, pb.Next(6, new NChatOnlineList()).list.Cast<NChatInfo>().Select(i => i.uid));
+
+				NChatInfo status = new NChatInfo();
+				status.uid = b.uid; status.golds = 900; status.other.Add("username", b.username); status.other.Add("id", 2);
+				pb.Send(7, status);
+				NChatInfo seen = pa.Next(7, new NChatInfo());
+				Assert.Equal(b.uid, seen.uid);
+				Assert.Equal(2, seen.id);
+
+				NChatMsg world = new NChatMsg();
+				world.msg = "hi all";
+				pb.Send(2, world);
+				foreach (Peer p in new[] { pa, pb })
+				{
+					NChatMsg m = p.Next(2, new NChatMsg());
+					Assert.Equal("hi all", m.msg);
+					Assert.Equal(b.uid, m.fromid);
+				}
+				NChatMsg whisper = new NChatMsg();
+				whisper.type = NChatMsg.TYPE_PRIVATE; whisper.toid = b.uid; whisper.msg = "hi Bob";
+				pa.Send(2, whisper);
+				Assert.Equal("hi Bob", pb.Next(2, new NChatMsg()).msg);
+				Assert.Equal(0, pa.Next(2, new NChatMsg()).result);
+
+				lock (s.Sync) s.ChatClients.First(c => c.account == a).tcp.Close();
+				Assert.True(FrameLoop.RunUntil(() => !pa.up, 100));
+				Assert.False(pb.Next(7, new NChatInfo()).online);
+				whisper.toid = a.uid;
+				pb.Send(2, whisper);
+				Assert.Equal(5, pb.Next(2, new NChatMsg()).result); // not delivered: Ann is offline
+				pa.Connect(s.ChatPort);
+				Assert.True(FrameLoop.RunUntil(() => pa.up, 100));
+				pa.Login(a);
+				pa.Next<NDataObject>(1, null);
+				Assert.Equal(new[] { b.uid, a.uid }, pa.Next(6, new NChatOnlineList()).list.Cast<NChatInfo>().Select(i => i.uid));
+				pb.Send(2, whisper);
+				Assert.Equal("hi Bob", pa.Next(2, new NChatMsg()).msg);
+			}
+			finally { s.Stop(); FrameLoop.Reset(); }
 		}
 	}
 }
