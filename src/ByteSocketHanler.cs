@@ -246,7 +246,7 @@ public class ByteSocketHanler:MonoBehaviour,BGISocket
         
     private void onReceive (NDataPack pack)
     {
-        msgData.Add(pack);
+        lock (msgData) msgData.Add(pack);
     }
 
     /// <summary>
