@@ -575,7 +575,7 @@ public class PokerManager : MonoBehaviour
         cards.Sort(CardValueComparer);
         int length = cards.size;
         BetterList<Pokercard> temp = new BetterList<Pokercard>();
-        while (index1 < length - 2)
+        while (index1 < length - 2 && temp.size == 0)
         {
             if (cards[index1].Num == cards[index1 + 2].Num)
             {

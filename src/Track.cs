@@ -546,8 +546,8 @@ public class Track
 
     /// <summary>
     /// Resamples both lists at 60 keys per second from time 0 through their last key. It has to
-    /// sample while Optimized is still false, so the search path is used. The trim keeps its
-    /// fraction of LastKeyIndex: StartKey 50 of 500 becomes 100 of 1000.
+    /// sample while Optimized is still false, so the search path is used, over the whole recording
+    /// (no trim). The trim keeps its times: StartKey at 0.5 s becomes key 30.
     /// </summary>
     public void Optimize()
     {
@@ -555,8 +555,9 @@ public class Track
         {
             return;
         }
-        float num = (float)TrackEdit.StartKey / (float)LastKeyIndex;
-        float num2 = (float)TrackEdit.EndKey / (float)LastKeyIndex;
+        float num = BallKeys[TrackEdit.StartKey].Time * FPS;
+        float num2 = BallKeys[TrackEdit.EndKey].Time * FPS;
+        TrackEdit = new TrackEdit(0, LastKeyIndex);
         if (BallKeys != null && BallKeys.Count > 0)
         {
             List<BallAnimKey> list = new List<BallAnimKey>();
@@ -577,8 +578,8 @@ public class Track
             }
             WheelKeys = list2;
         }
-        TrackEdit.StartKey = Mathf.Clamp(Mathf.RoundToInt((float)LastKeyIndex * num), 0, LastKeyIndex);
-        TrackEdit.EndKey = Mathf.Clamp(Mathf.RoundToInt((float)LastKeyIndex * num2), 0, LastKeyIndex);
+        TrackEdit.StartKey = Mathf.Clamp(Mathf.RoundToInt(num), 0, LastKeyIndex);
+        TrackEdit.EndKey = Mathf.Clamp(Mathf.RoundToInt(num2), 0, LastKeyIndex);
         Optimized = true;
     }
 

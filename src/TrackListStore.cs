@@ -124,7 +124,8 @@ public class TrackListStore
             num2 = num3;
             num3++;
         }
-        if (num == -1 || num2 == -1)
+        // A first fit lasting exactly _Max stops the scan on itself, leaving no range.
+        if (num == -1 || num2 < num)
         {
             TrackDesc trackDesc2 = (m_Tracks.Count != 0) ? m_Tracks[_Magic % m_Tracks.Count] : null;
             trackDesc2.FreeSpinDuration = 0f;

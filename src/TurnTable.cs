@@ -659,7 +659,7 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 	
 	void CallbackRequestUrl()//玩家第一次登陆使用的回调数据
 	{
-		string url = Configs.HttpServerUrl + "/main/ajax.php?r=turnPlate&new_user_login"+UserData.new_user_login+"&sk=" + UserData.sessionKey;
+		string url = Configs.HttpServerUrl + "/main/ajax.php?r=turnPlate&new_user_login="+UserData.new_user_login+"&sk=" + UserData.sessionKey;
 		headid = BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, TurnTableTag1,20,false,false);
 		// Clearing these makes the first-login path run only once.
 		UserData.new_user_login = 0;

@@ -19,6 +19,8 @@ namespace GameServer
         /// <summary>The turn plate's eight prizes: {chips, gems}.</summary>
         public long[][] TurnPrizes = { new long[] { 1000, 0 }, new long[] { 0, 2 }, new long[] { 5000, 0 }, new long[] { 0, 5 },
             new long[] { 10000, 0 }, new long[] { 20000, 0 }, new long[] { 0, 10 }, new long[] { 50000, 0 } };
+        /// <summary>The wheel's slot of each prize number (the client's numToGiftIndex, its own inverse); product lists the prizes by slot.</summary>
+        public int[] TurnSlots = { 0, 3, 6, 1, 5, 4, 2, 7 };
         public long[] FirstPayBonus = { 100000, 50, 1 };    // chips, gems, vip
 
         void RouteActivities()
@@ -68,7 +70,7 @@ namespace GameServer
             Route("/main/ajax.php?turnPlate", r => {
                 Account a = A(r);
                 int num;
-                if (r.Query.Keys.Any(k => k.StartsWith("new_user_login")))
+                if (r["new_user_login"] == "1")
                 {
                     if (a.turnPending < 0) return new { state = 0 };
                     num = a.turnPending;

@@ -145,7 +145,7 @@ namespace GameServer
                 at("level", a.level), at("exps", a.exps), at("rounds", a.rounds), at("wins", a.wins), at("isbanker", a.isbanker), at("first_pay", a.first_pay),
                 at("second_pay", a.second_pay), at("first_pay_bonus", a.first_pay_bonus), at("show_agent", a.show_agent), at("limit_rounds", 100), at("pos", -1),
                 at("turn_plate", a.turn_plate), at("turn_stones", 5), at("ActiveNew", 1),
-                at("product", ToJson(TurnPrizes.Select(p => p[0] > 0 ? p[0].ToString("N0") : p[1] + " gems"))),
+                at("product", ToJson(TurnSlots.Select(n => TurnPrizes[n]).Select(p => p[0] > 0 ? p[0].ToString("N0") : p[1] + " gems"))),
                 at("activity_time", ToJson(Windows(TurnPlateOpen, TurnPlateLength).Select(w => new { start_time = Unix(w), end_time = Unix(w + TurnPlateLength) }))),
                 at("game_switch", ToJson(new { blackjack = 1, baccarat = 1, roulette = 1, active = "" })));
             XElement x = new XElement("server", at("systime", Systime), at("CountDown", Unix(a.regtime.AddDays(1))),
