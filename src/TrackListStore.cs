@@ -94,7 +94,7 @@ public class TrackListStore
     /// <summary>
     /// _Min and _Max are in milliseconds. If either is absent, _Magic picks from all tracks.
     /// Otherwise the range runs from the first track lasting between _Min and _Max to the last
-    /// track shorter than _Max. FreeSpinDuration is the time left over: _Max 20000 and a 17.5 s
+    /// track not longer than _Max. FreeSpinDuration is the time left over: _Max 20000 and a 17.5 s
     /// track give 2.5 s.
     /// </summary>
     public TrackDesc GetTrack(int _Magic, float _Min = -1f, float _Max = -1f)
@@ -116,16 +116,15 @@ public class TrackListStore
             {
                 num = num3;
             }
-            // The sorted order lets the scan stop at the first track reaching _Max.
-            if (m_Track.Track.AnimationDuration >= _Max)
+            // The sorted order lets the scan stop at the first track passing _Max.
+            if (m_Track.Track.AnimationDuration > _Max)
             {
                 break;
             }
             num2 = num3;
             num3++;
         }
-        // A first fit lasting exactly _Max stops the scan on itself, leaving no range.
-        if (num == -1 || num2 < num)
+        if (num == -1 || num2 == -1)
         {
             TrackDesc trackDesc2 = (m_Tracks.Count != 0) ? m_Tracks[_Magic % m_Tracks.Count] : null;
             trackDesc2.FreeSpinDuration = 0f;
