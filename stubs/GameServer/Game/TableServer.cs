@@ -1,7 +1,8 @@
 // Stand-in for the game's table server (the game socket): a TCP server on 127.0.0.1 (GamePort). Frames both
 // ways, little-endian: i32 head | i32 length | UTF-8 body (JSON). A reply's head is its request's code with
-// ACK (1 << 27) set. The first request must be the room key (OGID_ROOMSVR_ENTERROOM, 12801); the table's
-// own requests are answered by the handlers in GameRoutes.
+// ACK (1 << 27) set. The first request must be the room key (OGID_ROOMSVR_ENTERROOM, 12801), which seats the player
+// at a table (Blackjack.cs); a duel request (PVP) before it asks for the duel instead. The table's own requests are
+// answered by the handlers in GameRoutes.
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -19,7 +20,7 @@ namespace GameServer
         /// <summary>A game connection: its player and room once the room key is read.</summary>
         public class GameClient
         {
-            public TcpClient tcp; public Account account; public string roomid; public int tableid, rt;
+            public TcpClient tcp; public Account account; public string roomid; public int tableid, rt; public bool pvp;
             public void Send(int head, object body)
             {
                 byte[] b = Encoding.UTF8.GetBytes(body as string ?? ToJson(body)), frame = new byte[8 + b.Length];
@@ -38,11 +39,13 @@ namespace GameServer
         partial void StartGame()
         {
             gameListener = Listen(ServeGame, out GamePort);
+            RouteTable();
         }
 
         partial void StopGame()
         {
             gameListener.Stop();
+            tableClock.Dispose();
             lock (Sync) foreach (GameClient c in GameClients.ToArray()) c.tcp.Close();
         }
 
@@ -63,7 +66,7 @@ namespace GameServer
             }
             catch (Exception e) when (e is IOException || e is SocketException || e is ObjectDisposedException) { }
             catch (Exception e) { Console.Error.WriteLine("TableServer: " + e); }
-            lock (Sync) GameClients.Remove(me);
+            lock (Sync) { GameClients.Remove(me); Leave(me); }
             tcp.Close();
         }
 
@@ -76,12 +79,14 @@ namespace GameServer
                 JsonElement key = JsonDocument.Parse(body.GetProperty("pkey").GetString()).RootElement;
                 me.account = SocketLogin(key.GetProperty("uid").ToString(), key.GetProperty("key").GetString());
                 if (me.account == null) { me.Send(Ack | EnterRoom, new { result = 1 }); me.tcp.Close(); return; }
-                me.roomid = body.GetProperty("roomid").GetString();
-                me.tableid = body.GetProperty("tableid").GetInt32();
                 me.rt = body.GetProperty("rt").GetInt32();
                 if (!GameClients.Contains(me)) GameClients.Add(me);
-                me.Send(Ack | EnterRoom, new { result = 0, uid = me.account.uid, roomid = me.roomid, tableid = me.tableid, rt = me.rt, golds = me.account.golds });
+                JsonElement bast;
+                Leave(me);
+                if (me.pvp) { me.pvp = false; me.roomid = body.GetProperty("roomid").GetString(); Duel(me); }
+                else Join(me, body.GetProperty("roomid").GetString(), body.GetProperty("tableid").GetInt32(), body.TryGetProperty("bast", out bast) ? bast.GetInt32() : -1);
             }
+            else if (me.account == null && head == Head.Pvp) me.pvp = true;
             else if (me.account != null && GameRoutes.TryGetValue(head, out route)) route(me, body);
         }
     }
