@@ -391,9 +391,9 @@ namespace GameServer
             Table t = TableOf(c);
             if (t == null || !t.duel) { string room = c.roomid; if (t != null) Leave(c); Join(c, room, 1, -1, true); t = TableOf(c); }
             if (t.state != 0) return;
-            t.state = 1;
+            StartBetting(t);
             Bet(c, t.room.betLeast);
-            if (t.state == 1) { t.state = 0; Tell(c, "moneyless"); }
+            if (t.state == 1) { t.state = 0; t.deadline = DateTime.MaxValue; Tell(c, "moneyless"); }
         }
 
         void DuelOver(Table t)
