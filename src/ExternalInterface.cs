@@ -51,6 +51,7 @@ public class ExternalInterface : MonoBehaviour
     public const int CMDID_UNITY_AND_IOS_QQ_QZONE_SHARE             = 12;
     public const int CMDID_UNITY_AND_IOS_QQ_WEIBO_SHARE             = 13;
     public const int CMDID_UNITY_AND_IOS_GET_CURRENT_LOCAL_COUNTRY  = 14;
+    public const int Extern_IPAD_GET_LOCALE                         = CMDID_UNITY_AND_IOS_GET_CURRENT_LOCAL_COUNTRY;
 
     public const int CMDID_UNITY_AND_IOS_SV_HUD_SHOW                = 15;
     public const int CMDID_UNITY_AND_IOS_SV_HUD_DISMISS             = 16;

@@ -1,9 +1,14 @@
-// Stand-in for Unity's Android bridge (AndroidJavaClass/Object) as a plain device: the package answers its name and
-// SHA-1, the current activity takes calls and answers none (no native side, no store: nothing is ever paid).
+// Stand-in for Unity's Android bridge (AndroidJavaClass/Object) and the game's native Android side, as a plain device:
+// the package answers its name and SHA-1; the current activity notes each call (AndroidDevice.calls) and answers
+// unityCall(cmd, cmdid, data) on a later frame, as UnitySendMessage("_EXTERN_AGENT", "androidCallBack",
+// {"cmdid":..,"data":..}), for the commands that expect an answer (AndroidDevice.Answer); the store answers unpaid.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -11,7 +16,7 @@ namespace UnityEngine
     {
         protected readonly string className;
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
-        public void Call(string methodName, params object[] args) { }
+        public void Call(string methodName, params object[] args) { AndroidDevice.Call(className, methodName, args); }
         public void Dispose() { }
     }
 
@@ -30,6 +35,65 @@ namespace UnityEngine
         {
             object r = typeof(T) == typeof(AndroidJavaObject) && fieldName == "currentActivity" ? new AndroidJavaObject("android.app.Activity") : null;
             return r is T ? (T)r : default(T);
+        }
+    }
+
+    /// <summary>The game's native side on the device: sign-in, store, locale; everything else it only notes.</summary>
+    public static class AndroidDevice
+    {
+        /// <summary>Every call on a Java object: class, method, arguments.</summary>
+        public static readonly List<object[]> calls = new List<object[]>();
+        /// <summary>Whether the store takes payments; only a test's own call sets it (then pay answers status "0").</summary>
+        public static bool storePays;
+
+        internal static void Call(string className, string method, object[] args)
+        {
+            calls.Add(new object[] { className, method, args });
+            string answer = method == "unityCall" ? Answer(Convert.ToInt32(args[0]), args[2] as string) : null;
+            if (answer == null) return;
+            string reply = JsonSerializer.Serialize(new Dictionary<string, object> { { "cmdid", args[1] }, { "data", answer } });
+            FrameLoop.Post(() => Send("androidCallBack", reply));
+            if (storePays && (Convert.ToInt32(args[0]) == 7 || Convert.ToInt32(args[0]) == 150)) FrameLoop.Post(() => Send("PayNotificationCallBack", answer));
+        }
+
+        static void Send(string method, string data)
+        {
+            GameObject agent = GameObject.Find("_EXTERN_AGENT");
+            if (agent != null) agent.SendMessage(method, data);
+        }
+
+        /// <summary>
+        /// The answer to a command, or null for none: sign-in (Facebook 1, QQ 10, Sina 20) an identity made from the
+        /// device id; store and pay (6, 7, 8, 150) the payment's status; locale (14) the machine's; app check (17) none
+        /// of the apps installed. Logout, HUD, rating, push and analytics answer nothing.
+        /// </summary>
+        static string Answer(int cmd, string data)
+        {
+            string id = SystemInfo.deviceUniqueIdentifier;
+            Dictionary<string, string> a;
+            switch (cmd)
+            {
+                case 1: case 10: case 20:
+                    a = new Dictionary<string, string> { { "token", (cmd == 1 ? "fb" : cmd == 10 ? "qq" : "sina") + "-" + id }, { "status", "1" }, { "openid", id } };
+                    break;
+                case 6: case 7: case 8: case 150:
+                    a = new Dictionary<string, string> { { "status", storePays ? "0" : "1" } };
+                    break;
+                case 14:
+                    CultureInfo c = CultureInfo.CurrentCulture;
+                    string name = c.Name == "" ? "en-US" : c.Name, lang = name.Split('-')[0];
+                    string region = name.Split('-').Last().ToUpperInvariant();
+                    string country;
+                    try { country = new RegionInfo(name).EnglishName; } catch (ArgumentException) { country = region; }
+                    if (lang == "zh") lang = new[] { "Hant", "TW", "HK", "MO" }.Any(s => name.Contains(s)) ? "zh-Hant" : "zh-Hans";
+                    a = new Dictionary<string, string> { { "langareacode", name.Replace('-', '_') }, { "appleLang", lang }, { "country", country } };
+                    break;
+                case 17:
+                    return "{}";
+                default:
+                    return null;
+            }
+            return JsonSerializer.Serialize(a);
         }
     }
 }
