@@ -51,9 +51,9 @@ public static class LangPack {
         get { return _deflang; }
         set {
             _deflang = value;
-            // Only zh_TW, en_US and zh_CN have packs; any other value throws KeyNotFoundException
-            // here.
-            def_langPack = packs[_deflang].pack;
+            // Only zh_TW, en_US and zh_CN have packs; any other value (the first run's empty one too)
+            // takes the English pack.
+            def_langPack = (packs.ContainsKey(_deflang) ? packs[_deflang] : packs[Lang_en_US]).pack;
         }
     }
 
