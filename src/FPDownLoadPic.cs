@@ -16,10 +16,15 @@ public class FPDownLoadPic : MonoBehaviour {
 	/// </summary>
 	public void downLoadStart(string url)
 	{
+		StartCoroutine(downLoad(url));
+	}
+
+	System.Collections.IEnumerator downLoad(string url)
+	{
         Debug.LogWarning(url);
 		WWW www = new WWW(url);
-        
-		mTex = www.texture;
+		yield return www;
+		mTex = www.error == null ? www.texture : null;
 
 		if(mTex != null)
 		{

@@ -22,10 +22,11 @@ public class QuickStartButtonScript : MonoBehaviour {
                 notingroup++;
             }
         }
-        // Rooms the player cannot afford are counted; only when none is affordable are the cameras
-        // switched off. An empty room list also lands here.
+        // Rooms the player cannot afford are counted; when none is affordable the hall's cameras are
+        // switched off and the recharge panel opens. An empty room list also lands here.
         if (notingroup == HallInfo.instance.roomlist.Count) {
             disableHallsCamera();
+            startShopping();
         } else {
             Global.goToGame();
         }

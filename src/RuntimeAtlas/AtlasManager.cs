@@ -228,6 +228,7 @@ namespace RuntimeAtlas
                 this.atlas = atlas;
                 this.rect = rect;
                 this.scene = scene;
+                if (url != null) atlas.urlSort[url] = this;
                 // Pivot is the sprite centre.
                 sprite = Sprite.Create(atlas.atlas, rect, AtlasManager.pi);
             }

@@ -44,16 +44,16 @@ namespace GameServer
                 if (p[0] == 2) AddProp(a, (int)p[1], (int)p[2]);
                 return new { ret = 0, golds, stones, bonus = (object)new { type = p[0], value = p[0] == 2 ? new { pid = p[1], num = p[2] } : (object)p[1] } };
             });
-            // Today's lotto winners, all or (lottery_type 2) the player's friends; my_lottery needs a session.
+            // Today's lotto winners, all or (lottery_type 2) the player's friends; my_lottery needs a session (the caller's).
             Route("/main/caijing.php", r => {
-                Account a = BySession(r["sk"] ?? r["sessionKey"]);
+                Account a = Caller;
                 List<Account> who = r["lottery_type"] == "2" ? (a == null ? new List<Account>() : FriendsAndSelf(a).ToList()) : Accounts;
                 return D("todaylist", Ranked(who.Where(x => x.lotto > 0), x => x.lotto).Take(20).Select(x => new { changes = x.lotto, x.nickname, x.uid, x.vip, x.seniorVip, x.username }).ToList(),
                     "todaysum", who.Sum(x => x.lotto), "state", a == null ? 1 : 0, "my_lottery", a == null ? null : new { changes = a.lotto });
             });
-            // A like pays the liker once per player a day, up to LikesPerDay; it needs the liker's session.
+            // A like pays the liker (the caller: the client sends no session key) once per player a day, up to LikesPerDay.
             Route("/main/rank_like.php?like", r => {
-                Account a = BySession(r["sk"] ?? r["sessionKey"]), t = ByUid(r.Long("like_uid"));
+                Account a = Caller, t = ByUid(r.Long("like_uid"));
                 DateTime d;
                 if (a == null || t == null || t == a || (a.liked.TryGetValue(t.uid, out d) && d == Now.Date) || LikesToday(a) >= LikesPerDay)
                     return new { ret = 1, golds = 0 };

@@ -72,6 +72,7 @@ namespace GameServer
                 a.nickname = name;
                 return new { status = "1", nickname = name };
             });
+            Route("/mobile/rest.php?sign", r => { Account a = A(r); a.sign = (r["sign"] ?? "").Trim(); return new { status = "1", a.sign }; });
             Route("/mobile/rest.php?uploadavatar", r => {
                 Account a = A(r);
                 if (r.Body.Length == 0) return new { status = "-1" };

@@ -115,9 +115,14 @@ namespace GameServer
         {
             Func<Req, object> h;
             string act = r["ac"] ?? r["r"] ?? r["cmd"];
+            Caller = BySession(r["sk"] ?? r["sessionKey"]) ?? Caller;
             if ((act != null && routes.TryGetValue(r.Path + "?" + act, out h)) || routes.TryGetValue(r.Path, out h)) return h(r);
             throw new Refused("no such endpoint: " + r.Path + "?" + act) { Code = 404 };
         }
+
+        /// <summary>The account of the last request that carried a session key: the client's session, as a cookie would
+        /// carry it, for the requests that send none (rank_like.php's like, caijing.php).</summary>
+        public Account Caller;
 
         /// <summary>A request the server turns down as a transport error (the client sees a failed request).</summary>
         public class Refused : Exception { public int Code = 403; public Refused(string m) : base(m) { } }

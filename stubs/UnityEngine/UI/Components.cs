@@ -20,6 +20,7 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
+        public virtual Material material { get; set; }
     }
     public abstract class MaskableGraphic : Graphic { }
 
