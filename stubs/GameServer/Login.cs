@@ -157,7 +157,7 @@ namespace GameServer
                 new XElement("service", at("type", "chat"), at("ipAddress", "127.0.0.1"), at("port", ChatPort)),
                 new XElement("service", at("type", "room"), at("ipAddress", "127.0.0.1"), at("port", GamePort)));
             foreach (Room rm in Rooms)
-                x.Add(new XElement("room", at("game", rm.game), at("id", rm.id), at("roomid", rm.rid), at("rid", rm.rid), at("roomidx", rm.roomidx), at("tableid", 1),
+                x.Add(new XElement("room", at("game", rm.game), at("id", rm.id), at("roomid", rm.rid), at("rid", rm.id), at("roomidx", rm.roomidx), at("tableid", 1),
                     at("tableName", rm.tableName), at("betLeast", rm.betLeast), at("baseChip", rm.baseChip), at("minbosscoin", rm.minbosscoin),
                     at("onlineNum", rm.onlineNum), at("onlineMaxNum", rm.onlineMaxNum), at("minBringChip", rm.minBringChip), at("maxBringChip", rm.maxBringChip)));
             // The six lists of FPanelData, by its field names.

@@ -9,6 +9,7 @@ public static class UnityPlayer
 {
     // Usage: Player [--data DIR] [--frames N]. The data folder (the app's files folder, Application.persistentDataPath)
     // defaults to ~/.local/share/games-client; without --frames the player runs until stopped, 50 frames a second.
+    // The game's servers are the GameServer stand-in, started here on a free loopback port that Configs points at.
     public static int Main(string[] args)
     {
         string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "games-client");
@@ -16,6 +17,9 @@ public static class UnityPlayer
         for (int i = 0; i + 1 < args.Length; i += 2)
             if (args[i] == "--data") data = args[i + 1];
             else if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
+        GameServer.Server server = GameServer.Server.Start(0);
+        Configs.UsePort(server.Port);
+        Console.WriteLine("GameServer: " + Configs.HttpServerUrl);
         LoadFirstScene(data);
         Stopwatch clock = Stopwatch.StartNew();
         for (int n = 1; frames < 0 || n <= frames; n++)
