@@ -69,7 +69,7 @@ public class FPEmail :DependencyObject{
     }
 
     /// <summary>
-    /// FPEmailReadDriver treats "0" as nothing to claim and clears it to empty after a claim.
+    /// FPEmailReadDriver treats "0" as nothing to claim and sets it to "0" after a claim.
     /// </summary>
     public string golds {
         get {

@@ -1237,8 +1237,8 @@ public class FPEmailManager : MonoBehaviour
 				return;
 			}
 			Hashtable hashtable2 = (Hashtable)hashtable["read"];
-			// The server's "ps" is stored in title, and the body shown is fpEmail.ps.
-			selectItem.fpEmail.title = Convert.ToString(hashtable2["ps"]);
+			// The server's "ps" is the body shown.
+			selectItem.fpEmail.ps = Convert.ToString(hashtable2["ps"]);
 			selectItem.fpEmail.state = Convert.ToString(hashtable2["state"]);
 			selectItem.unreadImage.enabled = false;
 			this.emailMsg.text = selectItem.fpEmail.ps;

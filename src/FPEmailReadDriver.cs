@@ -191,7 +191,8 @@ public class FPEmailReadDriver : MonoBehaviour ,BGIRequestResult {
 		string userGolds = serverData["usergolds"].ToString();
 		string status =  serverData["status"].ToString();
 		// Here status "0" is the success path: the player's gold takes usergolds, the label shows
-		// 0 and the mail's golds are cleared. Statuses "1" and "2" leave everything as it was.
+		// 0 and the mail's golds become "0", so it is not claimed again. Statuses "1" and "2" leave
+		// everything as it was.
 		if(status == "0") {
 			string msg1= LangPack.getLang("getGolads1",string.Empty);
 			string msg2 = LangPack.getLang("getGolads2",string.Empty);
@@ -199,7 +200,7 @@ public class FPEmailReadDriver : MonoBehaviour ,BGIRequestResult {
 			string msg = msg1 + golds + msg2+"\n"+msg3+userGolds;
 			HallInfo.instance.player.golds = Convert.ToInt64(userGolds);
 			transform.FindChild("EmailExtraGolds").GetComponent<UILabel>().Text = "0";
-			fpEmail.golds = string.Empty;
+			fpEmail.golds = "0";
 			return;
 			
 		}else if(status == "1"){

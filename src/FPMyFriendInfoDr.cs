@@ -282,7 +282,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
                     fromUid = _friend.uid;
 
                 }
-                else if (_friendType == FPanelFriendItemValue.FriendType.InFriend)
+                else if (_friendType == FPanelFriendItemValue.FriendType.CardFriend)
                 {
                     userName = _cardFriends.username;
                     nickName = _cardFriends.name;
@@ -310,7 +310,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
                     email.GetComponent<PositionTween>().SetPositon();
                     FrameDelayCall.AddTime(delegate()
                     {
-                        FPEmailManager.intance.transform.FindChild("FPEmaiPanel").GetComponent<FpFriendSelectEffect>().SecondSelect();
+                        GameObject.Find("FPEmaiPanel").GetComponent<FpFriendSelectEffect>().SecondSelect();
                     }, 0.6f);
                 }
             }
@@ -328,7 +328,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
         {
            room = RoomData.FindRoomByID((HallInfo.instance.onlineListSort[_friend.uid].id) + string.Empty);
         }
-        else if (_friendType == FPanelFriendItemValue.FriendType.InFriend)
+        else if (_friendType == FPanelFriendItemValue.FriendType.CardFriend)
         {
             room = RoomData.FindRoomByID((HallInfo.instance.onlineListSort[int.Parse(_cardFriends.uid)].id) + string.Empty);
         }
@@ -351,6 +351,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
         {
             return;
         }
+        delFriend();
     }
 
     /// <summary>
@@ -365,7 +366,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
         {
 
         }
-        else if (_friendType == FPanelFriendItemValue.FriendType.InFriend)
+        else if (_friendType == FPanelFriendItemValue.FriendType.CardFriend)
         {
             // The local list is updated before the server answers, so a failed delete is not
             // rolled back here.
@@ -409,7 +410,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
         if (_player1 != null)
         {
             FriendInfo player = (FriendInfo)_player1;
-            string _wins = (System.Convert.ToDouble(player.wins) * 100 / System.Convert.ToDouble(player.rounds)).ToString("0") + "%";
+            string _wins = (System.Convert.ToDouble(player.wins) * 100 / System.Math.Max(1, System.Convert.ToDouble(player.rounds))).ToString("0") + "%";
             Golds.GetComponent<UILabel>().Text = player.golds.ToString();
             Shu.GetComponent<UILabel>().Text = player.rounds + string.Empty;
             Ying.GetComponent<UILabel>().Text = player.wins;
@@ -447,7 +448,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
         else if (_player2 != null)
         {
             FPCardFrInfo player = (FPCardFrInfo)_player2;
-            string _wins = (System.Convert.ToDouble(player.wins) * 100 / System.Convert.ToDouble(player.rounds)).ToString("0") + "%";
+            string _wins = (System.Convert.ToDouble(player.wins) * 100 / System.Math.Max(1, System.Convert.ToDouble(player.rounds))).ToString("0") + "%";
             Golds.GetComponent<UILabel>().Text = player.golds.ToString();
             Shu.GetComponent<UILabel>().Text = player.rounds + string.Empty;
             Ying.GetComponent<UILabel>().Text = player.wins;

@@ -269,6 +269,8 @@ public class FPanelFriendRefresh : MonoBehaviour {
 			return;
 		FPanelData.MyFriends.Remove(delOne);
 		FPanelData.MySortedFriends.Remove(delOne);
+		FPanelData.MyCardFriends.Remove(delOne);
+		FPanelData.statsMyFriend();
 		foreach(GameObject obj in this.prefabsList){
 			FPanelFriendItemValue instance = obj.GetComponent<FPanelFriendItemValue>();
 			if(delOne.Equals(instance.cardFriends)){

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The table's float chat (on "NewChatPanel"): keeps the chat lines that arrive while in game and the
-/// player a private message goes to. Its screen belongs to the chat screens.
+/// player a private message goes to, whom its input (FloatChatInput) names.
 /// </summary>
 public class FloatChatManager : MonoBehaviour
 {
@@ -11,6 +11,7 @@ public class FloatChatManager : MonoBehaviour
 	public readonly List<NChatMsg> lines = new List<NChatMsg>();
 	public int toUid;
 	public string toUsername, toNickname;
+	public FloatChatInput chatInput;
 
 	void Awake() { intance = this; }
 
@@ -21,5 +22,6 @@ public class FloatChatManager : MonoBehaviour
 		toUid = uid;
 		toUsername = username;
 		toNickname = nickname;
+		chatInput.PrivateChat(nickname);
 	}
 }

@@ -143,6 +143,7 @@ public class FriendItemPrefab : MonoBehaviour
         // Drop the entry from both lists before counting, so the count already reflects this
         // removal. Zero remaining shows the no-friend tip.
         FPanelData.MyCardFriends.Remove(cardFriends);
+        FPanelData.statsMyFriend();
         HallFriendManger.intance.friendItemlist.Remove(this);
         HallFriendManger.intance.RefashFriendRanks();
         int childCount = HallFriendManger.intance.friendItemlist.Count;

@@ -36,7 +36,7 @@ public class HallChatChannelButton : MonoBehaviour
     {
         if (pressed == false)
         {
-            // clicked must be assigned before the first release, or this call throws.
+            // HallGameChatManager assigns clicked at its Start.
             clicked(channelIndex);
         }
 

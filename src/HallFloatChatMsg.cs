@@ -45,14 +45,14 @@ public class HallFloatChatMsg : MonoBehaviour
 
         if (FPanelData.pubNChatMsgList.Count > 50)
         {
-            // Keeps the newest entries; at 52 this removes 1, so each list settles at 51.
+            // Keeps the 50 newest entries.
             FPanelData.pubNChatMsgList.RemoveRange(0,
-                                                   FPanelData.pubNChatMsgList.Count - 50 - 1);
+                                                   FPanelData.pubNChatMsgList.Count - 50);
         }
         if (FPanelData.priNChatMsgList.Count > 50)
         {
             FPanelData.priNChatMsgList.RemoveRange(0,
-                                                   FPanelData.priNChatMsgList.Count - 50 - 1);
+                                                   FPanelData.priNChatMsgList.Count - 50);
         }
     }
 

@@ -22,7 +22,20 @@ public class HallGameChatManager : MonoBehaviour
 
     private void Start()
     {
+        foreach (GameObject b in new[] { personChannelButton, publicChannelButton, worldChannelButton })
+            b.GetComponent<HallChatChannelButton>().clicked = channelClicked;
         hide();
+    }
+
+    /// <summary>Selects the released channel tab (a HallChatChannelButton.ChannelType) and puts the others back.</summary>
+    private void channelClicked(int index)
+    {
+        tmpIndex = (byte)index;
+        foreach (GameObject b in new[] { personChannelButton, publicChannelButton, worldChannelButton })
+        {
+            HallChatChannelButton c = b.GetComponent<HallChatChannelButton>();
+            if (c.channelIndex == index) c.toSelected(); else c.toNormal();
+        }
     }
 
     /// <summary>

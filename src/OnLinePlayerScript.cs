@@ -100,10 +100,10 @@ public class OnLinePlayerScript : MonoBehaviour{
 			num ++ ;
 			// Depends on the running row count: disabled above 10 rows and enabled at 10 or fewer.
 			if (sortOnlineItems.Count > 10) {
-				GameObject.Find("FriendSelectPlane").GetComponent<UIStopWhereOnChild>().enabled =false; //stop
+				GameObject.Find("FriendSelectPlane").GetComponent<UWhereToStopOnChild>().enabled =false; //stop
 			}
 			else{
-				GameObject.Find("FriendSelectPlane").GetComponent<UIStopWhereOnChild>().enabled =true;	//unstop
+				GameObject.Find("FriendSelectPlane").GetComponent<UWhereToStopOnChild>().enabled =true;	//unstop
 			}
 		}
 		modify = true;

@@ -54,6 +54,7 @@ public static partial class UserData
         new_user_login = Convert.ToInt32(h["new_user_login"]);
         newplayer = Convert.ToInt32(h["newplayer"]);
         configs = h["configs"] as Hashtable ?? new Hashtable();
+        readFriends();
         TableP_login_HT = h["TableP_login"] as Hashtable;
         offline = false;
         Player p = HallInfo.instance.player;
@@ -61,6 +62,9 @@ public static partial class UserData
         p.username = username;
         p.nickname = name;
     }
+
+    /// <summary>The friend lists of the login's configs (platformfriends, gamefriends), filled into FPanelData.</summary>
+    static partial void readFriends();
 
     /// <summary>Takes a user-info reply (the player's profile) into the player.</summary>
     public static void analyzeUserInfo(string data)

@@ -89,10 +89,11 @@ namespace GameServer
             return pids;
         }
 
-        /// <summary>The friends for the login's configs: all (gamefriends) or those of the player's own platform (platformfriends).</summary>
+        /// <summary>The friends for the login's configs: those of the player's own platform (platformfriends) or the others
+        /// (gamefriends); the client joins the two lists.</summary>
         List<Dictionary<string, object>> FriendList(Account a, bool platform)
         {
-            return Accounts.Where(f => a.friends.Contains(f.uid) && (!platform || (f.platform == a.platform && a.platform != "guest"))).Select(f => D(
+            return Accounts.Where(f => a.friends.Contains(f.uid) && platform == (f.platform == a.platform && a.platform != "guest")).Select(f => D(
                 "uid", f.uid.ToString(), "username", f.username, "name", Escape(f.nickname), "sex", f.sex, "golds", f.Total.ToString(), "level", f.level.ToString(),
                 "rounds", f.rounds.ToString(), "wins", f.wins.ToString(), "vip", f.vip.ToString(), "seniorVip", f.seniorVip.ToString(), "saler", f.saler, "sign", f.sign,
                 "avatar", Url + "/main/avatar.php?username=" + f.username, "logindate", Unix(f.regtime).ToString(), "pid", f.uid.ToString(), "fbid", f.platform == "facebook" ? f.loginKey.Substring(9) : "",
