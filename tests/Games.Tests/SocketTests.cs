@@ -1,6 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
+using Cyrador.Game;
 using FluorineFx;
 using FluorineFx.AMF3;
 using GameServer;
@@ -181,6 +185,43 @@ namespace Games.Tests
 				Assert.Equal("hi Bob", pa.Next(2, new NChatMsg()).msg);
 			}
 			finally { s.Stop(); FrameLoop.Reset(); }
+		}
+	
+		// The table connection from the login and the server settings: the room key goes out once connected (after
+		// GAME_SOCKET_CONNET), the answer reaches OnReceive on the frame loop with its head, and a broken link
+		// enters the same table again. (BlackJackGameDataSocketHandler routes OnReceive once BJGameSceneManager exists.)
+		[Fact]
+		public void GameSocketSendsTheRoomKeyAndHandsOnEachMessage()
+		{
+			FrameLoop.Reset();
+			Server s = Server.Start();
+			int connects = 0;
+			Action connected = () => connects++;
+			API.AddListener(ComEvent.GAME_SOCKET_CONNET, connected);
+			try
+			{
+				Configs.UsePort(s.Port);
+				HttpClient http = new HttpClient();
+				UserData.analyzeLoginInfo(http.GetStringAsync(Configs.HttpServerUrl + "/facebook/mobile.php?duid=sock-test&name=Tester").Result);
+				UserData.handleServerXML(http.GetStringAsync(Configs.HttpServerUrl + UserData.param).Result);
+				RoomData.selectRoom(2);
+				BlackJackSocketHandler socket = new GameObject("Socket").AddComponent<BlackJackSocketHandler>();
+				List<KeyValuePair<int, string>> got = new List<KeyValuePair<int, string>>();
+				socket.OnReceive += (head, body) => got.Add(new KeyValuePair<int, string>(head, body));
+				socket.autoSendPkey();
+				Assert.True(FrameLoop.RunUntil(() => got.Count == 1, 100));
+				Hashtable reply = (Hashtable)MiniJSON.jsonDecode(got[0].Value);
+				Assert.Equal(BJServerMsgHead.RECEIVE_IN_GAME, got[0].Key);
+				Assert.Equal(new object[] { 0.0, (double)s.Accounts[0].uid, "room3" }, new[] { reply["result"], reply["uid"], reply["roomid"] });
+				Assert.Equal(1, connects);
+
+				socket.testBreak();
+				Assert.True(FrameLoop.RunUntil(() => got.Count == 2, 300));
+				Assert.Equal(got[0], got[1]);
+				Assert.Equal(2, connects);
+				socket.disconnect();
+			}
+			finally { API.RemoveListener(ComEvent.GAME_SOCKET_CONNET, connected); s.Stop(); FrameLoop.Reset(); }
 		}
 	}
 }
