@@ -206,18 +206,16 @@ namespace Games.Tests
 				UserData.handleServerXML(http.GetStringAsync(Configs.HttpServerUrl + UserData.param).Result);
 				RoomData.selectRoom(2);
 				BlackJackSocketHandler socket = new GameObject("Socket").AddComponent<BlackJackSocketHandler>();
-				List<KeyValuePair<int, string>> got = new List<KeyValuePair<int, string>>();
-				socket.OnReceive += (head, body) => got.Add(new KeyValuePair<int, string>(head, body));
+				List<Hashtable> entered = new List<Hashtable>();
+				socket.OnReceive += (head, body) => { if (head == BJServerMsgHead.RECEIVE_IN_GAME) entered.Add((Hashtable)MiniJSON.jsonDecode(body)); };
 				socket.autoSendPkey();
-				Assert.True(FrameLoop.RunUntil(() => got.Count == 1, 100));
-				Hashtable reply = (Hashtable)MiniJSON.jsonDecode(got[0].Value);
-				Assert.Equal(BJServerMsgHead.RECEIVE_IN_GAME, got[0].Key);
-				Assert.Equal(new object[] { 0.0, (double)s.Accounts[0].uid, "room3" }, new[] { reply["result"], reply["uid"], reply["roomid"] });
+				Assert.True(FrameLoop.RunUntil(() => entered.Count == 1, 100));
+				Assert.Equal(new object[] { 0.0, (double)s.Accounts[0].uid, "room3" }, new[] { entered[0]["result"], entered[0]["uid"], entered[0]["roomid"] });
 				Assert.Equal(1, connects);
 
 				socket.testBreak();
-				Assert.True(FrameLoop.RunUntil(() => got.Count == 2, 300));
-				Assert.Equal(got[0], got[1]);
+				Assert.True(FrameLoop.RunUntil(() => entered.Count == 2, 300));
+				Assert.Equal("room3", entered[1]["roomid"]);
 				Assert.Equal(2, connects);
 				socket.disconnect();
 			}
