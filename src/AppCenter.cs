@@ -96,7 +96,7 @@ public class AppCenter : MonoBehaviour
             Hashtable data = MiniJSON.jsonDecode(_js) as Hashtable;
             string act = data["act"].ToString();
             Debug.LogError("cmd=" + act);
-            string type = data["type"].ToString();
+            string type = Convert.ToString(data["type"]);
             Hashtable returndata;
             switch (act)
             {
@@ -236,7 +236,7 @@ public class AppCenter : MonoBehaviour
             return;
         }
         string act = ret["act"].ToString();
-        string type = ret["type"].ToString();
+        string type = Convert.ToString(ret["type"]);
         switch (act)
         {
             case "numset":

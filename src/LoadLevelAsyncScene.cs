@@ -5,9 +5,10 @@ using UnityEngine.UI;
 public class LoadLevelAsyncScene : MonoBehaviour {
 
 	/// <summary>
-	/// Static, so the value survives scene loads and drives the Hall/Game toggle below.
+	/// Static, so the value survives scene loads and drives the Hall/Game toggle below. The game
+	/// starts in the hall, so the first trip goes to the game.
 	/// </summary>
-	public static string sceneName = string.Empty;
+	public static string sceneName = "Hall";
 	
 	public GameObject[] roomtypeObj;
 	private AsyncOperation async = null; //异步模式的实例指针

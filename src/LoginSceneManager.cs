@@ -55,11 +55,15 @@ public class LoginSceneManager : MonoBehaviour, BGIRequestResult
             if (Convert.ToString(hashtable["state"]) == "2")
             {
                 LockAccountManager.toShowLockTip(responeStr);
+                loadingVisible = false;
+                showloginTypeButt();
                 return;
             }
             if (Convert.ToString(hashtable["state"]) == "1")
             {
                 FPAlertDialog.showDialog(gameObject, null, FPAlertDialog.AlertStyle.Message, Convert.ToString(hashtable["error"]),false);
+                loadingVisible = false;
+                showloginTypeButt();
                 return;
             }
         }
@@ -127,6 +131,7 @@ public class LoginSceneManager : MonoBehaviour, BGIRequestResult
         }
         else if (requestTag == sinaWeiBoHttpLoginRequestTag)
         {
+            PlayerPrefs.SetInt("autoLogin", 0);
             print("Sina Http Login Respone:" + responeStr);
             UserData.analyzeLoginInfo(responeStr);
             UserData.loginType = UserData.LoginType.SINA;
@@ -172,6 +177,10 @@ public class LoginSceneManager : MonoBehaviour, BGIRequestResult
         }
 
         loadingVisible = false;
+        if (requestTag != checkVerTag && requestTag != sharePlatformTag)
+        {
+            showloginTypeButt();
+        }
     }
 
     void BGIRequestResult.requestSuccessedTexture(Texture texure, int requestTag)
@@ -719,6 +728,7 @@ public class LoginSceneManager : MonoBehaviour, BGIRequestResult
         BGHttpRequest.cancelRequest(loadxmlid);
         Debuger.log("Cancel Login Manaully");
         loadingVisible = false;
+        showloginTypeButt();
     }
 
     public void CommentUrl()
