@@ -72,6 +72,7 @@ namespace GameServer
                 a.nickname = name;
                 return new { status = "1", nickname = name };
             });
+            Route("/mobile/rest.php?sign", r => { Account a = A(r); a.sign = (r["sign"] ?? "").Trim(); return new { status = "1", a.sign }; });
             Route("/mobile/rest.php?uploadavatar", r => {
                 Account a = A(r);
                 if (r.Body.Length == 0) return new { status = "-1" };
@@ -145,7 +146,7 @@ namespace GameServer
                 at("level", a.level), at("exps", a.exps), at("rounds", a.rounds), at("wins", a.wins), at("isbanker", a.isbanker), at("first_pay", a.first_pay),
                 at("second_pay", a.second_pay), at("first_pay_bonus", a.first_pay_bonus), at("show_agent", a.show_agent), at("limit_rounds", 100), at("pos", -1),
                 at("turn_plate", a.turn_plate), at("turn_stones", 5), at("ActiveNew", 1),
-                at("product", ToJson(TurnPrizes.Select(p => p[0] > 0 ? p[0].ToString("N0") : p[1] + " gems"))),
+                at("product", ToJson(TurnSlots.Select(n => TurnPrizes[n]).Select(p => p[0] > 0 ? p[0].ToString("N0") : p[1] + " gems"))),
                 at("activity_time", ToJson(Windows(TurnPlateOpen, TurnPlateLength).Select(w => new { start_time = Unix(w), end_time = Unix(w + TurnPlateLength) }))),
                 at("game_switch", ToJson(new { blackjack = 1, baccarat = 1, roulette = 1, active = "" })));
             XElement x = new XElement("server", at("systime", Systime), at("CountDown", Unix(a.regtime.AddDays(1))),
@@ -156,7 +157,7 @@ namespace GameServer
                 new XElement("service", at("type", "chat"), at("ipAddress", "127.0.0.1"), at("port", ChatPort)),
                 new XElement("service", at("type", "room"), at("ipAddress", "127.0.0.1"), at("port", GamePort)));
             foreach (Room rm in Rooms)
-                x.Add(new XElement("room", at("game", rm.game), at("id", rm.id), at("roomid", rm.rid), at("rid", rm.rid), at("roomidx", rm.roomidx), at("tableid", 1),
+                x.Add(new XElement("room", at("game", rm.game), at("id", rm.id), at("roomid", rm.rid), at("rid", rm.id), at("roomidx", rm.roomidx), at("tableid", 1),
                     at("tableName", rm.tableName), at("betLeast", rm.betLeast), at("baseChip", rm.baseChip), at("minbosscoin", rm.minbosscoin),
                     at("onlineNum", rm.onlineNum), at("onlineMaxNum", rm.onlineMaxNum), at("minBringChip", rm.minBringChip), at("maxBringChip", rm.maxBringChip)));
             // The six lists of FPanelData, by its field names.
