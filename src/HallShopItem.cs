@@ -32,7 +32,7 @@ public class HallShopItem : MonoBehaviour {
                 {
                     if (_shopType == ShopType.buyChipType) numTxt.text = NumberUtil.formatAddDou(_fpPayItem.golds);
 			    	else if(_shopType == ShopType.buyStoneType) {
-                        numTxt.text = NumberUtil.formatAddDou(_fpPayItem.golds);
+                        numTxt.text = NumberUtil.formatAddDou(_fpPayItem.stones);
                         numTxt.color = new Color(70f / 255f,0,0);
 					} else if(_shopType == ShopType.exchangeChipType) numTxt.text = NumberUtil.formatAddDou(_fpPayItem.golds);
 			    }
@@ -423,7 +423,7 @@ public class HallShopItem : MonoBehaviour {
         else if (ret == 3)
         {
             Debug.Log("ret=" + ret);
-            FPAlertDialog.showDialog(gameObject, null, FPAlertDialog.AlertStyle.Message, LangPack.getLang("pay _fail1", string.Empty), true);
+            FPAlertDialog.showDialog(gameObject, null, FPAlertDialog.AlertStyle.Message, LangPack.getLang("pay_fail1", string.Empty), true);
         }
     }
     private string GetOldGenOrderUrl(int uId, string productId, string url) {

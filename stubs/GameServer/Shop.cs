@@ -1,7 +1,9 @@
 // Stand-in for the game server's money side: shop lists (offers are only listed: billing never
-// passes through here), gem exchange, the gem mall and its props, the old shop's work cards, the bank.
+// passes through here, and the store's order check finds no order paid), gem exchange, the gem mall
+// and its props, the old shop's work cards, the bank.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace GameServer
@@ -107,6 +109,10 @@ namespace GameServer
                 if (--p.amount == 0) a.props.Remove(p);
                 return new { ret = 0 };
             });
+            // The store's order check (the url handed to the store with a purchase): no store pays this server.
+            foreach (string path in new[] { "/mobile/validateaction.php", "/mobile/payandroid.php" })
+                Route(path, r => PayOffers().Any(o => (string)o["productId"] == r["ProductID"] || (string)o["paykey"] == r["ProductID"]) && ByUid(r.Long("uid")) != null
+                    ? new { status = "1", msg = "no such paid order" } : new { status = "2", msg = "unknown product or user" });
             Route("/main/bank.php?init", r => { Account a = A(r); return new { ret = 0, bank = a.bank, golds = a.golds }; });
             Route("/main/bank.php?get", r => Bank(A(r), r.Long("amount"), false));
             Route("/main/bank.php?save", r => Bank(A(r), r.Long("amount"), true));
@@ -126,7 +132,7 @@ namespace GameServer
         {
             return Enumerable.Range(0, 12).Select(i => {
                 bool chips = i < 6; int k = i % 6;
-                Dictionary<string, object> d = D("payway", "1", "plan", (k + 1).ToString(), "omoney", (double.Parse(prices[k], System.Globalization.CultureInfo.InvariantCulture) * 1.25).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture),
+                Dictionary<string, object> d = D("payway", "1", "plan", (k + 1).ToString(), "omoney", (double.Parse(prices[k], CultureInfo.InvariantCulture) * 1.25).ToString("0.00", CultureInfo.InvariantCulture),
                     "money", prices[k], "golds", chips ? chipPacks[k].ToString() : "0", "stones", chips ? "0" : gemPacks[k].ToString(), "bank", "0", "currency", "USD",
                     "name", chips ? chipPacks[k].ToString("N0") + " chips" : gemPacks[k] + " gems", "paykey", (chips ? "chips_" : "gems_") + (k + 1),
                     "productId", "com.cyrador.blackjack." + (chips ? "chips" : "gems") + (k + 1), "alipayId", (chips ? "ali_chips" : "ali_gems") + (k + 1),
@@ -144,8 +150,9 @@ namespace GameServer
         {
             return D("pid", i.pid.ToString(), "pchips", i.pchips.ToString(), "pstones", i.pstones.ToString(), "poristones", i.poristones.ToString(), "porichips", i.pchips.ToString(),
                 "bonuscharms", i.bonuscharms.ToString(), "bonuschips", i.bonuschips.ToString(), "timelen", i.timelen.ToString(), "name", i.name, "purpose", i.purpose,
-                "pclass", i.kind, "ptype", "1", "priceinfo", i.pstones + " gems", "state", "1", "paykey", "card_" + i.pid, "money", i.pstones.ToString(),
-                "omoney", i.poristones.ToString(), "icon", (i.icon > 0 ? i.icon : i.pid == 7 ? 20 : 21).ToString(), "payway", "0", "productid", "");
+                "pclass", i.kind, "ptype", "1", "priceinfo", i.pstones + " gems", "state", "1", "paykey", "card_" + i.pid, "money", (i.pstones / 10.0).ToString("0.00", CultureInfo.InvariantCulture),
+                "omoney", (i.pstones / 8.0).ToString("0.00", CultureInfo.InvariantCulture), "icon", (i.icon > 0 ? i.icon : i.pid == 7 ? 20 : 21).ToString(), "payway", "1",
+                "productid", "com.cyrador.blackjack.card" + i.pid);
         }
 
         Dictionary<string, object> Mine(Account a, Prop p)

@@ -1,0 +1,2 @@
+-- hall/HallProplistInfo.lua: bound by HallMallManger to each row of the gem mall and of the owned props
+-- (LuaHelper.bindingLua). The row's work is done in C# (HallProplistInfo); the script adds nothing to it.

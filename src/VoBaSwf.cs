@@ -1,0 +1,2 @@
+// VoBaSwf: a namespace the old shop files import; none of its types is used.
+namespace VoBaSwf { }
