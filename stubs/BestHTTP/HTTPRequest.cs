@@ -129,7 +129,8 @@ namespace BestHTTP
 			State = HTTPRequestStates.Processing;
 			aborted = false;
 			cts = new CancellationTokenSource();
-			Task.Run(Run);
+			int generation = UnityEngine.FrameLoop.generation; // a reset of the loop (a new game) drops the answer
+			Task.Run(() => Run(generation));
 			return this;
 		}
 		public void Abort() { if (State == HTTPRequestStates.Processing) { aborted = true; cts.Cancel(); } }
@@ -150,7 +151,7 @@ namespace BestHTTP
 			return m;
 		}
 
-		async Task Run()
+		async Task Run(int generation)
 		{
 			HTTPResponse resp = null;
 			HTTPRequestStates st = HTTPRequestStates.Finished;
@@ -190,6 +191,7 @@ namespace BestHTTP
 			}
 			UnityEngine.FrameLoop.Post(() =>
 			{
+				if (generation != UnityEngine.FrameLoop.generation) return;
 				Response = resp; Exception = ex; State = st;
 				if (resp != null && sent > 0 && OnUploadProgress != null) OnUploadProgress(this, sent, sent);
 				if (resp != null && OnProgress != null) OnProgress(this, resp.Data.Length, resp.Data.Length);

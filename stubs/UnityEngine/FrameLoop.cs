@@ -40,8 +40,10 @@ namespace UnityEngine
         }
 
         // Destroys every object and clears the engine's state (time, queues, cached views) between runs.
+        internal static int generation; // counts Resets, so that work started before one doesn't answer after it
         public static void Reset()
         {
+            generation++;
             foreach (GameObject go in objects.ToArray()) if (go.transform.m_Parent == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); loads.Clear(); doomed.Clear();
             Action a; while (posted.TryDequeue(out a)) { }
