@@ -12,6 +12,80 @@ namespace Games.Tests
         public void Dispose() { FrameLoop.Reset(); }
 
         static void Click(GameObject go) { ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler); }
+        static Vector2 Size(GameObject go) { return ((RectTransform)go.transform).sizeDelta; }
+        static string TextOf(GameObject go, string child) { return BGTools.FindChild(go, child).GetComponent<Text>().text; }
+        static GameObject Canvas()
+        {
+            GameObject canvas = new GameObject("Canvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<UGUI_RootHelper>();
+            return canvas;
+        }
+
+        [Fact]
+        public void AlertShowsItsTextAndItsButtonsCallBackAndClose()
+        {
+            int sure = 0, cancel = 0;
+            Assert.Null(FPAlertDialog.showDialog(null, g => sure++, FPAlertDialog.AlertStyle.Warnning, "no canvas"));
+            GameObject canvas = Canvas();
+            GameObject alert = FPAlertDialog.showDialog(null, g => sure++, FPAlertDialog.AlertStyle.Warnning, "Not enough chips");
+            Assert.Same(canvas.transform, alert.transform.parent);
+            Assert.Equal("Not enough chips", TextOf(alert, "title"));
+            Assert.Equal(LangPack.getLang("alert"), TextOf(alert, "head"));
+            Click(BGTools.FindChild(alert, "sureButton"));
+            Assert.True(alert == null);
+            Assert.Equal(1, sure);
+
+            alert = FPAlertDialog.showDialog(null, null, FPAlertDialog.AlertStyle.Message, "Saved", true);
+            Assert.Equal("", TextOf(alert, "head"));
+            Assert.False(BGTools.FindChild(alert, "cancleButton").activeSelf);
+            Assert.Equal(0f, BGTools.FindChild(alert, "sureButton").transform.localPosition.x);
+            Click(BGTools.FindChild(alert, "sureButton"));
+            Assert.True(alert == null);
+
+            GameObject dialog = FPAlertDialog.showDialog_1(null, g => sure++, g => cancel++, FPAlertDialog.AlertStyle.Message, "Leave the table?");
+            Assert.Equal("Leave the table?", TextOf(dialog, "title"));
+            Click(BGTools.FindChild(dialog, "cancleButton"));
+            Assert.True(dialog == null);
+            Assert.Equal(1, cancel);
+            Assert.Equal(1, sure);
+        }
+
+        [Fact]
+        public void LoadingOverlayTurnsIntoAWarningAfterFiveSecondsUnlessRemovedFirst()
+        {
+            GameObject canvas = Canvas();
+            int sure = 0;
+            GameObject load = FPAlertDialog.showloading(canvas.transform, Vector2.zero, g => sure++, "Network is slow");
+            Assert.Equal(new Vector2(UGUI_RootHelper.intance.mRootWidth, UGUI_RootHelper.intance.mRootHight), Size(load));
+            GameObject removed = FPAlertDialog.showloading(canvas.transform, new Vector2(300, 200), null, "never shown", true);
+            Assert.Equal(new Vector2(300, 200), Size(removed));
+            Object.Destroy(removed);
+            FrameLoop.Step(240);
+            Assert.True(load != null);
+            Assert.True(FrameLoop.RunUntil(() => load == null, 20));
+            Transform[] alerts = System.Array.FindAll(canvas.GetComponentsInChildren<Transform>(), t => t.name.StartsWith("FP_AlertDialog_"));
+            Assert.Single(alerts);
+            Assert.Equal("Network is slow", TextOf(alerts[0].gameObject, "title"));
+            Click(BGTools.FindChild(alerts[0].gameObject, "sureButton"));
+            Assert.Equal(1, sure);
+        }
+
+        [Fact]
+        public void OtherOverlaysFillTheRootOrSitWhereAskedAndStay()
+        {
+            GameObject canvas = Canvas();
+            Vector2 root = new Vector2(UGUI_RootHelper.intance.mRootWidth, UGUI_RootHelper.intance.mRootHight);
+            GameObject load2 = FPAlertDialog.showloading2(canvas.transform, Vector2.zero);
+            GameObject resources = FPAlertDialog.showloadResorce(canvas.transform);
+            GameObject placed = FPAlertDialog.showloading(canvas.transform, new Vector3(10, 20, 30));
+            Assert.Equal(root, Size(load2));
+            Assert.Equal(root, Size(resources));
+            Assert.Equal(new Vector3(10, 20, 30), placed.transform.localPosition);
+            Assert.Equal(Vector2.zero, Size(placed));
+            FrameLoop.Step(300);
+            Assert.True(load2 != null && resources != null && placed != null);
+        }
 
         [Fact]
         public void UUIEventListenerGetReusesItsListenerAndADisabledOneIgnoresClicks()
