@@ -1,5 +1,6 @@
 // Stand-in for Unity's player loop: one frame loop that the Player and the tests step. Each frame, in Unity's order:
-// posted actions and scene loads, Start, Update, Invoke, coroutines, LateUpdate, Destroy, end-of-frame coroutines.
+// posted actions and scene loads, Start, FixedUpdate (once per fixed step due), Update, Invoke, coroutines,
+// LateUpdate, Destroy, end-of-frame coroutines.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -21,6 +22,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
         static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
         static readonly AutoResetEvent signal = new AutoResetEvent(false);
+        static float fixedTime;
 
         // Thread-safe: runs the action on the main thread at the start of the next frame.
         public static void Post(Action a) { posted.Enqueue(a); signal.Set(); }
@@ -45,7 +47,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray()) if (go.transform.m_Parent == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); loads.Clear(); doomed.Clear();
             Action a; while (posted.TryDequeue(out a)) { }
-            Time.Reset(); Resources.cache.Clear(); PlayerPrefs.data = null;
+            Time.Reset(); Resources.cache.Clear(); PlayerPrefs.data = null; fixedTime = 0f;
         }
 
         static void Frame(float dt)
@@ -67,6 +69,8 @@ namespace UnityEngine
                     object r = Call(mb, "Start");
                     if (r is IEnumerator) mb.StartCoroutine((IEnumerator)r);
                 }
+            for (; fixedTime + Time.fixedDeltaTime <= Time.time + 1e-4f; fixedTime += Time.fixedDeltaTime)
+                foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.m_OnEnabled && mb.m_Started && !mb.m_Destroyed) Call(mb, "FixedUpdate");
             foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.m_OnEnabled && mb.m_Started && !mb.m_Destroyed) Call(mb, "Update");
             foreach (Invocation i in invokes.ToArray())
             {
