@@ -160,5 +160,24 @@ namespace Games.Tests
             Assert.True(box == null);
             Assert.Equal(2, done);
         }
+
+        [Fact]
+        public void FixedTweenFuncStepsOnTheFixedClockThenStopsAndARestartReplacesIt()
+        {
+            GameObject wheel = new GameObject("wheel");
+            var factors = new System.Collections.Generic.List<float>();
+            bool finished = false;
+            FixedTweenFunc.BeginFixedAnim(wheel, 0.05f, (f, done) => { factors.Add(f); finished = done; });
+            FrameLoop.Step(10);
+            Assert.Equal(new[] { 0.4f, 0.8f, 1.2f }, factors.ConvertAll(f => (float)System.Math.Round(f, 3)));
+            Assert.True(finished);
+            Assert.False(wheel.GetComponent<FixedTweenFunc>().enabled);
+            int other = 0;
+            FixedTweenFunc.BeginFixedAnim(wheel, 0.1f, (f, done) => { factors.Add(f); });
+            FixedTweenFunc.BeginFixedAnim(wheel, 0.09f, (f, done) => { other++; });
+            FrameLoop.Step(10);
+            Assert.Equal(3, factors.Count);
+            Assert.Equal(5, other);
+        }
     }
 }
