@@ -72,6 +72,99 @@ namespace Games.Tests
 			}
 		}
 
+		// The yaw of a direction about the vertical axis, as Unity turns it (Rotate(0, a, 0) takes x to (cos a, 0, -sin a)).
+		static float Yaw(Vector3 v) { return Mathf.Repeat(Mathf.Atan2(-v.z, v.x) * Mathf.Rad2Deg, 360f); }
+
+		// The pocket (its index in Wheel.GetCells) under the ball: the ball's yaw from the wheel's zero, in pockets.
+		static int Pocket(Ball ball, Wheel wheel, int cells)
+		{
+			return Mathf.RoundToInt(Mathf.Repeat(Yaw(ball.transform.position) - Yaw(wheel.transform.rotation * Vector3.right), 360f) / (360f / cells)) % cells;
+		}
+
+		// Plays a spin as the game's Lua does, sampling wheel and ball each frame; the ball drops at 20 s (Ball/Wheel.Play).
+		static void Spin(Action<float> sampleWheel, Ball ball, TrackListStore.TrackDesc desc, float[] radius)
+		{
+			ball.OnReset();
+			ball.Play(0, desc, 0, 17);
+			float t0 = Time.time, t;
+			while ((t = Time.time - t0) < 20.5f + desc.Track.AnimationDuration)
+			{
+				FrameLoop.Step();
+				sampleWheel(t);
+				ball.Sample(t);
+				Vector3 p = ball.transform.position;
+				radius[t < 19 ? 0 : 1] = new Vector2(p.x, p.z).magnitude;
+			}
+			ball.Stop(t);
+		}
+
+		[Fact]
+		public void RouletteSpinEndsInTheTracksPocketFromCSharpAndLua()
+		{
+			GameObject table = new GameObject("roulette");
+			table.AddComponent<AudioSource>();
+			RouMusicManager music = table.AddComponent<RouMusicManager>();
+			music.m_BallLaunch = music.m_BallLoopPlastic = music.m_BallLoopWood = music.m_BallStrike1 = music.m_BallStrike2 =
+				music.m_BallStrike3 = music.m_BallStrikeDot = new[] { new AudioClip { length = 0.5f } };
+			Wheel wheel = new GameObject("wheel").AddComponent<Wheel>();
+			Ball ball = new GameObject("ball").AddComponent<Ball>();
+			FrameLoop.Step();
+			float[] radius = new float[2];
+
+			// C#: a 1.1-1.6 s track of the European wheel (magic 1: the 1.5 s FAST one).
+			TrackListStore.TrackDesc desc = RouletteTools.PickTrack(RouletteType.European, BallType.B18, 1, 1100, 1600);
+			Assert.Equal(WheelSpeed.FAST, desc.WheelSpeed);
+			wheel.OnReset();
+			wheel.Play(0, desc, 0, 17);
+			Spin(wheel.Sample, ball, desc, radius);
+			wheel.Stop(Time.time);
+			Assert.Equal(desc.Track.WinZone, Pocket(ball, wheel, 37));
+			// Circling on the rim until the drop, then down into the pocket.
+			Assert.Equal(2.1f, radius[0], 3);
+			Assert.Equal(1.5f, radius[1], 3);
+
+			// Lua: the wheel through its binding, on the track made current for the American wheel (magic 2: the 1.5 s FAST one).
+			desc = RouletteTools.PickTrack(RouletteType.American, BallType.B21, 2);
+			lua["wheel"] = wheel;
+			object[] r = (object[])lua.doString(@"
+				wheel:OnReset()
+				wheel:Play(0, wheel.CurrentTrack, 0, 17)
+				function sample(t) wheel:Sample(t) end
+				local cells = Wheel.GetCells(1)
+				return #cells, Wheel.GetNumberIndexByCellType(cells, CellType.Number00), TrackList(false, 1, BallType.B21, WheelSpeed.FAST):GetTrack(1).WinZone");
+			LuaFunction sample = lua.getFunction("sample");
+			Spin(t => sample.call(t), ball, desc, radius);
+			Assert.Equal(new object[] { 38.0, 37.0, (double)desc.Track.WinZone }, r);
+			Assert.Equal(desc.Track.WinZone, Pocket(ball, wheel, 38));
+		}
+
+		// The hand PokerUtil.classifyPokers makes of card codes (suit digit, rank 1 = ace, T J Q K) in a Lua table: type and cards.
+		string Hand(string codes)
+		{
+			PokersInfo info = PokerUtil.classifyPokers((LuaTable)lua.doString("return {'" + codes.Replace(" ", "','") + "'}"));
+			return info.Rtype + ":" + string.Join(" ", info.Rcardlist.Select(p => ((PokerInfo)p.value).Sname));
+		}
+
+		[Fact]
+		public void PokerHandsFromLuaCodes()
+		{
+			Assert.Equal("CT_HIGHCARD:35 12", Hand("12 35"));
+			Assert.Equal("CT_ONEPAIR:1K 2K", Hand("35 1K 2K"));
+			Assert.Equal("CT_TWOPAIRS:1K 2K 35 45", Hand("1K 35 2K 45 19"));
+			Assert.Equal("CT_THREEOFKIND:17 27 37", Hand("17 27 1K 37"));
+			Assert.Equal("CT_STRAIGHT:29 18 37 26 15", Hand("15 26 37 18 29 3K 42"));
+			// The wheel straight: the ace plays low, listed first.
+			Assert.Equal("CT_STRAIGHT:11 22 43 14 35", Hand("11 22 43 14 35 2K 19"));
+			Assert.Equal("CT_FLUSH:1K 1J 19 15 12", Hand("12 15 19 1J 1K 23"));
+			// Two triples in seven cards: one full house of five (it gave ten cards).
+			Assert.Equal("CT_FULLHOUSE:1K 2K 3K 19 29", Hand("1K 2K 3K 1Q 19 29 39"));
+			Assert.Equal("CT_FOUROFAKIND:17 27 37 47", Hand("17 27 37 47 1K"));
+			// A wheel straight flush is no royal flush.
+			Assert.Equal("CT_STRAIGHTFLUSH:11 12 13 14 15", Hand("11 12 13 14 15 2K"));
+			Assert.Equal("CT_ROYALFLUSH:11 1K 1Q 1J 1T", Hand("1T 1J 1Q 1K 11"));
+			Assert.Equal("CT_INVALID:", Hand("11 12 13 14 15 16 17 18"));
+		}
+
 		[Fact]
 		public void ClockCountsDownAndBroadcastsDone()
 		{
