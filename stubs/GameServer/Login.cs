@@ -72,6 +72,7 @@ namespace GameServer
                 a.nickname = name;
                 return new { status = "1", nickname = name };
             });
+            Route("/mobile/rest.php?sign", r => { Account a = A(r); a.sign = (r["sign"] ?? "").Trim(); return new { status = "1", a.sign }; });
             Route("/mobile/rest.php?uploadavatar", r => {
                 Account a = A(r);
                 if (r.Body.Length == 0) return new { status = "-1" };
@@ -156,7 +157,7 @@ namespace GameServer
                 new XElement("service", at("type", "chat"), at("ipAddress", "127.0.0.1"), at("port", ChatPort)),
                 new XElement("service", at("type", "room"), at("ipAddress", "127.0.0.1"), at("port", GamePort)));
             foreach (Room rm in Rooms)
-                x.Add(new XElement("room", at("game", rm.game), at("id", rm.id), at("roomid", rm.rid), at("rid", rm.rid), at("roomidx", rm.roomidx), at("tableid", 1),
+                x.Add(new XElement("room", at("game", rm.game), at("id", rm.id), at("roomid", rm.rid), at("rid", rm.id), at("roomidx", rm.roomidx), at("tableid", 1),
                     at("tableName", rm.tableName), at("betLeast", rm.betLeast), at("baseChip", rm.baseChip), at("minbosscoin", rm.minbosscoin),
                     at("onlineNum", rm.onlineNum), at("onlineMaxNum", rm.onlineMaxNum), at("minBringChip", rm.minBringChip), at("maxBringChip", rm.maxBringChip)));
             // The six lists of FPanelData, by its field names.
