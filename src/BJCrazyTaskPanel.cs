@@ -44,14 +44,10 @@ public class BJCrazyTaskPanel : MonoBehaviour {
     void tipButtClick(GameObject obj) {
         float scaly = tipimage.transform.localScale.y;
         if (scaly <= 0) {
-            BJCrazyTaskPanel.intance = null;
             SC_Tween.DOScaleY(tipimage.transform, 1.0f, 0.5f).OnComplete(() => {
-                BJCrazyTaskPanel.intance = null;
                 tipimage.transform.localScale = Vector3.one;
                 FrameDelayCall.AddTime(() => {
-                    BJCrazyTaskPanel.intance = null;
                     SC_Tween.DOScaleY(tipimage.transform, 0f, 0.3f).OnComplete(() => {
-                        BJCrazyTaskPanel.intance = null;
                         tipimage.transform.localScale = new Vector3(1f, 0f, 1f);
                     });
                 }, 3f);

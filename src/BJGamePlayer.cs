@@ -4,8 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// One of the table's six seats (0 the banker's): the player sitting there (nickname URL-escaped, as the server sends
-/// it), the head showing them, the cards (pokersSetObj) and the chips they have on the table. A tap on the head opens the
-/// player's profile.
+/// it), the head showing them, the cards (pokersSetObj) and the chips they have on the table.
 /// </summary>
 public class BJGamePlayer : MonoBehaviour
 {
@@ -17,11 +16,6 @@ public class BJGamePlayer : MonoBehaviour
 	/// <summary>An effect playing on the seat (e.g. BlackKnight), removed when it reports done.</summary>
 	public GameObject effect;
 	public ArrayList chips = new ArrayList();
-
-	void Start()
-	{
-		UUIEventListener.Get(head.gameObject).onClick += go => { if (player != null) BJUserInfoPanel.newUserInfo(player.username); };
-	}
 
 	public BJGamePokersSet pokers { get { return pokersSetObj.GetComponent<BJGamePokersSet>(); } }
 

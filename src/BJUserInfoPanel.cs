@@ -78,7 +78,7 @@ public class BJUserInfoPanel : MonoBehaviour, BGIRequestResult {
         handsWonLabel.text = NumberUtil.formatAddDou(hs["wins"].ToString());
         handsPlayedLabel.text = hs["rounds"].ToString();
         nameLabel.text = hs["nickname"].ToString();
-        chipsLabel.text = NumberUtil.formatAddDou(string.Empty + int.Parse(hs["golds"].ToString()));
+        chipsLabel.text = NumberUtil.formatAddDou(string.Empty + long.Parse(hs["golds"].ToString()));
 
         int vip = Convert.ToInt32(hs["vip"].ToString());
         // A missing or null seniorVip key counts as 0.

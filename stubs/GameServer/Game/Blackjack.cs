@@ -315,17 +315,21 @@ namespace GameServer
                 if (t.bast != null) a.bastChanges += net;
                 a.maxgolds = Math.Max(a.maxgolds, a.golds);
                 rows.Add(new { pos = i, win = net, golds = a.golds, safe = s.safe, lines });
-                long exp = net > 0 ? 20 : 10, bonus = 0;
-                int level = a.level;
-                a.exps += exp;
-                while (a.exps >= LevelExp(a.level + 1)) { a.level++; bonus += a.level * 1000L; }
-                a.golds += bonus;
-                s.c.Send(Ack | Head.Exp, new { exp, exps = a.exps, level = a.level, levelup = a.level > level ? 1 : 0, gold = bonus, golds = a.golds });
             }
             Seat boss = t.seats[0];
             if (boss != null) { boss.c.account.golds += bankerWin; boss.c.account.bosses++; }
             if (t.bast != null) t.bank += bankerWin;
             t.All(Head.Result, new { bankerPoint = Point(t.banker), banker = new { pos = 0, win = bankerWin, golds = boss == null ? t.bank : boss.c.account.golds }, players = rows });
+            foreach (int i in t.Betting)
+            {
+                Account a = t.seats[i].c.account;
+                long exp = t.seats[i].hands.Sum(h => Win(h, t.banker)) > 0 ? 20 : 10, bonus = 0;
+                int level = a.level;
+                a.exps += exp;
+                while (a.exps >= LevelExp(a.level + 1)) { a.level++; bonus += a.level * 1000L; }
+                a.golds += bonus;
+                t.seats[i].c.Send(Ack | Head.Exp, new { exp, exps = a.exps, level = a.level, levelup = a.level > level ? 1 : 0, gold = bonus, golds = a.golds });
+            }
             t.state = 4;
             t.deadline = Now.AddSeconds(ResultSeconds);
             if (t.duel) DuelOver(t);
@@ -390,7 +394,7 @@ namespace GameServer
         {
             Table t = TableOf(c);
             if (t == null || !t.duel) { string room = c.roomid; if (t != null) Leave(c); Join(c, room, 1, -1, true); t = TableOf(c); }
-            if (t.state != 0) return;
+            if (t.state != 0 && t.state != 4) return;
             StartBetting(t);
             Bet(c, t.room.betLeast);
             if (t.state == 1) { t.state = 0; t.deadline = DateTime.MaxValue; Tell(c, "moneyless"); }
