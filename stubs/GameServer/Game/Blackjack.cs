@@ -83,7 +83,9 @@ namespace GameServer
         // ---- requests ----
         void RouteTable()
         {
-            tableClock = new Timer(_ => { lock (Sync) foreach (Table t in Tables.ToArray()) if (Now >= t.deadline) Timeout(t); }, null, 50, 50);
+            tableClock = new Timer(_ => {
+                lock (Sync) try { foreach (Table t in Tables.ToArray()) if (Now >= t.deadline) Timeout(t); } catch (Exception e) { Console.Error.WriteLine("Blackjack: " + e); }
+            }, null, 50, 50);
             GameRoutes[Head.Bet] = (c, b) => Bet(c, b.GetProperty("bet").GetInt64());
             GameRoutes[Head.NewCard] = (c, b) => Act(c, Head.NewCard);
             GameRoutes[Head.Stop] = (c, b) => Act(c, Head.Stop);
@@ -152,7 +154,7 @@ namespace GameServer
         void Players(Table t)
         {
             t.All(Head.Players, new { players = Enumerable.Range(0, 6).Where(i => t.seats[i] != null).Select(i => { Seat s = t.seats[i]; Account a = s.c.account; return new {
-                pos = i, uid = a.uid, username = a.username, nickname = Escape(a.nickname), golds = a.golds, level = a.level, vip = a.vip, bet = s.Bet, away = s.away ? 1 : 0 }; }).ToList() });
+                pos = i, uid = a.uid, username = a.username, nickname = Escape(a.nickname), golds = a.golds, level = a.level, vip = a.vip, away = s.away ? 1 : 0 }; }).ToList() });
         }
 
         void StartBetting(Table t)
