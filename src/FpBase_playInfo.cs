@@ -12,9 +12,9 @@ public class FpBase_playInfo : MonoBehaviour
 	public Text roundsText, winsText, winRateText, maxGoldsText;
 	public Hashtable BjPlayer, BaccPlayer, RouPlayer;
 
-	void Awake () { intance = this; }
-	void Start ()
+	void Awake ()
 	{
+		intance = this;
 		UUIEventListener.Get (bjbutt).onClick += listener;
 		UUIEventListener.Get (baccbutt).onClick += listener;
 		UUIEventListener.Get (roubutt).onClick += listener;

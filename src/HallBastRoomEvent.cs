@@ -105,9 +105,10 @@ public class HallBastRoomEvent : MonoBehaviour {
         if (type - 1 < 0) return;
         if (is_BastTimeOut) {
             if (TabelInfoScript.canBastEnter(type - 1)) {
-                // Leaves the current table and closes any existing socket before the loading
-                // screen for the event room starts.
-                BJGameActiveManger.instance.closeClick(null);
+                // Leaves the current table (its activity panel exists only there) and closes any
+                // existing socket before the loading screen for the event room starts.
+                if (BJGameActiveManger.instance != null)
+                    BJGameActiveManger.instance.closeClick(null);
                 if (GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>() != null)
                 {
                     var s = GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>();

@@ -180,8 +180,8 @@ public class TopBarControl : MonoBehaviour,BGIRequestResult
 
 
             // Reaching the next level's threshold bumps the model level, and that goes back
-            // through the binding.
-            if (value >= getexp(playerLevel + 1))
+            // through the binding (once setlevel has given the level: the binding's order is open).
+            if (playerLevel > 0 && value >= getexp(playerLevel + 1))
             {
                 HallInfo.instance.player.level = int.Parse((HallInfo.instance.player.level + 1).ToString());
             }

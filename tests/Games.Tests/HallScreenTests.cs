@@ -1,0 +1,424 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using Cyrador.Game;
+using GameServer;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Games.Tests
+{
+    /// <summary>The hall's UGUI screens on the host-built hall (Resources/Tests/Hall) against the GameServer stand-in.</summary>
+    public class HallScreenTests : IDisposable
+    {
+        Server server;
+        GameObject canvas;
+        readonly bool[] platform = { Base.IOS_IPHONE, Base.IOS_IPAD, Base.PC };
+
+        public void Dispose()
+        {
+            if (server != null) server.Stop();
+            FrameLoop.Reset();
+            Base.IOS_IPHONE = platform[0]; Base.IOS_IPAD = platform[1]; Base.PC = platform[2];
+        }
+
+        /// <summary>A returning player logged in, in the hall, with the host-built hall scene (its Start not yet run).</summary>
+        Account Hall(string name)
+        {
+            FrameLoop.Reset();
+            Application.SetDataFolder(Path.Combine(Path.GetTempPath(), "hall-tests-" + Guid.NewGuid().ToString("N")));
+            server = Server.Start();
+            Configs.UsePort(server.Port);
+            HttpClient http = new HttpClient();
+            string login = Configs.HttpServerUrl + "/facebook/mobile.php?duid=hall-" + name + "&name=" + name;
+            http.GetStringAsync(login).Wait();
+            UserData.analyzeLoginInfo(http.GetStringAsync(login).Result);
+            UserData.handleServerXML(http.GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result);
+            Global.goToHall();
+            FrameLoop.Step(1);
+            canvas = (GameObject)Object.Instantiate(Resources.Load("Tests/Hall"));
+            canvas.name = "Canvas";
+            new GameObject("3DCanvas");
+            return server.Accounts.Single(a => a.nickname == name);
+        }
+
+        static void Click(GameObject go) { ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler); }
+        GameObject Menu(string name) { return canvas.transform.Find("HallPanel/menu/" + name).gameObject; }
+
+        [Fact]
+        public void HallStartUpReloadsThePlayerShowsTheOfferAndQueuesTheFirstVisitPopUps()
+        {
+            Account me = Hall("Starter");
+            me.golds = 777777;
+            FrameLoop.Step(1);
+            Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.golds == 777777));
+            Assert.Equal(8.4f * UGUI_RootHelper.intance.mRootHight / 640, GameObject.Find("3DCanvas").transform.localPosition.z, 3);
+            // The single-player offer runs until a day after sign-up.
+            BJPreferentialValuePanel offer = canvas.GetComponentInChildren<BJPreferentialValuePanel>();
+            Assert.True(FrameLoop.RunUntil(() => offer.timeText.text != ""));
+            Assert.Contains(offer.timeText.text, new[] { "24:00:00", "23:59:59", "23:59:58" });
+            Assert.Equal("$" + server.PayOffers()[0]["money"], offer.priceTexts[0].text);
+            // First visit: the first-pay gift at 1.6 s, the rating notice 2 s later, queued behind it.
+            HallSceneManager hall = HallSceneManager.intance;
+            Assert.True(FrameLoop.RunUntil(() => hall.dialoglst.ContainsKey(HallSceneManager.HallDialog.active)));
+            GameObject gift = hall.dialoglst[HallSceneManager.HallDialog.active];
+            Assert.True(gift.activeSelf);
+            Assert.Equal(1, PlayerPrefs.GetInt("fiveStarRate"));
+            Assert.True(FrameLoop.RunUntil(() => hall.dialoglst.ContainsKey(HallSceneManager.HallDialog.rate)));
+            GameObject rate = hall.dialoglst[HallSceneManager.HallDialog.rate];
+            Assert.False(rate.activeSelf);
+            Assert.Equal(server.Configs["mobile_notice"], rate.transform.Find("title").GetComponent<Text>().text);
+            hall.OpenOtherDialog(HallSceneManager.HallDialog.active);
+            Assert.True(rate.activeSelf);
+            Assert.False(hall.dialoglst.ContainsKey(HallSceneManager.HallDialog.active));
+        }
+
+        [Fact]
+        public void HeaderFollowsThePlayerAndTheMenuOpensEachPanelByItsButtonsName()
+        {
+            Hall("Header");
+            FrameLoop.Step(1);
+            HallPlayerInfoManger header = HallPlayerInfoManger.intance;
+            Player player = HallInfo.instance.player;
+            Assert.Equal(new[] { "Header", "LV:1" }, new[] { header.nickname.text, header.levelValue.text });
+            player.golds = 1234567;
+            player.level = 3;
+            player.exps = 1000;
+            Assert.Equal(NumberUtil.formatLongNumber("1234567", 9), header.goldsValue.text);
+            Assert.Equal("LV:3", header.levelValue.text);
+            player.level = 2;                     // level 2 spans 400 to 1600 exp
+            Assert.Equal(0.5f, header.levelImage.fillAmount, 3);
+            header.chipAnim("+500");
+            Text rise = header.goldsValue.transform.parent.GetComponentsInChildren<Text>().Single(t => t.text == "+500");
+            FrameLoop.Step(100);
+            Assert.True(rise == null);
+            Assert.True(FrameLoop.RunUntil(() => header.headphoto.sprite != null));
+
+            Click(Menu("emailButt"));
+            Click(Menu("friendButt"));
+            Click(Menu("activeButt"));
+            Click(Menu("topButt"));
+            Click(Menu("setButt"));
+            Click(Menu("propButt"));
+            Click(header.headButt.gameObject);
+            foreach (string panel in new[] { "HallEmailPanel", "HallfriendPanel", "HallNewActivePanel", "gradeRankPanel", "PlayerInfoPanel" })
+                Assert.NotNull(GameObject.Find("Canvas/" + panel + "(Clone)"));
+            Assert.True(canvas.transform.Find("HallPanel/setPanel").gameObject.activeSelf);
+            Assert.True(canvas.transform.Find("HallPanel/PropPanel").gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ProfileFillsFromThePersonalInfoSwitchesTabsAndSavesTheSignature()
+        {
+            Account me = Hall("Profile");
+            me.rounds = 8; me.wins = 3; me.exps = 1000; me.level = 2;
+            FrameLoop.Step(1);
+            Click(HallPlayerInfoManger.intance.headButt.gameObject);
+            GameObject panel = GameObject.Find("Canvas/PlayerInfoPanel(Clone)");
+            FPBaseValueDriver values = panel.GetComponent<FPBaseValueDriver>();
+            Assert.True(FrameLoop.RunUntil(() => values.player != null));
+            Assert.Equal(new[] { "2", "Profile", "ID:" + me.uid }, new[] { values.levelNum.text, values.nickname.text, values.IDNum.text });
+            Assert.Equal(0.5f, values.levelline.fillAmount, 3);
+            FPBaseInfoDriver info = panel.GetComponent<FPBaseInfoDriver>();
+            Click(info.recodeButt.gameObject);
+            FpBase_playInfo record = FpBase_playInfo.intance;
+            Assert.True(record.gameObject.activeSelf);
+            Assert.False(values.namePanel.activeSelf);
+            Assert.Equal(new[] { "8", "3", "37.50%" }, new[] { record.roundsText.text, record.winsText.text, record.winRateText.text });
+            Click(record.roubutt);
+            Assert.Equal("0", record.roundsText.text);
+            values.signStr.text = "Lucky today";
+            SignatureName.intance.Is_SaveSign();
+            Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.sign == "Lucky today"));
+            Assert.Equal("Lucky today", me.sign);
+        }
+
+        [Fact]
+        public void LegacyProfileOpensOnItsTabLoadsThePlayersCardsAndKeepsTheBankForBankers()
+        {
+            Account me = Hall("Legacy");
+            server.AddProp(me, 1, 1);
+            FPanelData.MyWorkCardList = null;
+            Base.IOS_IPHONE = Base.IOS_IPAD = false; Base.PC = true;
+            GameObject panel = new GameObject("Panel");
+            HallsPersonInfoDr bank = new GameObject("bankTab").AddComponent<HallsPersonInfoDr>(), info = new GameObject("infoTab").AddComponent<HallsPersonInfoDr>();
+            bank.infoType = FPStartPerInfo.FPanelInfoType.PersonBank;
+            info.infoType = FPStartPerInfo.FPanelInfoType.BaseInfo;
+            bank.OnPress(true);                   // not a banker: no panel
+            Assert.Equal(0, panel.transform.childCount);
+            info.OnPress(false);
+            info.OnPress(true);
+            FPStartPerInfo profile = panel.GetComponentInChildren<FPStartPerInfo>();
+            Assert.Equal(new Vector3(0, 0, -200), profile.transform.localPosition);
+            FrameLoop.Step(1);
+            Assert.True(profile.checkTabs.transform.Find("BaseInfoBt").GetComponent<UICheckbox>().isChecked);
+            Assert.True(FrameLoop.RunUntil(() => FPanelData.MyWorkCardList != null && FPanelData.MyWorkCardList.Count == 1));
+        }
+
+        [Fact]
+        public void RankPanelListsEachTabLikesARowAndOpensThePlayersCard()
+        {
+            Account me = Hall("Ranker");
+            Account rich = server.NewAccount("guest", "guest:rich", "Rich");
+            rich.golds = 9000000; rich.wingolds = 50000; rich.lotto = 3000; me.lotto = 100;
+            UserData.handleServerXML(new HttpClient().GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result);
+            FrameLoop.Step(1);
+            Click(Menu("topButt"));
+            HallGradeRankManger ranks = HallGradeRankManger.intance;
+            FrameLoop.Step(110);                  // the world win list shows after 2 s
+            HallGradeRankPrefab[] rows = ranks.grid[0].GetComponentsInChildren<HallGradeRankPrefab>();
+            Assert.Equal(new[] { "Rich", "Ranker" }, rows.Select(r => r.nametxt.text));
+            Assert.Equal(new[] { "50,000", "0" }, rows.Select(r => r.goldtxt.text));
+            Assert.True(rows[0].zanButt.enabled);
+            Assert.False(rows[1].zanButt.enabled);
+            long golds = HallInfo.instance.player.golds;
+            rows[0].zanButt.onClick.Invoke();
+            Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.golds == golds + server.LikeReward));
+            Assert.Equal(new[] { 1, 1 }, new[] { rich.likesGot, ((FriendInfo)FPanelData.worldRankWins[0]).liked });
+            Assert.False(rows[0].zanButt.enabled);
+
+            Click(ranks.goldsRankButt.gameObject);
+            rows = ranks.grid[3].GetComponentsInChildren<HallGradeRankPrefab>();
+            Assert.Equal("9,000,000", rows[0].goldtxt.text);
+            rows[0].showInfoButt.onClick.Invoke();
+            OtherPlayerInfo card = ranks.infoParent.GetComponentInChildren<OtherPlayerInfo>();
+            Assert.Equal("Rich", card.nickname.text);
+
+            Click(ranks.lottoRankButt.gameObject);
+            Assert.True(FrameLoop.RunUntil(() => ranks.grid[1].childCount == 2));
+            Assert.Equal("3,000", ranks.grid[1].GetChild(0).GetComponent<HallGradeRankPrefab>().goldtxt.text);
+            Assert.Equal("100", ranks.selfRankObj.GetComponent<HallGradeRankPrefab>().goldtxt.text);
+            Click(ranks.fbRankButt);              // friends' lotto: only the player, no friends yet
+            Assert.True(FrameLoop.RunUntil(() => ranks.grid[5].childCount == 1));
+        }
+
+        void Reread() { UserData.handleServerXML(new HttpClient().GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result); }
+
+        [Fact]
+        public void SpecialRoomEventCountsDownToItsWindowEntersARoomAndPaysTheRanks()
+        {
+            Account me = Hall("Eventer");
+            me.golds = 2000000;
+            Reread();
+            DateTime open = DateTime.Today + server.BastOpen;
+            server.Now = open.AddSeconds(-10);
+            new GameObject("Socket").AddComponent<BlackJackSocketHandler>();
+            FrameLoop.Step(1);
+            Click(Menu("activeButt"));
+            HallBastRoomEvent ev = HallBastRoomEvent.intance;
+            Assert.True(FrameLoop.RunUntil(() => ev._timeState == HallBastRoomEvent.TimeState.openTime && ev.enterText.text != ""));
+            Assert.Matches("^00:00:(10|0[0-9])$", ev.bastCountDownTxt.text);
+            Assert.Equal(ev.bastCountDownTxt.text, ev.buttTimeVale.text);
+            Assert.Equal(Localization.instance.Get("bastEnterMinGold") + "100,000", ev.enterText.text);
+            Assert.Equal(new[] { "1", "2", "31" }, ev.prizeContral.Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => c.name).OrderBy(n => n));
+            Assert.Equal("500000 " + Localization.instance.Get("chips"), ev.prizeContral.Find("1/Text").GetComponent<Text>().text);
+            // The hall's event button counts down too (mm:ss under half an hour).
+            Text button = canvas.transform.Find("HallPanel/bastRoom/time/label").GetComponent<Text>();
+            Assert.True(FrameLoop.RunUntil(() => button.text.StartsWith("00:")));
+            Assert.False(HallBastRoomEvent.is_BastTimeOut);
+
+            Assert.True(FrameLoop.RunUntil(() => HallBastRoomEvent.is_BastTimeOut, 700));
+            server.Now = open.AddSeconds(5);
+            Assert.Equal(Localization.instance.Get("activeTimestate"), ev.buttTimeVale.text);
+            Assert.True(FrameLoop.RunUntil(() => ev.bastCountDownTxt.text.StartsWith("1:59:")));
+            Click(ev.bastEnterButt.gameObject);
+            Assert.True(FrameLoop.RunUntil(() => me.bastRoom == 1, 400));
+
+            me.bastChanges = 5000;
+            Click(ev.bastRankButt.gameObject);
+            HallBastTop top = GameObject.Find("Canvas/HallBastRankPanel(Clone)").GetComponent<HallBastTop>();
+            Assert.True(FrameLoop.RunUntil(() => top.myRecord.text != ""));
+            Assert.Equal(Localization.instance.Get("myRecord") + "5,000 " + Localization.instance.Get("bast_chip"), top.myRecord.text);
+            Assert.Equal("Eventer", top.listContral.GetComponentInChildren<HallBastTopPlayer>()._Player.name);
+            Assert.True(top.requireButt.enabled);
+            long golds = HallInfo.instance.player.golds;
+            Click(top.requireButt.gameObject);
+            Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.golds == golds + 500000));
+            Assert.Equal(me.golds, HallInfo.instance.player.golds);
+            Assert.False(top.requireButt.enabled);
+            Assert.NotNull(GameObject.Find("Canvas/RebateDialogPrefab(Clone)"));
+
+            // Once the event is over the panel asks for the next window and counts down to it.
+            server.Now = open + server.BastLength + TimeSpan.FromSeconds(1);
+            HallInfo.instance.systime = (int)server.Systime;
+            Assert.True(FrameLoop.RunUntil(() => ev._timeState == HallBastRoomEvent.TimeState.openTime));
+            Assert.StartsWith("21:59:", ev.bastCountDownTxt.text);   // tomorrow at eight
+        }
+
+        [Fact]
+        public void SettingsToggleSoundAndMusicKeepTheChoiceShowTheIntroRateAndLogOut()
+        {
+            Hall("Setter");
+            new GameObject("Socket").AddComponent<BlackJackSocketHandler>();
+            FrameLoop.Step(1);
+            Click(Menu("setButt"));
+            FrameLoop.Step(1);
+            HallSettingPanel set = HallSettingPanel.intance;
+            Assert.Equal("Ver:" + Configs.version, set.virText1.text);
+            Assert.Equal(new[] { 1f, 1f }, new[] { SoundsManager._soundvol, SoundsManager._musicvol });
+            Click(set.soundButt.gameObject);
+            Click(set.volumeButt.gameObject);
+            Assert.Equal(new[] { 0f, 0f }, new[] { SoundsManager._soundvol, SoundsManager._musicvol });
+            Assert.Equal(new[] { 2, 2 }, new[] { PlayerPrefs.GetInt("flagSound"), PlayerPrefs.GetInt("flagVolume") });
+            Click(set.soundButt.gameObject);
+            Assert.Equal(1f, SoundsManager._soundvol);
+
+            set.taqButt.GetComponent<Button>().onClick.Invoke();
+            Assert.True(set.taqText.enabled);
+            Assert.True(set.backButt.gameObject.activeSelf);
+            Click(set.backButt.gameObject);
+            Assert.False(set.backButt.gameObject.activeSelf);
+
+            set.rateButt.GetComponent<Button>().onClick.Invoke();
+            Assert.False(set.gameObject.activeSelf);
+            Assert.Equal(server.Configs["mobile_notice"], GameObject.Find("Canvas").GetComponentsInChildren<Text>().Last(x => x.name == "title").text);
+
+            set.gameObject.SetActive(true);
+            Click(set.logout.gameObject);
+            FrameLoop.Step(2);
+            Assert.False(Global.isInHall());
+            Assert.Null(GameObject.Find("Socket"));
+        }
+
+        [Fact]
+        public void RoomListSortsLocksAndEntersOnASecondTapAndQuickStartSendsTheBrokeToTheShop()
+        {
+            Account me = Hall("Roomer");
+            Account other = server.NewAccount("guest", "guest:seated", "Seated");
+            me.golds = 60000;
+            Reread();
+            Base.IOS_IPHONE = Base.IOS_IPAD = false; Base.PC = true;
+            new GameObject("Socket").AddComponent<BlackJackSocketHandler>();
+            GameObject.Find("Canvas").SetActive(false);
+            Object.Instantiate(Resources.Load("Tests/Rooms"));
+            FrameLoop.Step(1);
+            TableInfoItem[] rows = TableInfoItem.items.ToArray();
+            Assert.Equal(6, rows.Length);
+            Assert.Equal(new[] { false, false, false, true, true, true }, rows.Select(r => BGTools.FindChild(r.gameObject, "Roomlock").activeSelf));
+            // The third column sorts by the least bet, the next click on it the other way.
+            FrameLoop.Step(1);
+            TabelInfoScript.tmps[2].SendMessage("OnPress", false);
+            TabelInfoScript.tmps[2].SendMessage("OnPress", false);
+            Assert.Equal(new[] { "312500", "62500", "12500", "2500", "500", "100" }, rows.Select(r => r.betleast.Text));
+            Assert.Equal(new[] { true, true, true, false, false, false }, rows.Select(r => r.ilock.gameObject.activeSelf));
+
+            // The carousel shows the seated players' avatars on the centred table (the first room).
+            HallInfo.instance.onlineListSort[other.uid] = new NChatInfo { id = int.Parse(HallInfo.instance.roomlist[0].id), username = other.username };
+            Assert.True(FrameLoop.RunUntil(() => newcoverflow.currentIndex == 0));
+            Assert.Equal(6, GameObject.Find("CoverFlow/desks").transform.childCount);
+            BitmapUtils head = GameObject.Find("CoverFlow/desks").GetComponentsInChildren<BitmapUtils>().First(b => b.username == other.username);
+            Assert.True(FrameLoop.RunUntil(() => head.ut != null));
+            Assert.Equal(64, head.ut.mainTexture.width);
+
+            rows[0].SendMessage("OnClick");   // a locked room: only the highlight moves
+            rows[0].SendMessage("OnClick");
+            Assert.Equal(0, TableInfoItem.currentIndex);
+            Assert.False(Global.isInGame());
+            rows[4].SendMessage("OnClick");
+            Assert.Equal(1f, rows[4].bg.GetComponent<UISprite>().alpha);
+            rows[4].SendMessage("OnClick");
+            Assert.Same(HallInfo.instance.roomlist[4], HallInfo.instance.currentRoomInfo);
+            Assert.Equal("Bronze", HallInfo.instance.currentRoomInfo.tableName);
+            Assert.True(Global.isInGame());
+
+            Global.goToHall();
+            GameObject quick = GameObject.Find("QuickStart");
+            HallInfo.instance.player.chip = 100;
+            quick.SendMessage("OnClick");
+            Assert.False(GameObject.Find("TableCamera").GetComponent<Camera>().enabled);
+            Assert.NotNull(GameObject.Find("Panel/FPanel-Recharge(Clone)"));
+            HallInfo.instance.player.chip = 60000;
+            quick.SendMessage("OnClick");
+            Assert.True(Global.isInGame());
+        }
+
+        [Fact]
+        public void TopBarFollowsThePlayerAndPollsMailTheUserCardAndMoreGamesAskTheServer()
+        {
+            Account me = Hall("Topper");
+            Base.IOS_IPHONE = Base.IOS_IPAD = false; Base.PC = true;
+            GameObject.Find("Canvas").SetActive(false);
+            TopBarControl bar = ((GameObject)Object.Instantiate(Resources.Load("Tests/Rooms"))).GetComponentInChildren<TopBarControl>();
+            Assert.Equal(new[] { "Topper", "1" }, new[] { bar.playerNameLabel.text, bar.playerLevelLabel.text });
+            Assert.True(FrameLoop.RunUntil(() => bar.mailNum.text == "1"));   // the welcome mail, polled after a second
+            HallInfo.instance.player.golds += 500;
+            Assert.Equal("+500", bar.GetComponentsInChildren<UILabel>().Last().text);
+
+            UserInfoPanel.newUserInfo(me.username, 0);
+            UserInfoPanel card = UserInfoPanel.insance;
+            Assert.Same(GameObject.Find("TablePanel").transform, card.transform.parent);
+            UILabel money = BGTools.FindChild(card.gameObject, "MoneyLabel").GetComponent<UILabel>();
+            Assert.True(FrameLoop.RunUntil(() => money.text != "" && card.GetComponentInChildren<UITexture>() != null));
+            Assert.Equal(NumberUtil.formatLongNumber(me.golds.ToString(), 0), money.text);
+            Assert.Equal("Topper", BGTools.FindChild(card.gameObject, "PlayerNameLabel").GetComponent<UILabel>().Text);
+
+            HallMoreGamePanel more = ((GameObject)Object.Instantiate(Resources.Load("MoreGamesPrefab"))).GetComponent<HallMoreGamePanel>();
+            typeof(HallMoreGamePanel).GetField("url", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(more, Configs.HttpServerUrl + "/api/version/more_game?platform=andriod");  // the code's address, on the stand-in
+            HallMoreGameItem first = more.games[0].GetComponent<HallMoreGameItem>();
+            Assert.True(FrameLoop.RunUntil(() => first.url != ""));
+            Assert.EndsWith("gid=6", first.url);
+            Assert.EndsWith("gid=9", more.games[1].GetComponent<HallMoreGameItem>().url);
+            first.butt.onClick.Invoke();
+            Assert.Null(HallMoreGamePanel.intance);
+        }
+
+        // ---- Rules ----
+
+        [Fact]
+        public void RoomsAreEnterableByGoldsAndQuickStartPicksTheConfigOfTheGoldsRange()
+        {
+            Hall("Rules");
+            Player player = HallInfo.instance.player;
+            player.chip = 10000;
+            Assert.Equal(new[] { true, true, false }, new[] { 0, 1, 2 }.Select(TabelInfoScript.canEnter));
+            player.golds = 1999;
+            Assert.Equal(0, TabelInfoScript.canQuickEnter("10"));
+            player.golds = 2000;
+            Assert.Equal(1, TabelInfoScript.canQuickEnter("10"));
+            player.golds = 9999;
+            Assert.Equal(1, TabelInfoScript.canQuickEnter("10"));
+            player.golds = 5000000000;
+            Assert.Equal(4, TabelInfoScript.canQuickEnter("10"));
+        }
+
+        [Fact]
+        public void EventCountdownsFormatTheTimeLeftOnTheHallClock()
+        {
+            Hall("Clock");
+            DateTime open = DateTime.Today + server.BastOpen;
+            server.Now = open.AddSeconds(-1200);
+            GameObject panel = new GameObject("Panel");
+            panel.transform.SetParent(new GameObject("Camera").transform);
+            panel.transform.parent.SetParent(new GameObject("UI Root (3D)").transform);
+            GameObject legacy = new GameObject("bastButton");
+            HallBastButtFuction fn = legacy.AddComponent<HallBastButtFuction>();
+            fn.tip1 = new GameObject("tip").AddComponent<UILabel>();
+            fn.timeLabel = new GameObject("time").AddComponent<UILabel>();
+            fn.Bastlogo = new GameObject("logo").AddComponent<UISprite>();
+            fn.helpButt = new GameObject("help").AddComponent<ButttonEventListener>();
+            fn.topButt = new GameObject("top").AddComponent<ButttonEventListener>();
+            fn.closeButt = new GameObject("close").AddComponent<ButttonEventListener>();
+            legacy.SetActive(false); legacy.SetActive(true);  // OnEnable takes the buttons
+            FrameLoop.Step(1);
+            Text button = canvas.transform.Find("HallPanel/bastRoom/time/label").GetComponent<Text>();
+            // Under half an hour before the start: mm:ss on the hall's button, 00:mm:ss on the legacy one.
+            Assert.True(FrameLoop.RunUntil(() => button.text != "" && fn.timeLabel.text != ""));
+            Assert.Matches("^(20:00|19:5[0-9])$", button.text);
+            Assert.Matches("^00:(20:00|19:5[0-9])$", fn.timeLabel.text);
+            fn.helpButt.SendMessage("OnClick");
+            fn.topButt.SendMessage("OnClick");
+            Assert.Equal(new[] { "bast_info(Clone)", "topPanel(Clone)" }, panel.transform.Cast<Transform>().Select(c => c.name));
+            // During the event: the hall's button says so; the legacy one counts to the end, hours unpadded.
+            HallInfo.instance.systime = (int)Server.Unix(open) + 10;
+            FrameLoop.Step(160);
+            Assert.Equal(Localization.instance.Get("bast"), button.text);
+            Assert.Matches("^1:59:[45][0-9]$", fn.timeLabel.text);
+        }
+    }
+}
