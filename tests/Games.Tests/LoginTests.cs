@@ -151,15 +151,16 @@ namespace Games.Tests
 
                 // The store answers unpaid unless the test itself lets it take the payment.
                 UserData.analyzeLoginInfo(new HttpClient().GetStringAsync(Configs.HttpServerUrl + "/facebook/mobile.php?duid=bridge-test&name=Payer").Result);
-                s.Accounts.Single().golds = 777;
+                s.Accounts.Single().golds = 24680;
+                HallInfo.instance.player.golds = 0;
                 answers.Clear();
                 ExternalInterface.callExtern(ExternalInterface.CMDID_UNITY_AND_IOS_PAY_ITEM, a => answers.Add(a), "{}");
                 FrameLoop.Step(30);
                 Assert.Equal(new[] { "{\"status\":\"1\"}" }, answers);
-                Assert.NotEqual(777, HallInfo.instance.player.golds);
+                Assert.Equal(0, HallInfo.instance.player.golds);
                 AndroidDevice.storePays = true;
                 ExternalInterface.callExtern(ExternalInterface.CMDID_UNITY_AND_IOS_PAY_ITEM, a => answers.Add(a), "{}");
-                Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.golds == 777));
+                Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.golds == 24680));
                 Assert.Equal("{\"status\":\"0\"}", answers.Last());
                 Assert.Equal(2, answers.Count);
             }
