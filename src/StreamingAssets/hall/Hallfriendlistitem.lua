@@ -1,0 +1,2 @@
+-- hall/Hallfriendlistitem.lua: bound by HallFriendManger to each row of the friends panel (LuaHelper.bindingLua).
+-- The row's work is done in C# (FriendItemPrefab); the script adds nothing to it.

@@ -1,0 +1,133 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net.Http;
+using Cyrador.Game;
+using GameServer;
+using SLua;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Games.Tests
+{
+    /// <summary>Friends, mail and chat screens on host-built scenes and their views, against the GameServer stand-in.</summary>
+    public class SocialTests : IDisposable
+    {
+        Server server;
+        readonly HttpClient http = new HttpClient();
+
+        public void Dispose() { if (server != null) server.Stop(); FrameLoop.Reset(); LuaState.main = null; HallInfo.instance.onlineListSort.Clear(); }
+
+        /// <summary>A fresh engine, data folder and stand-in; the player's account (befriend made before the login reads the lists).</summary>
+        Account Player(string name)
+        {
+            FrameLoop.Reset();
+            Application.SetDataFolder(Path.Combine(Path.GetTempPath(), "social-tests-" + Guid.NewGuid().ToString("N")));
+            if (server == null) server = Server.Start();
+            Configs.UsePort(server.Port);
+            HallInfo.instance.onlineListSort.Clear();
+            return server.NewAccount("guest", "guest:social-" + name, name);
+        }
+
+        Account Friend(Account of, string name, long golds, int level, bool online = false)
+        {
+            Account f = server.NewAccount("guest", "guest:social-" + name, name);
+            f.golds = golds; f.level = level;
+            server.Befriend(of, f);
+            if (online) HallInfo.instance.onlineListSort[f.uid] = new NChatInfo { uid = f.uid, username = f.username, nickname = name, level = level };
+            return f;
+        }
+
+        /// <summary>Logs the account in as the client does (the login reply, then the server settings).</summary>
+        void Login(Account a)
+        {
+            UserData.analyzeLoginInfo(http.GetStringAsync(Configs.HttpServerUrl + "/facebook/mobile.php?duid=" + a.loginKey.Substring(6) + "&name=" + a.nickname).Result);
+            UserData.handleServerXML(http.GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result);
+        }
+
+        static GameObject UguiRoot()
+        {
+            GameObject canvas = new GameObject("Canvas");
+            canvas.AddComponent<RectTransform>();
+            canvas.AddComponent<UGUI_RootHelper>();
+            return canvas;
+        }
+
+        /// <summary>Runs frames until done; replies come in real time, so this waits up to some seconds.</summary>
+        static void Until(Func<bool> done) { Assert.True(FrameLoop.RunUntil(done, 10000)); }
+
+        static void Click(GameObject go) { ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler); }
+
+
+        /// <summary>A Lua state with the game data's script at path, as the game has it after its first start.</summary>
+        static void LuaScript(string path)
+        {
+            new LuaState();
+            using (ZipArchive apk = ZipFile.OpenRead(Path.Combine(AppContext.BaseDirectory, "game.apk")))
+            {
+                MemoryStream zip = new MemoryStream();
+                apk.GetEntry("assets/data.zip").Open().CopyTo(zip);
+                string file = Util.GetDataPath() + path;
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                new ZipArchive(zip).GetEntry(path).ExtractToFile(file, true);
+            }
+        }
+
+        // ---- Friend lists ----
+
+        [Fact]
+        public void FriendListsComeWithTheLoginAndShowSortedWithOnlineFirstTenRowsAPage()
+        {
+            Account me = Player("Me");
+            for (int i = 0; i < 12; i++) Friend(me, "F" + i, 1000 * (i + 1), 12 - i, i % 4 == 0);
+            Login(me);
+            Assert.Equal(12, FPanelData.MyCardFriends.Count);
+            Assert.True(FPanelData.isMyFriend(me.uid + 1));
+
+            // The NGUI panel: by golds, online friends (F8, F4, F0) first, ten rows, the next page after two drags past the end.
+            Base.PC = true;
+            new GameObject("Panel");
+            new GameObject("hall").AddComponent<HallsFriendDr>().SendMessage("OnPress", true);
+            FrameLoop.Step(31);
+            Transform grid = GameObject.Find("Panel/FPanel-Friends(Clone)/list/grid").transform;
+            Func<string[]> rows = () => grid.Cast<Transform>().Select(t => t.GetComponent<FPanelFriendItemValue>().Label.Text).ToArray();
+            Assert.Equal(10, grid.childCount);
+            Assert.Equal(new[] { "F8", "F4", "F0" }, rows().Take(3));
+            Assert.DoesNotContain(rows().Skip(3), n => new[] { "F8", "F4", "F0" }.Contains(n));
+            GameObject row = grid.GetChild(9).gameObject;
+            for (int i = 0; i < 2; i++)
+            {
+                row.SendMessage("OnPress", true);
+                row.SendMessage("OnDrag", new Vector2(0, 2000));
+                row.SendMessage("OnPress", false);
+                FrameLoop.Step(1);
+            }
+            Assert.Equal(12, grid.childCount);
+
+            // By level: still online first.
+            GameObject.Find("Panel/FPanel-Friends(Clone)/tabs/CheckboxLevel").SendMessage("OnClick");
+            FrameLoop.Step(2);
+            Assert.Equal(new[] { "F0", "F4", "F8" }, rows().Take(3));
+            Assert.Equal(10, rows().Length);
+
+            // The UGUI panel: card friends by golds, a row each with chips, name, level and sign; delete after the confirmation.
+            LuaScript("hall/Hallfriendlistitem.lua");
+            GameObject panel = FPanelHelper.CloneObj(UguiRoot().transform, "HallfriendPanel");
+            FrameLoop.RunUntil(() => HallFriendManger.intance.friendItemlist.Count == 12, 200);
+            FriendItemPrefab top = HallFriendManger.intance.friendItemlist[0];
+            Assert.Equal(new[] { "F11", "12,000", "LV:1" }, new[] { top.nickname.text, top.chipText.text, top.level.text });
+            Assert.Equal("1", top.cardFriends.rank);
+            top.deletButt.onClick.Invoke();
+            Click(GameObject.Find("sureButton"));
+            Until(() => HallFriendManger.intance.friendItemlist.Count == 11);
+            Until(() => !me.friends.Contains(me.uid + 12));
+            Assert.False(FPanelData.isMyFriend(me.uid + 12));
+        }
+    }
+}
