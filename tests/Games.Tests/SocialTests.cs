@@ -129,5 +129,61 @@ namespace Games.Tests
             Until(() => !me.friends.Contains(me.uid + 12));
             Assert.False(FPanelData.isMyFriend(me.uid + 12));
         }
+
+        [Fact]
+        public void FriendProfileShowsStatsDeletesWritesAMailAndFollowsToTheTable()
+        {
+            Account me = Player("Me");
+            Account bob = Friend(me, "Bob", 5000, 3, true), ann = Friend(me, "Ann", 4000, 7), cat = Friend(me, "Cat", 3000, 2);
+            bob.rounds = 8; bob.wins = 2; ann.vip = 2; ann.sign = "hi";
+            HallInfo.instance.onlineListSort[bob.uid].id = 3;     // at a table of the room "Silver"
+            Login(me);
+            Base.PC = true;
+            GameObject hall = new GameObject("Panel");
+            GameObject friends = (GameObject)Object.Instantiate(Resources.Load("Profabs/FunctionPanel/FPanel-Friends/FPanel-Friends"));
+            friends.transform.parent = hall.transform;
+            Transform grid = friends.transform.Find("list/grid");
+            FrameLoop.Step(35);                                     // the first row opens its profile
+            FPMyFriendInfoDr info = friends.GetComponentInChildren<FPMyFriendInfoDr>(true);
+            Func<string, string> label = n => info.transform.Find(n).GetComponent<UILabel>().text;
+            Assert.True(info.gameObject.activeSelf);
+            Assert.Equal(new[] { "5000", "8", "2", "25%", "3" }, new[] { label("golds"), label("rounds"), label("wins"), label("rate"), label("level") });
+            grid.GetChild(1).gameObject.SendMessage("OnClick");
+            Assert.Equal(new[] { "4000", "0%", "[2F4749]hi" }, new[] { label("golds"), label("rate"), label("sign") });
+            Assert.True(info.vipSprite.GetComponent<UISprite>().enabled);
+
+            // Delete: the row goes, and the server and the lists forget the friend.
+            info.transform.Find("delete").gameObject.SendMessage("OnClick");
+            Until(() => !me.friends.Contains(ann.uid) && grid.childCount == 2);
+            Assert.False(FPanelData.isMyFriend(ann.uid));
+
+            // Not on a task server: the profile writes a mail to the friend in the mail panel.
+            GameObject email = (GameObject)Object.Instantiate(Resources.Load("Profabs/FunctionPanel/FPanel-Email/FPanel-Email"));
+            email.name = "Email";
+            email.SetActive(false);
+            GameObject button = new GameObject("EmailButton");
+            button.AddComponent<FPStart>();
+            button.AddComponent<UIButtonMessage>().target = email;
+            new GameObject("FriendPrefab");
+            grid.GetChild(0).gameObject.SendMessage("OnClick");
+            info.transform.Find("follow").gameObject.SendMessage("OnClick");
+            FrameLoop.Step(40);
+            Assert.False(friends.activeSelf);
+            FPWriteEmailDriver form = email.GetComponentInChildren<FPWriteEmailDriver>();
+            Assert.Equal(new[] { "Bob", "Bob" }, new[] { form.EmailReciever.GetComponent<UISysFontLabel>().Text, form.InputEmailTitle.GetComponent<UIInputSysfont>().text });
+            Assert.Equal(new Vector3(-150, 200, 0), email.transform.Find("FPEmaiPanel/select").localPosition);
+            form.InputEmailContent.GetComponent<UIInputSysfont>().text = "see you";
+            form.transform.Find("submit").gameObject.SendMessage("OnClick");
+            Until(() => server.Mails.Any(m => m.toid == bob.uid && m.fromid == me.uid && m.title == "Bob" && m.ps == "see you"));
+
+            // On a task server: the profile follows the friend to the table.
+            LoginSceneManager.IsTaskSever = true;
+            Object.DontDestroyOnLoad(new GameObject("Socket").AddComponent<BlackJackSocketHandler>().gameObject);
+            friends.SetActive(true);
+            try { info.followFriendDo(); }
+            finally { LoginSceneManager.IsTaskSever = false; }
+            Assert.True(Global.isInGame());
+            Until(() => { lock (server.Sync) return server.GameClients.Any(c => c.account == me && c.roomid == "room3"); });
+        }
     }
 }
