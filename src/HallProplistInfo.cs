@@ -78,11 +78,10 @@ public class HallProplistInfo : MonoBehaviour
                         int _L_month = FPDateUtils.getTime(FPDateUtils.getCurTimestamp().ToString()).Month;
                         int _month = FPDateUtils.getTime(value.Usertime).Month;
 
-                        // Only day and month are compared, the year is not. A claim in the same
-                        // month on the same or a later day stays "1". Example: claimed 5 March,
-                        // shown 5 March → "1", shown 6 March → "0". An earlier month keeps the "0"
-                        // from the reset.
-                        if (_month == _L_month)
+                        // A claim in the same month of the same year on the same or a later day
+                        // stays "1". Example: claimed 5 March, shown 5 March → "1", shown 6 March →
+                        // "0". An earlier month or year keeps the "0" from the reset.
+                        if (_month == _L_month && FPDateUtils.getTime(value.Usertime).Year == FPDateUtils.getTime(FPDateUtils.getCurTimestamp().ToString()).Year)
                         {
                             if (_L_day - _day > 0)
                             {
