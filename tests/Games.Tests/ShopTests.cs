@@ -51,6 +51,7 @@ namespace Games.Tests
 
         public void Dispose()
         {
+            FrameLoop.RunUntil(() => requests.Count == 0); // no reply left to land in the next test
             AndroidDevice.storePays = false;
             FrameLoop.Reset();
             s.Stop();
