@@ -60,8 +60,8 @@ public class HallStartTurnPlateData : MonoBehaviour
 			{
 				isStart=false;
 			}
-			// Outside both windows, AnalyTurnPlateTimeData is re-run every 5 seconds.
-			InvokeRepeating("AnalyTurnPlateTimeData",0,5);
+			// Outside both windows, AnalyTurnPlateTimeData looks again (and, finding none, retries every 5 seconds).
+			AnalyTurnPlateTimeData();
 		}
 
 
@@ -107,9 +107,9 @@ public class HallStartTurnPlateData : MonoBehaviour
 			Hashtable slies=arselies[i] as Hashtable;
 			open_time=Convert.ToInt32(slies["start_time"]);
 			 close_time=Convert.ToInt32(slies["end_time"]);
-			// The window includes both ends and the first matching entry wins. With no match,
+			// The window includes its start, not its end (as startValue), and the first matching entry wins. With no match,
 			// open_time and close_time keep the last entry scanned.
-			if(localtime>=open_time&&localtime<=close_time)
+			if(localtime>=open_time&&localtime<close_time)
 			{
 				isHaveData=true;
 				startValue();

@@ -1,0 +1,96 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using Cyrador.Game;
+using GameServer;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Games.Tests
+{
+    /// <summary>The hall's bonuses and activities through their views against the GameServer stand-in, HallInfo.systime running on the frame loop.</summary>
+    public class ActivityTests : IDisposable
+    {
+        readonly string data = Path.Combine(Path.GetTempPath(), "activity-" + Guid.NewGuid().ToString("N"));
+        readonly Server s = Server.Start();
+        readonly Account a;
+
+        public ActivityTests()
+        {
+            FrameLoop.Reset();
+            Application.SetDataFolder(data);
+            Configs.UsePort(s.Port);
+            HttpClient http = new HttpClient();
+            UserData.analyzeLoginInfo(http.GetStringAsync(Configs.HttpServerUrl + "/facebook/mobile.php?duid=activity-test&name=Lucky").Result);
+            a = s.Accounts.Single();
+            UserData.handleServerXML(http.GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result);
+            new GameObject("Canvas").AddComponent<RectTransform>();
+        }
+
+        public void Dispose()
+        {
+            FrameLoop.Reset();
+            s.Stop();
+            Directory.Delete(data, true);
+        }
+
+        static void Click(GameObject go) { ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler); }
+        static GameObject View(string path)
+        {
+            GameObject go = (GameObject)Object.Instantiate(Resources.Load(path));
+            go.transform.SetParent(GameObject.Find("Canvas").transform);
+            return go;
+        }
+        static string Label(GameObject panel, string path) { return panel.transform.Find(path + "/Text").GetComponent<Text>().text; }
+        static readonly IList delayed = (IList)typeof(FrameDelayCall).GetField("calls", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+        [Fact]
+        public void FirstPayBonusShowsItsPrizeAndIsClaimedOnceAfterTheFirstPayment()
+        {
+            long golds = HallInfo.instance.player.golds;
+            GameObject panel = View("firstBuyChipGiftPanel");
+            FrameLoop.Step();
+            Assert.False(panel.transform.Find("panle").gameObject.activeSelf);
+            Assert.True(FrameLoop.RunUntil(() => panel.transform.Find("panle").gameObject.activeSelf));
+            Assert.Equal(new[] { "100,000", "50", "Top up" }, new[] { Label(panel, "panle/golds"), Label(panel, "panle/stones"), Label(panel, "panle/GetBonus") });
+            // Not paid yet: the button only closes the panel; the server still refuses the claim.
+            Click(panel.transform.Find("panle/GetBonus").gameObject);
+            FrameLoop.Step();
+            Assert.True(panel == null);
+            Assert.Equal(0, a.first_pay_bonus);
+
+            a.first_pay_bonus = 1;
+            panel = View("firstBuyChipGiftPanel");
+            Assert.True(FrameLoop.RunUntil(() => Label(panel, "panle/GetBonus") == "Collect"));
+            Click(panel.transform.Find("panle/GetBonus").gameObject);
+            Assert.True(FrameLoop.RunUntil(() => panel == null));
+            Assert.Equal(new long[] { golds + 100000, 2 }, new[] { HallInfo.instance.player.golds, HallInfo.instance.player.first_pay_bonus });
+            Assert.Equal(2, a.first_pay_bonus);
+        }
+
+        [Fact]
+        public void TurnPlateTimerFollowsItsWindowsWithOnePollerBetweenThem()
+        {
+            int now = 1500000000;
+            HallInfo.instance.systime = now;
+            HallInfo.instance.player.activity_time = new ArrayList {
+                new Hashtable { { "start_time", now }, { "end_time", now + 3 } }, new Hashtable { { "start_time", now + 30 }, { "end_time", now + 40 } } };
+            HallStartTurnPlateData timer = new GameObject("turnplate").AddComponent<HallStartTurnPlateData>();
+            FieldInfo isStart = typeof(HallStartTurnPlateData).GetField("isStart", BindingFlags.NonPublic | BindingFlags.Instance);
+            FrameLoop.Step();
+            Assert.True((bool)isStart.GetValue(timer));
+            // The window closes at +3; from then on one retry at a time waits for the next window.
+            Assert.True(FrameLoop.RunUntil(() => !(bool)isStart.GetValue(timer), 500, 0.05f));
+            FrameLoop.Step(400, 0.05f);
+            Assert.Single(delayed);
+            Assert.True(FrameLoop.RunUntil(() => (bool)isStart.GetValue(timer), 400, 0.05f));
+            Assert.InRange(HallInfo.instance.systime, now + 30, now + 35);
+        }
+    }
+}
