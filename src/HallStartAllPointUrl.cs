@@ -89,6 +89,8 @@ public class HallStartAllPointUrl : MonoBehaviour
             ArrayList objlist = tempHash["diamond"] as ArrayList;
             ArrayList emojilist = tempHash["smile"] as ArrayList;
             ArrayList propistList = tempHash["amount"] as ArrayList;
+            // The badge is counted afresh from each reply.
+            HallInfo.instance.pointInfo.propPointNum = 0;
             for (int i = 0; i < propistList.Count; i++)
             {
                 Hashtable temp = propistList[i] as Hashtable;
@@ -103,8 +105,6 @@ public class HallStartAllPointUrl : MonoBehaviour
                         proinfo.Amount = temp["amount"].ToString();
                         if (proinfo.Pid == "31")
                         {
-                            // propPointNum is added to, not reset, so it builds on whatever value
-                            // it held before this response.
                             HallInfo.instance.pointInfo.propPointNum += int.Parse(temp["amount"].ToString());
                         }
                     }

@@ -92,5 +92,19 @@ namespace Games.Tests
             Assert.True(FrameLoop.RunUntil(() => (bool)isStart.GetValue(timer), 400, 0.05f));
             Assert.InRange(HallInfo.instance.systime, now + 30, now + 35);
         }
+
+        [Fact]
+        public void PropBadgeCountsThePolishingCardsOfEachReplyAfresh()
+        {
+            s.AddProp(a, 31, 2);
+            HallInfo.instance.pointInfo = new HallHotPointInfo();
+            for (int i = 0; i < 2; i++)
+            {
+                FPanelData.ProplistStr = null;
+                HallStartAllPointUrl.DiamondListUrl();
+                Assert.True(FrameLoop.RunUntil(() => FPanelData.ProplistStr != null));
+                Assert.Equal(2, HallInfo.instance.pointInfo.propPointNum);
+            }
+        }
     }
 }
