@@ -72,7 +72,7 @@ public class FPFreeGoldsDr : MonoBehaviour
         }
     }
 	/// <summary>
-	/// Reads _day and _islogin, so set day and islogin first. _reward[0] is the gold amount shown
+	/// Reads _day and _islogin, so set day and islogin first. _reward[day] (the day's gold, as the claim pays) is shown
 	/// on the highlighted cell.
 	/// </summary>
 	public ArrayList reward
@@ -91,7 +91,7 @@ public class FPFreeGoldsDr : MonoBehaviour
                 {
                     day = 4;
                 }
-                fpdayItemlist[day].goldtext.text =NumberUtil.formatAddDou(_reward[0].ToString())+Localization.instance.Get("chip");
+                fpdayItemlist[day].goldtext.text =NumberUtil.formatAddDou(_reward[day].ToString())+Localization.instance.Get("chip");
                 for (int i = 0; i < 5; i++)
                 {
                     FPDayDr daydr = fpdayItemlist[i];
@@ -123,7 +123,7 @@ public class FPFreeGoldsDr : MonoBehaviour
                     day = 5;
                 }
                 int day0 = day-1;
-                fpdayItemlist[day0].goldtext.text = NumberUtil.formatAddDou(_reward[0].ToString())+Localization.instance.Get("chip");
+                fpdayItemlist[day0].goldtext.text = NumberUtil.formatAddDou(_reward[day0].ToString())+Localization.instance.Get("chip");
                 for (int j = 0; j < 5; j++)
                 {
                     FPDayDr daydr = fpdayItemlist[j];
