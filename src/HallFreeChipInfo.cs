@@ -105,6 +105,7 @@ public class HallFreeChipInfo : MonoBehaviour
 			//调用接口领取
 			handlerid = BGHttpRequest.simpleRequest (new HttpRequestCallBack ((data) => {
 				deletLoading ();
+				if (data == null) return;
 				string json = data.ToString ();
 				Hashtable hashauthresult = MiniJSON.jsonDecode (json) as Hashtable;
 				if (hashauthresult == null) {

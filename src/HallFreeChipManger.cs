@@ -55,6 +55,7 @@ public class HallFreeChipManger : MonoBehaviour {
 		string hassurl = Configs.HttpServerUrl + "/main/bonus_golds.php?sk=" + UserData.sessionKey;
 		handlerid = BGHttpRequest.simpleRequest (new HttpRequestCallBack ((data) => {
 			deletLoading();
+			if (data == null) return;
 			string json = data.ToString ();
 			Hashtable hashauthresult = MiniJSON.jsonDecode (json) as Hashtable;
 			if (hashauthresult == null) {

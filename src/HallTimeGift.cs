@@ -212,9 +212,10 @@ public class HallTimeGift : MonoBehaviour
 
 	void startCount()
 	{
-		// A Seq of 6 or more starts no countdown.
+		// A Seq of 6 or more starts no countdown; a running one is replaced, not stacked.
 		if(Seq<6)
 		{
+			CancelInvoke("countdown");
 			InvokeRepeating("countdown",0,1);
 		}
 	}

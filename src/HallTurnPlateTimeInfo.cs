@@ -226,8 +226,8 @@ public class HallTurnPlateTimeInfo : MonoBehaviour
 			}
 			else
 			{
-				// Under one hour the hour field is 00, e.g. 125 seconds shows 00:02:05.
-				turnTime.text= string.Empty+(lasttime/60/60).ToString("00")+":"+(lasttime/60).ToString("00")+":"+(lasttime%60).ToString("00");
+				// Up to one hour the hour field is 00 (01 at exactly 3600), e.g. 125 seconds shows 00:02:05.
+				turnTime.text= string.Empty+(lasttime/60/60).ToString("00")+":"+(lasttime/60%60).ToString("00")+":"+(lasttime%60).ToString("00");
 			}
 
 			// Only before opening does the button mirror the countdown; while open it keeps the
@@ -259,8 +259,8 @@ public class HallTurnPlateTimeInfo : MonoBehaviour
 			
 			open_time=Convert.ToInt32(slies["start_time"]);
 			close_time=Convert.ToInt32(slies["end_time"]);
-			// The window includes both ends, and the first matching entry wins.
-			if(systime>=open_time&&systime<=close_time)
+			// The window includes its start, not its end (as startValue), and the first matching entry wins.
+			if(systime>=open_time&&systime<close_time)
 			{
 				startValue();
 				break;
