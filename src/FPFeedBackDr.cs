@@ -58,8 +58,8 @@ public class FPFeedBackDr : MonoBehaviour,BGIRequestResult {
             Hashtable ht = (Hashtable)MiniJSON.jsonDecode(responeStr);
             string state = ht["state"].ToString();
             string answer = ht["answer"] != null ?  ht["answer"].ToString():null;
-            // State "1" accepts the question. The ask row takes the input text as it is when the
-            // reply arrives, then the input is cleared.
+            // State "1" accepts the question. The ask row takes the text that was sent, then the
+            // input is cleared.
             if ( state == "1") {
 				
 				if(answer!=null&& answer!=string.Empty){
@@ -68,7 +68,7 @@ public class FPFeedBackDr : MonoBehaviour,BGIRequestResult {
                      answer = LangPack.getLang("question_answer", string.Empty);
                     genFeedBackItem(answer, FPQuestionItemDr.FeedType.Ansewer,questionCount--);
 				}
-                genFeedBackItem(InputObj.GetComponent<UIInputSysfont>().text, FPQuestionItemDr.FeedType.Ask,questionCount--);
+                genFeedBackItem(msg, FPQuestionItemDr.FeedType.Ask,questionCount--);
                 InputObj.GetComponent<UIInputSysfont>().text = string.Empty;
                 
             }
@@ -102,6 +102,7 @@ public class FPFeedBackDr : MonoBehaviour,BGIRequestResult {
         if (ask == string.Empty || ask==null) {
             return;
         }
+        msg = ask;
         string url = Configs.HttpServerUrl + "/mobile/feedback.php?ac=ask&ask=" + WWW.EscapeURL(ask) + "&bundleid=" + Configs.bundleid + "&ver=" + Configs.version +"&device="+Configs.devicetype+ "&sk=" + UserData.sessionKey;
         Debug.Log(url.Replace("sk=" + UserData.sessionKey, "sk=***"));
         BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, ReqCardFrTag, 20, false, false);
@@ -122,6 +123,7 @@ public class FPFeedBackDr : MonoBehaviour,BGIRequestResult {
         entity.transform.localPosition = new Vector3(0, 0, -1);
         entity.name =name+ string.Empty;
         list.Add(driver);
+        listGrid.repositionNow = true;
 
     }
 

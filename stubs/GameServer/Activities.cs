@@ -111,7 +111,7 @@ namespace GameServer
             });
             Route("/activity/img.php", r => Png(200, 100, 200, (byte)(40 * r.Long("id")), 60));
             Route("/activity/union/index.php", r => "<html><body><h1>World cup (" + r["locale"] + ")</h1></body></html>");
-            Route("/mobile/feedback.php?list", r => A(r).feedback.Select(f => new { ask = f[0], answer = f[1] }).ToList());
+            Route("/mobile/feedback.php?list", r => A(r).feedback.Select(f => new { ask = f[0], answer = f[1] }).Reverse().ToList());    // newest first
             Route("/mobile/feedback.php?ask", r => {
                 Account a = A(r);
                 if (string.IsNullOrWhiteSpace(r["ask"])) return new { state = "0", answer = "" };

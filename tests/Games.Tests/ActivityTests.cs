@@ -106,5 +106,28 @@ namespace Games.Tests
                 Assert.Equal(2, HallInfo.instance.pointInfo.propPointNum);
             }
         }
+
+        [Fact]
+        public void FeedbackListsAnswersUnderTheirQuestionsAndSendsANewOne()
+        {
+            a.feedback.Add(new[] { "How do I bank?", "Use the bank tab." });
+            a.feedback.Add(new[] { "Lost chips", "" });
+            GameObject panel = View("Profabs/FunctionPanel/FPanel-Supports/FPanel-Supports");
+            Transform table = panel.transform.Find("List/Table");
+            Func<string[]> rows = () => table.Cast<Transform>().OrderBy(r => -r.localPosition.y).Select(r => r.GetComponent<FPQuestionItemDr>().content).ToArray();
+            Assert.True(FrameLoop.RunUntil(() => table.childCount == 4));
+            FrameLoop.Step();
+            Assert.Equal(new[] { "Lost chips", LangPack.getLang("question_answer"), "How do I bank?", "Use the bank tab." }, rows());
+
+            UIInputSysfont input = panel.transform.Find("Input").GetComponent<UIInputSysfont>();
+            input.text = "Where is my bonus?";
+            panel.transform.Find("Send").SendMessage("OnClick");
+            input.text = "And";    // still typing when the reply comes: the row shows what was sent
+            Assert.True(FrameLoop.RunUntil(() => table.childCount == 6));
+            FrameLoop.Step();
+            Assert.Equal("Where is my bonus?", rows()[0]);
+            Assert.Equal("Where is my bonus?", a.feedback.Last()[0]);
+            Assert.Equal("", input.text);
+        }
     }
 }
