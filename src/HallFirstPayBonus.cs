@@ -166,7 +166,7 @@ public class HallFirstPayBonus : MonoBehaviour {
 
                     FPAlertDialog.showDialog(gameObject, null, FPAlertDialog.AlertStyle.Message, msg, true);
 
-                    // Destroys this whole object; the alert is parented to it as well.
+                    // Destroys this whole object; the alert goes under Canvas/SCGUI and stays.
                     ClosePanel(null);
                     API.Broadcast("ComEvent::RESET_PLAYERINFO", string.Empty);
                 }

@@ -72,6 +72,7 @@ namespace Games.Tests
             Assert.True(FrameLoop.RunUntil(() => panel == null));
             Assert.Equal(new long[] { golds + 100000, 2 }, new[] { HallInfo.instance.player.golds, HallInfo.instance.player.first_pay_bonus });
             Assert.Equal(2, a.first_pay_bonus);
+            Assert.Contains(GameObject.Find("Canvas").transform.Cast<Transform>(), c => c.name.StartsWith("FP_AlertDialog_"));
         }
 
         [Fact]
