@@ -81,21 +81,25 @@ namespace Games.Tests
 			return Mathf.RoundToInt(Mathf.Repeat(Yaw(ball.transform.position) - Yaw(wheel.transform.rotation * Vector3.right), 360f) / (360f / cells)) % cells;
 		}
 
-		// Plays a spin as the game's Lua does, sampling wheel and ball each frame; the ball drops at 20 s (Ball/Wheel.Play).
-		static void Spin(Action<float> sampleWheel, Ball ball, TrackListStore.TrackDesc desc, float[] radius)
+		// A spin as the game's Lua plays it: wheel and ball sampled each frame while the bets run (17 s), then stopped,
+		// after which they run on by themselves (FixedUpdate); the ball drops at 20 s (Ball/Wheel.Play).
+		static void Spin(Action<float> sampleWheel, Action<float> stopWheel, Ball ball, TrackListStore.TrackDesc desc, float[] radius)
 		{
 			ball.OnReset();
 			ball.Play(0, desc, 0, 17);
-			float t0 = Time.time, t;
-			while ((t = Time.time - t0) < 20.5f + desc.Track.AnimationDuration)
+			for (float t0 = Time.time; Time.time - t0 < 16.99f; )
 			{
 				FrameLoop.Step();
-				sampleWheel(t);
-				ball.Sample(t);
-				Vector3 p = ball.transform.position;
-				radius[t < 19 ? 0 : 1] = new Vector2(p.x, p.z).magnitude;
+				sampleWheel(Time.time - t0);
+				ball.Sample(Time.time - t0);
 			}
-			ball.Stop(t);
+			Vector3 p = ball.transform.position;
+			radius[0] = new Vector2(p.x, p.z).magnitude;
+			stopWheel(17);
+			ball.Stop(17);
+			FrameLoop.Step(Mathf.CeilToInt((3.5f + desc.Track.AnimationDuration) / 0.02f));
+			p = ball.transform.position;
+			radius[1] = new Vector2(p.x, p.z).magnitude;
 		}
 
 		[Fact]
@@ -116,8 +120,7 @@ namespace Games.Tests
 			Assert.Equal(WheelSpeed.FAST, desc.WheelSpeed);
 			wheel.OnReset();
 			wheel.Play(0, desc, 0, 17);
-			Spin(wheel.Sample, ball, desc, radius);
-			wheel.Stop(Time.time);
+			Spin(wheel.Sample, wheel.Stop, ball, desc, radius);
 			Assert.Equal(desc.Track.WinZone, Pocket(ball, wheel, 37));
 			// Circling on the rim until the drop, then down into the pocket.
 			Assert.Equal(2.1f, radius[0], 3);
@@ -130,10 +133,10 @@ namespace Games.Tests
 				wheel:OnReset()
 				wheel:Play(0, wheel.CurrentTrack, 0, 17)
 				function sample(t) wheel:Sample(t) end
+				function stop(t) wheel:Stop(t) end
 				local cells = Wheel.GetCells(1)
 				return #cells, Wheel.GetNumberIndexByCellType(cells, CellType.Number00), TrackList(false, 1, BallType.B21, WheelSpeed.FAST):GetTrack(1).WinZone");
-			LuaFunction sample = lua.getFunction("sample");
-			Spin(t => sample.call(t), ball, desc, radius);
+			Spin(t => lua.getFunction("sample").call(t), t => lua.getFunction("stop").call(t), ball, desc, radius);
 			Assert.Equal(new object[] { 38.0, 37.0, (double)desc.Track.WinZone }, r);
 			Assert.Equal(desc.Track.WinZone, Pocket(ball, wheel, 38));
 		}
