@@ -14,7 +14,7 @@ using Xunit;
 namespace Games.Tests
 {
     /// <summary>The money screens against the GameServer stand-in, the store answering unpaid unless a test says so.</summary>
-    public class ShopTests : IDisposable
+    public partial class ShopTests : IDisposable
     {
         readonly string data = Path.Combine(Path.GetTempPath(), "shop-" + Guid.NewGuid().ToString("N"));
         readonly Server s = Server.Start();
