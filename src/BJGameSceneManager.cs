@@ -29,7 +29,8 @@ public class BJGameSceneManager : MonoBehaviour
 	static Hashtable json(string body) { return (Hashtable)MiniJSON.jsonDecode(body) ?? new Hashtable(); }
 	static int I(Hashtable h, string key) { return h[key] == null ? 0 : Convert.ToInt32(h[key]); }
 	static long L(Hashtable h, string key) { return h[key] == null ? 0 : Convert.ToInt64(h[key]); }
-	static string Text(Hashtable h, string key) { return Localization.instance.Get(Convert.ToString(h[key])); }
+	/// <summary>The server's text, or the language pack's text when it sends a key.</summary>
+	static string Text(Hashtable h, string key) { string s = Convert.ToString(h[key]); return LangPack.getLang(s, s); }
 	static BJGamePlayer seat(int pos) { return BJPlayerManager.instance.seat(pos); }
 	static bool isSelf(int pos) { return pos >= 0 && pos == HallInfo.instance.player.pos; }
 	static GameObject canvas { get { return GameObject.Find("Canvas"); } }
@@ -63,7 +64,7 @@ public class BJGameSceneManager : MonoBehaviour
 		if (BJPlayerManager.gameloadObj != null) Destroy(BJPlayerManager.gameloadObj);
 		if (I(h, "result") != 0)
 		{
-			GameIPHONEMessageShowBoard.showBoard(Localization.instance.Get("enterRoomFail"));
+			GameIPHONEMessageShowBoard.showBoard(Text(h, "msg"));
 			QuitGame();
 			return;
 		}
@@ -111,7 +112,7 @@ public class BJGameSceneManager : MonoBehaviour
 	public void handleBeBanker(string body)
 	{
 		Hashtable h = json(body);
-		if (I(h, "result") != 0) GameIPHONEMessageShowBoard.showBoard(Localization.instance.Get("bankerMoneyless") + " " + NumberUtil.formatAddDou(L(h, "minbosscoin").ToString()));
+		if (I(h, "result") != 0) GameIPHONEMessageShowBoard.showBoard(string.Format(LangPack.getLang("chip_not_enough_banker"), NumberUtil.formatAddDou(L(h, "minbosscoin").ToString())));
 		BJGameBeBankerButton.intance.status = I(h, "status");
 	}
 
@@ -136,7 +137,7 @@ public class BJGameSceneManager : MonoBehaviour
 		int pos = I(h, "pos");
 		if (I(h, "result") != 0)
 		{
-			GameIPHONEMessageShowBoard.showBoard(Localization.instance.Get(I(h, "result") == 1 ? "moneyless" : "notBetTime"));
+			if (I(h, "result") == 1) GameIPHONEMessageShowBoard.showBoard(LangPack.getLang("moneyless"));
 			BJGameSelfManager.instance.Self_WaitBet = false;
 			refreshBetButton();
 			return;
@@ -181,7 +182,7 @@ public class BJGameSceneManager : MonoBehaviour
 	{
 		Hashtable h = json(body);
 		int pos = I(h, "pos");
-		if (I(h, "result") != 0) { GameIPHONEMessageShowBoard.showBoard(Localization.instance.Get("moneyless")); return; }
+		if (I(h, "result") != 0) { GameIPHONEMessageShowBoard.showBoard(LangPack.getLang("moneyless")); return; }
 		seat(pos).addChip(L(h, "safe"));
 		setGolds(pos, L(h, "golds"));
 		if (isSelf(pos)) BJGameSelfManager.instance.selfBetTotal += L(h, "safe");
@@ -244,7 +245,7 @@ public class BJGameSceneManager : MonoBehaviour
 			setGolds(pos, L(p, "golds"));
 			if (!isSelf(pos)) continue;
 			BJGameSelfManager.instance.record++;
-			toast((L(p, "win") >= 0 ? "+" : "") + NumberUtil.formatAddDou(L(p, "win").ToString()));
+			toast(LangPack.getLang("win_chip") + (L(p, "win") >= 0 ? "+" : "") + NumberUtil.formatAddDou(L(p, "win").ToString()));
 		}
 		Hashtable banker = (Hashtable)h["banker"];
 		if (seat(0).player != null) setGolds(0, L(banker, "golds"));
@@ -281,7 +282,7 @@ public class BJGameSceneManager : MonoBehaviour
 	public void handleFriend(string body)
 	{
 		Hashtable h = json(body);
-		GameIPHONEMessageShowBoard.showBoard(WWW.UnEscapeURL(Convert.ToString(h["nickname"])) + " " + Localization.instance.Get("makefriend"));
+		GameIPHONEMessageShowBoard.showBoard(WWW.UnEscapeURL(Convert.ToString(h["nickname"])) + " " + LangPack.getLang("ADD_BACCARAT_FRIEND"));
 	}
 
 	public void handleGameMsg(string body) { toast(Text(json(body), "msg")); }

@@ -23,7 +23,7 @@ public class BJGameSelfManager : MonoBehaviour
 	{
 		if (total <= 0 || total > BJPlayerManager.selfPlayer.chip)
 		{
-			GameIPHONEMessageShowBoard.showBoard(Localization.instance.Get("moneyless"));
+			GameIPHONEMessageShowBoard.showBoard(LangPack.getLang("moneyless"));
 			return;
 		}
 		send(BlackJackMessageHead.GLID_BACCARAT_BET, DataUtil.Hash("bet", total));

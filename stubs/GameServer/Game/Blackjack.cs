@@ -112,7 +112,7 @@ namespace GameServer
             if (bast != null) roomid = "bast" + bastIdx;
             Room room = Rooms.Find(r => r.rid == roomid) ?? Rooms[0];
             DateTime open = Windows(new[] { BastOpen }, BastLength)[0];
-            if (bast != null && (open > Now || c.account.golds < bast.min_golds)) { c.Send(Ack | EnterRoom, new { result = 2 }); return; }
+            if (bast != null && (open > Now || c.account.golds < bast.min_golds)) { c.Send(Ack | EnterRoom, new { result = 2, msg = "bastGoldlow" }); return; }
             Table t = duel ? null : Tables.Where(x => x.roomid == roomid && !x.duel && x.tableid >= tableid).OrderBy(x => x.tableid).FirstOrDefault(x => Array.IndexOf(x.seats, null, 1) > 0);
             if (t == null)
             {
@@ -343,15 +343,15 @@ namespace GameServer
         {
             if (t.bast != null && (t.bank <= 0 || Now >= t.close))
             {
-                t.All(Head.BastOver, new { msg = t.bank <= 0 ? "bast_busted" : "bast_over", bank = t.bank });
-                t.All(Head.DismissAll, new { msg = "bast_over" });
+                t.All(Head.BastOver, new { msg = t.bank <= 0 ? "The bank is broken!" : "Time is up: the bank buster is over.", bank = t.bank });
+                t.All(Head.DismissAll, new { msg = "The bank buster table has closed." });
                 foreach (GameClient c in t.clients.ToList()) Leave(c);
                 return;
             }
             foreach (Seat s in t.seats.Where(s => s != null).ToList())
             {
                 int pos = t.Pos(s.c);
-                if (s.c.account.golds < t.room.betLeast && pos > 0) { s.c.Send(Ack | Head.Kick, new { msg = "moneyless" }); Leave(s.c); }
+                if (s.c.account.golds < t.room.betLeast && pos > 0) { s.c.Send(Ack | Head.Kick, new { msg = "chip_not_enough_room" }); Leave(s.c); }
                 else if (pos == 0 && (s.leave || s.c.account.golds < t.room.minbosscoin)) Move(t, s.c, Array.IndexOf(t.seats, null, 1));
                 else if (s.leave) Move(t, s.c, -1);
             }
@@ -410,12 +410,12 @@ namespace GameServer
             if (net > 0)
             {
                 s.c.account.golds += prize;
-                s.c.Send(Ack | Head.Duel, new { win = 1, level = t.level, type = 1, value = prize, golds = s.c.account.golds, msg = "match_win" });
+                s.c.Send(Ack | Head.Duel, new { win = 1, level = t.level, type = 1, value = prize, golds = s.c.account.golds, msg = "You won the match!" });
                 t.level = t.level >= DuelTop ? 1 : t.level + 1;
             }
             else
             {
-                s.c.Send(Ack | Head.Duel, new { win = 0, level = t.level, type = 1, value = 0, golds = s.c.account.golds, msg = "match_lose", @continue = s.c.account.golds >= t.room.betLeast ? 1 : 0 });
+                s.c.Send(Ack | Head.Duel, new { win = 0, level = t.level, type = 1, value = 0, golds = s.c.account.golds, msg = "You lost the match.", @continue = s.c.account.golds >= t.room.betLeast ? 1 : 0 });
                 t.level = 1;
             }
         }

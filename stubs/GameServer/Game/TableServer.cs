@@ -78,7 +78,7 @@ namespace GameServer
                 // The room key: the login's short key (a JSON text) and the room chosen.
                 JsonElement key = JsonDocument.Parse(body.GetProperty("pkey").GetString()).RootElement;
                 me.account = SocketLogin(key.GetProperty("uid").ToString(), key.GetProperty("key").GetString());
-                if (me.account == null) { me.Send(Ack | EnterRoom, new { result = 1 }); me.tcp.Close(); return; }
+                if (me.account == null) { me.Send(Ack | EnterRoom, new { result = 1, msg = "The room key is not valid." }); me.tcp.Close(); return; }
                 me.rt = body.GetProperty("rt").GetInt32();
                 if (!GameClients.Contains(me)) GameClients.Add(me);
                 JsonElement bast;
