@@ -5,6 +5,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net.Http;
+using System.Net.Sockets;
+using System.Buffers.Binary;
+using System.Text;
 using Cyrador.Game;
 using GameServer;
 using SLua;
@@ -78,6 +81,70 @@ namespace Games.Tests
                 new ZipArchive(zip).GetEntry(path).ExtractToFile(file, true);
             }
         }
+
+        /// <summary>An object of the host-built scene with the given components.</summary>
+        static GameObject Go(string name, Transform parent, params Type[] components)
+        {
+            GameObject go = new GameObject(name);
+            if (parent != null) go.transform.parent = parent;
+            foreach (Type t in components) go.AddComponent(t);
+            return go;
+        }
+
+        /// <summary>The player's chat connection as the game keeps it ("Socket" and its "hall_socket"), once the online list is in.</summary>
+        static ChatDataHandler Chat()
+        {
+            Object.DontDestroyOnLoad(Go("hall_socket(Clone)", null, typeof(ByteSocketHanler)));
+            GameObject socket = Go("Socket", null, typeof(ChatDataHandler), typeof(BlackJackSocketHandler));
+            Object.DontDestroyOnLoad(socket);
+            Until(() => socket.GetComponent<ChatDataHandler>().connected == 2);
+            return socket.GetComponent<ChatDataHandler>();
+        }
+
+        /// <summary>Another player's chat client: logs in, then says where it is (as the client's CHAT_CHANGE_INFO does).</summary>
+        TcpClient ChatPeer(Account a)
+        {
+            a.pkey = "peerkey0" + a.uid;
+            TcpClient t = new TcpClient("127.0.0.1", server.ChatPort);
+            ChatLogin login = new ChatLogin();
+            login.uid = a.uid; login.username = a.username; login.nickname = a.nickname; login.pkey = a.pkey.Substring(0, 8);
+            Send(t, 1, login);
+            NChatInfo info = new NChatInfo();
+            info.uid = a.uid; info.other.Add("username", a.username); info.other.Add("nickname", a.nickname); info.other.Add("level", a.level); info.other.Add("id", 0);
+            Send(t, 7, info);
+            return t;
+        }
+
+        static void Send(TcpClient t, int type, NDataObject body) { byte[] f = new NDataPack((short)type, 0, body).generate(); t.GetStream().Write(f, 0, f.Length); }
+
+        /// <summary>Another player's game client, entered at a table of the room.</summary>
+        TcpClient GamePeer(Account a, string roomid)
+        {
+            TcpClient t = new TcpClient("127.0.0.1", server.GamePort) { ReceiveTimeout = 5000 };
+            string key = Server.ToJson(Server.ShortPkey(a));
+            byte[] b = Encoding.UTF8.GetBytes(Server.ToJson(new Dictionary<string, object> { { "pkey", key }, { "roomid", roomid }, { "tableid", 1 }, { "rt", 10 } }));
+            byte[] f = new byte[8 + b.Length];
+            BinaryPrimitives.WriteInt32LittleEndian(f, Server.EnterRoom);
+            BinaryPrimitives.WriteInt32LittleEndian(f.AsSpan(4), b.Length);
+            b.CopyTo(f, 8);
+            t.GetStream().Write(f, 0, f.Length);
+            return t;
+        }
+
+        /// <summary>The body of the next message with that head the game client gets (others passed over).</summary>
+        static string GameNext(TcpClient t, int head)
+        {
+            byte[] h = new byte[8];
+            while (true)
+            {
+                Read(t, h);
+                byte[] body = new byte[BinaryPrimitives.ReadInt32LittleEndian(h.AsSpan(4))];
+                Read(t, body);
+                if (BinaryPrimitives.ReadInt32LittleEndian(h) == head) return Encoding.UTF8.GetString(body);
+            }
+        }
+
+        static void Read(TcpClient t, byte[] b) { for (int at = 0, n; at < b.Length; at += n) Assert.True((n = t.GetStream().Read(b, at, b.Length - at)) > 0); }
 
         // ---- Friend lists ----
 
@@ -184,6 +251,58 @@ namespace Games.Tests
             finally { LoginSceneManager.IsTaskSever = false; }
             Assert.True(Global.isInGame());
             Until(() => { lock (server.Sync) return server.GameClients.Any(c => c.account == me && c.roomid == "room3"); });
+        }
+
+        // ---- Online list and the befriend prompt ----
+
+        [Fact]
+        public void OnlineListFollowsTheChatAndShowsFriendsOnlyAndTheBefriendPromptAsksAtTheTable()
+        {
+            Account me = Player("Me"), bob = Friend(me, "Bob", 1000, 4), cat = server.NewAccount("guest", "guest:social-Cat", "Cat");
+            Login(me);
+            ChatDataHandler chat = Chat();
+
+            // The hall's online list, built when the hall opens with the chat already in.
+            GameObject players = Go("OnlinePlayerButton", null, typeof(OnLinePlayerScript));
+            Go("sprite", players.transform, typeof(UISlicedSprite));
+            GameObject friendsButton = Go("OnlineFriendsButton", null, typeof(OnLineFriendsScript));
+            Go("sprite", friendsButton.transform, typeof(UISlicedSprite));
+            Go("FriendSelectPlane", null, typeof(UWhereToStopOnChild));
+            GameObject list = Go("list", null, typeof(UIPanel)), grid = Go("grid", list.transform, typeof(UIGrid));
+            GameObject row = Go("row", Go("box", Go("store", null, typeof(UIPanel)).transform).transform, typeof(FriendInfoitem), typeof(BoxCollider));
+            row.GetComponent<FriendInfoitem>().name = Go("name", row.transform, typeof(UILabel)).GetComponent<UILabel>();
+            row.GetComponent<FriendInfoitem>().level = Go("level", row.transform, typeof(UILabel)).GetComponent<UILabel>();
+            OnLinePlayerScript online = players.GetComponent<OnLinePlayerScript>();
+            online.grid = grid.GetComponent<UIGrid>(); online.tmpObject = row; online.listpanel = list;
+            chat.findHallObject();
+            FrameLoop.Step(1);
+            Func<string[]> shown = () => grid.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<FriendInfoitem>().name.text).ToArray();
+            Assert.Equal(new[] { "Me" }, shown());
+            TcpClient bobChat = ChatPeer(bob), catChat = ChatPeer(cat);
+            Until(() => shown().Length == 3);
+            Assert.Equal("Lv.4", grid.transform.Cast<Transform>().Single(t => t.GetComponent<FriendInfoitem>().name.text == "Bob").GetComponent<FriendInfoitem>().level.text);
+            friendsButton.SendMessage("OnClick");
+            Assert.Equal(new[] { "Bob" }, shown());
+            players.SendMessage("OnPress", false);
+            Assert.Equal(3, shown().Length);
+            catChat.Close();
+            Until(() => shown().Length == 2 && !shown().Contains("Cat"));
+
+            // At a table, the prompt for a player who asked: his name and picture, and OK befriends him over the table's connection.
+            RoomData.selectRoom(0);
+            TcpClient bobGame = GamePeer(bob, "room1");
+            BlackJackSocketHandler.onlyone.autoSendPkey();
+            Until(() => { lock (server.Sync) return server.GameClients.Count(c => c.roomid == "room1") == 2; });
+            Go("Panel", null);
+            GameBeFriendMessageBox.newGameBeFriendMessageBox(bob.username, 0);
+            GameBeFriendMessageBox box = GameBeFriendMessageBox.insance;
+            Until(() => box.nameLabel.GetComponent<UISysFontLabel>().Text == "Bob" && box.GetComponentInChildren<UITexture>() != null);
+            box.okButtonHelper.SendMessage("OnClick");
+            Hashtable asked = (Hashtable)MiniJSON.jsonDecode(GameNext(bobGame, Server.Ack | BlackJackMessageHead.GLID_BACCARAT_FRIEND));
+            Assert.Equal(me.username, asked["username"]);
+            FrameLoop.Step(1);
+            Assert.True(box == null);
+            bobChat.Close(); bobGame.Close();
         }
     }
 }
