@@ -304,5 +304,69 @@ namespace Games.Tests
             Assert.True(box == null);
             bobChat.Close(); bobGame.Close();
         }
+
+        // ---- Mailboxes ----
+
+        /// <summary>The other player's session: he logs in over HTTP and mails as the client would.</summary>
+        string SessionOf(Account a) { return ((Hashtable)MiniJSON.jsonDecode(http.GetStringAsync(Configs.HttpServerUrl + "/facebook/mobile.php?duid=" + a.loginKey.Substring(6)).Result))["sessionKey"].ToString(); }
+
+        [Fact]
+        public void HallMailboxReadsClaimsOnceDeletesRepliesAndWritesToAFriend()
+        {
+            Account me = Player("Me"), bob = Friend(me, "Bob", 3000000, 5);
+            http.GetStringAsync(Configs.HttpServerUrl + "/main/mail.php?sessionKey=" + SessionOf(bob) + "&ac=sendout&toid=" + me.uid + "&title=&golds=1000000&ps=hi+there").Wait();
+            Login(me);
+            Player p = HallInfo.instance.player;
+            GameObject panel = FPanelHelper.CloneObj(UguiRoot().transform, "HallEmailPanel");
+            FPEmailManager box = panel.GetComponent<FPEmailManager>();
+            Until(() => box.friprefabsList.Count == 1 && box.sysprefabsList.Count == 1);
+            Assert.Equal(new[] { 1, 1, 2 }, new[] { HallInfo.instance.pointInfo.emailFriPointNum, HallInfo.instance.pointInfo.emailSysPointNum, HallInfo.instance.pointInfo.emailAllPointNum });
+            Assert.EndsWith("2/30", box.emailNum.text);
+
+            // The friend tab opens on Bob's mail, unread until the read reply: its body and sender show, the count drops.
+            FPEmailItemDriver mail = box.friprefabsList[0];
+            Assert.Equal("Bob", mail.nickname.text);
+            Until(() => !mail.unreadImage.enabled);
+            Assert.Equal(new[] { "hi there", "Bob" }, new[] { box.emailMsg.text, box.collectPlayerName.text });
+            Assert.Equal("", mail.fpEmail.title);
+            Assert.Equal(0, HallInfo.instance.pointInfo.emailFriPointNum);
+
+            // Its chips are claimed once: a second claim asks nothing of the server.
+            long before = p.golds;
+            Click(box.collectButt.gameObject);
+            Until(() => p.golds == before + 1000000);
+            Assert.NotNull(panel.transform.Find("RebateDialogPrefab(Clone)"));
+            Assert.Equal(0, server.Mails.Single(m => m.toid == me.uid && m.fromid == bob.uid).golds);
+            box.collectgolds(null);
+            FrameLoop.Step(10);
+            Assert.Equal(before + 1000000, p.golds);
+            Assert.Contains("\"status\":\"2\"", http.GetStringAsync(Configs.HttpServerUrl + "/main/mail.php?sessionKey=" + UserData.sessionKey + "&ac=getgolds&pid=" + mail.fpEmail.pid).Result);
+
+            // Reply: the message goes back to Bob.
+            Click(box.replyButt.gameObject);
+            Assert.Equal("Bob", box.sendPlayerName.text);
+            box.inputMsg.text = "thanks";
+            Click(box.sendButt.gameObject);
+            Until(() => server.Mails.Any(m => m.toid == bob.uid && m.fromid == me.uid && m.ps == "thanks"));
+
+            // Claim all takes what is left: the system mail's welcome chips.
+            before = p.golds;
+            Click(box.quickCollectButt.gameObject);
+            Until(() => p.golds == before + 10000);
+            Assert.All(server.Mails.Where(m => m.toid == me.uid), m => Assert.Equal(0, m.golds));
+
+            // Delete: the row goes and the server forgets the mail.
+            Click(box.deletButt.gameObject);
+            Until(() => box.friprefabsList.Count == 0 && !server.Mails.Any(m => m.toid == me.uid && m.fromid == bob.uid));
+            Assert.EndsWith("1/30", box.emailNum.text);
+
+            // Write to a friend: the friend list of the write tab, a selected friend, a message.
+            Click(box.writeEmailbutt.gameObject);
+            Until(() => HallWriteEmailToFriend.intance != null && HallWriteEmailToFriend.intance.grid.childCount == 1);
+            Assert.Equal("Bob", box.sendPlayerName.text);
+            box.inputMsg.text = "see you";
+            Click(box.sendButt.gameObject);
+            Until(() => server.Mails.Any(m => m.toid == bob.uid && m.ps == "see you"));
+        }
     }
 }
