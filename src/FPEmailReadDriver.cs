@@ -101,7 +101,7 @@ public class FPEmailReadDriver : MonoBehaviour ,BGIRequestResult {
 	}
 
 	public void EmailReadReplyOnClick(){
-		// Set before switching tabs, and stays true until other code resets it.
+		// Set before switching tabs; the compose form resets it once it has taken the mail.
 		ISReply = true;
 		UICheckbox uic = WriteEmailTab.GetComponent<UICheckbox>();
 		uic.isChecked = true;

@@ -141,6 +141,7 @@ public class FPWriteEmailDriver :MonoBehaviour ,BGIRequestResult{
                 }else {
                     InputEmailTitle.GetComponent<UIInputSysfont>().text = _fpEmail.title;//邮件主题
                 }
+                FPEmailReadDriver.ISReply = false;
                
                 InputEmailGolds.GetComponent<UIInput>().text = "0";
             }

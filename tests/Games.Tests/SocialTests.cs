@@ -368,5 +368,75 @@ namespace Games.Tests
             Click(box.sendButt.gameObject);
             Until(() => server.Mails.Any(m => m.toid == bob.uid && m.ps == "see you"));
         }
+
+        [Fact]
+        public void LegacyMailboxReadsClaimsOnceRepliesComposesWithTheRecipientPickerAndDeletes()
+        {
+            Account me = Player("Me"), bob = Friend(me, "Bob", 3000000, 5), cat = Friend(me, "Cat", 2000, 2);
+            http.GetStringAsync(Configs.HttpServerUrl + "/main/mail.php?sessionKey=" + SessionOf(bob) + "&ac=sendout&toid=" + me.uid + "&title=Hello&golds=1000000&ps=hi+there").Wait();
+            Login(me);
+            Base.PC = true;
+            Go("Panel", null);
+            HallsEmailDr.startEmail();
+            FrameLoop.Step(2);
+            GameObject email = GameObject.Find("Panel/FPanel-Email(Clone)");
+            Assert.True(email.transform.Find("tabs/inbox").GetComponent<UICheckbox>().isChecked);
+
+            // The inbox's mails are the hall's list; a row hands its mail to the read view, which fetches the body.
+            HallStartAllPointUrl.StartEmailUrl();
+            Until(() => FPanelData.EmailList != null);
+            FPEmail mail = FPanelData.EmailList.Cast<FPEmail>().Single(m => m.fromid == bob.uid.ToString());
+            FPEmailReadDriver read = email.GetComponentInChildren<FPEmailReadDriver>(true);
+            read.gameObject.SetActive(true);
+            read.fpEmail = mail;
+            Func<string, string> text = n => read.transform.Find(n).GetComponent<UISysFontLabel>() != null ? read.transform.Find(n).GetComponent<UISysFontLabel>().Text : read.transform.Find(n).GetComponent<UILabel>().text;
+            Until(() => text("content/text") == "hi there");
+            Assert.Equal(new[] { "Hello", "1000000", "Bob" }, new[] { text("EmailTitle"), text("EmailExtraGolds"), text("EmailUser") });
+
+            // Claim: the chips once; the mail then holds none, so a second claim asks nothing.
+            Player p = HallInfo.instance.player;
+            long before = p.golds;
+            read.transform.Find("claim").gameObject.SendMessage("OnClick");
+            Until(() => p.golds == before + 1000000 && text("EmailExtraGolds") == "0");
+            Assert.Equal("0", mail.golds);
+
+            // Reply: the write tab, addressed to the sender, the title marked as a reply.
+            read.transform.Find("reply").gameObject.SendMessage("OnClick");
+            FPWriteEmailDriver form = email.GetComponentInChildren<FPWriteEmailDriver>();
+            Assert.True(email.transform.Find("tabs/write").GetComponent<UICheckbox>().isChecked);
+            Assert.Equal(new[] { "Bob", "Re::Hello" }, new[] { form.EmailReciever.GetComponent<UISysFontLabel>().Text, form.InputEmailTitle.GetComponent<UIInputSysfont>().text });
+            form.InputEmailContent.GetComponent<UIInputSysfont>().text = "thanks";
+            form.transform.Find("submit").gameObject.SendMessage("OnClick");
+            Until(() => server.Mails.Any(m => m.toid == bob.uid && m.title == "Re::Hello" && m.ps == "thanks"));
+            Until(() => email.transform.Find("tabs/inbox").GetComponent<UICheckbox>().isChecked);
+
+            // Writing to a player (as his profile card does) fills the form without the reply's mark.
+            FPEmailStartDr start = email.GetComponent<FPEmailStartDr>();
+            start.fpMail = new FPEmail { username = cat.username, fromid = cat.uid.ToString(), nickname = "Cat", title = "Cat" };
+            start.fpanelType = FPEmailStartDr.FPanelType.WriteEmail;
+            Assert.Equal("Cat", form.InputEmailTitle.GetComponent<UIInputSysfont>().text);
+
+            // Compose: the picker lists the friends; picking one addresses the form and closes the picker.
+            form.transform.Find("picker").gameObject.SendMessage("OnClick");
+            FrameLoop.Step(2);
+            Transform rows = form.transform.Find("picker/FP_EmailRecItemPrefab(Clone)/view/grid");
+            Assert.Equal(new[] { "Bob", "Cat" }, rows.Cast<Transform>().Select(r => r.GetComponent<FPanelEmailRecieverDr>().label).OrderBy(n => n));
+            rows.Cast<Transform>().Single(r => r.GetComponent<FPanelEmailRecieverDr>().label == "Cat").gameObject.SendMessage("OnClick");
+            FrameLoop.Step(1);
+            Assert.Null(form.transform.Find("picker/FP_EmailRecItemPrefab(Clone)"));
+            Assert.Equal(new[] { "Cat", cat.uid.ToString() }, new[] { form.EmailReciever.GetComponent<UISysFontLabel>().Text, form.fromId });
+            form.InputEmailTitle.GetComponent<UIInputSysfont>().text = "Chips";
+            form.InputEmailContent.GetComponent<UIInputSysfont>().text = "for you";
+            form.InputEmailGolds.GetComponent<UIInput>().text = "1000000";
+            form.transform.Find("submit").gameObject.SendMessage("OnClick");
+            Until(() => server.Mails.Any(m => m.toid == cat.uid && m.title == "Chips" && m.golds == 1000000));
+
+            // Delete: the server forgets the mail and the read view closes.
+            read.gameObject.SetActive(true);
+            read.fpEmail = mail;
+            read.transform.Find("delete").gameObject.SendMessage("OnClick");
+            Until(() => !read.gameObject.activeSelf);
+            Assert.DoesNotContain(server.Mails, m => m.toid == me.uid && m.fromid == bob.uid);
+        }
     }
 }
