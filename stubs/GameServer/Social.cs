@@ -1,5 +1,5 @@
 // Stand-in for the game server's social side: mail (list, read, claim once, claim all, delete,
-// send with chips) and friends (the login's friend lists, delete, the add-friend call).
+// send with chips), friends (the login's friend lists, delete, the add-friend call) and the table's emoticons.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,6 +66,8 @@ namespace GameServer
             // The befriending itself goes over the game socket (sendBeFriend); this call names nobody
             // and answers the caller's profile.
             Route("/main/purpose.php?drop", r => { Dictionary<string, object> d = PlayerInfo(A(r)); d["ret"] = 0; return d; });
+            // An emoticon (GLID_BACCARAT_PLAYER_SMILIE) goes to everyone at the sender's table, with the sender's seat.
+            GameRoutes[12379] = (c, b) => { Table t = TableOf(c); if (t != null) t.All(12379, new { pos = t.Pos(c), emo = b.GetProperty("emo").GetInt32() }); };
         }
 
         /// <summary>A claim's reply: props only when cards came with it (the client shows a card row for any props key).</summary>

@@ -438,5 +438,104 @@ namespace Games.Tests
             Until(() => !read.gameObject.activeSelf);
             Assert.DoesNotContain(server.Mails, m => m.toid == me.uid && m.fromid == bob.uid);
         }
+
+        // ---- Chat ----
+
+        static UILabel Label(string name, Transform parent) { return Go(name, parent, typeof(UILabel)).GetComponent<UILabel>(); }
+
+        static HallChatChannelButton Channel(string name, int index)
+        {
+            HallChatChannelButton b = Go(name, null, typeof(HallChatChannelButton)).GetComponent<HallChatChannelButton>();
+            b.channelIndex = index;
+            b.background = Go("bg", b.transform, typeof(UISlicedSprite));
+            return b;
+        }
+
+        /// <summary>A chat message from another player's client (the server names its sender).</summary>
+        static void Say(TcpClient peer, byte type, string msg, int toid = 0)
+        {
+            NChatMsg m = new NChatMsg();
+            m.type = type; m.toid = toid; m.msg = msg; m.fromnick = "Bob"; m.fromname = "guest-bob";
+            Send(peer, 2, m);
+        }
+
+        [Fact]
+        public void HallChatSendsAndShowsItsLinesWithTheirPrefixesChannelsAndLimits()
+        {
+            Account me = Player("Me"), bob = server.NewAccount("guest", "guest:social-Bob", "Bob");
+            Login(me);
+            Global.goToHall();
+            FrameLoop.Step(1);
+            ChatDataHandler chat = Chat();
+            Go("msgs", null, typeof(HallFloatChatMsg));
+            TcpClient bobChat = ChatPeer(bob);
+            Until(() => HallInfo.instance.onlineListSort.ContainsKey(bob.uid));
+
+            // The hall's chat: an input with its send and clear buttons, the line list with its channel tabs, the expand button.
+            GameObject input = Go("Input", null, typeof(UIInput));
+            UILabel typed = Label("UILabel", input.transform);
+            Label("NameFontLabel", input.transform);
+            SendButtonScript send = Go("ChatSendButton", null, typeof(SendButtonScript)).GetComponent<SendButtonScript>();
+            send.chatText = typed.gameObject;
+            GameObject clear = Go("clear", null, typeof(CearChatInput));
+            clear.GetComponent<CearChatInput>().chatInputGameObject = input;
+            GameObject lines = Go("lines", Go("ChatBPanel", null, typeof(UIPanel), typeof(UIDraggablePanel)).transform, typeof(UIPanel));
+            GameObject line = Go("line", Go("store", null).transform, typeof(UIDragPanelContents), typeof(BoxCollider), typeof(HallGameChatTextLine));
+            line.GetComponent<HallGameChatTextLine>().textLabel = Label("text", line.transform);
+            line.GetComponent<HallGameChatTextLine>().nameLabel = Label("name", line.transform);
+            HallChatChannelButton person = Channel("person", 0), pub = Channel("public", 1), world = Channel("world", 2);
+            HallGameChatManager board = Go("ChatBGameObject", null, typeof(HallGameChatManager)).GetComponent<HallGameChatManager>();
+            board.chatTextLinePerfab = line; board.chatTextPanelGridObject = lines;
+            board.personChannelButton = person.gameObject; board.publicChannelButton = pub.gameObject; board.worldChannelButton = world.gameObject;
+            Go("RoomSelectPanel", null, typeof(UIPanel));
+            Go("TableBigListSprite", null, typeof(UISprite));
+            Go("ChatAbackgroundSprite", null);
+            Go("ChatBbackgroundSprite", null);
+            GameObject expand = Go("ChatAButton", null, typeof(CharAButtonScript));
+            Go("sprite", expand.transform, typeof(UISlicedSprite));
+            FrameLoop.Step(1);
+
+            // Sent and received: my line to everyone, Bob's whisper to me, both kept by the hall.
+            typed.text = "hello all";
+            send.gameObject.SendMessage("OnPress", false);
+            Assert.Equal("", typed.text);
+            Say(bobChat, NChatMsg.TYPE_PRIVATE, "psst", me.uid);
+            Until(() => FPanelData.pubNChatMsgList.Count == 2);
+            Assert.Equal(new[] { "psst" }, FPanelData.priNChatMsgList.Cast<NChatMsg>().Select(m => m.msg));
+
+            // The lines show with their prefixes and colours; the newest on top.
+            foreach (NChatMsg m in FPanelData.pubNChatMsgList) board.pushText(m);
+            HallGameChatTextLine[] shown = lines.GetComponentsInChildren<HallGameChatTextLine>();
+            Assert.Equal(new[] { "Bob對你說:psst", "Me:hello all" }, shown.Select(l => l.textLabel.text).OrderBy(t => t, StringComparer.Ordinal));
+            Assert.Equal(NGUIMath.HexToColor(3220176895u), shown.Single(l => l.textLabel.text.StartsWith("Me")).textLabel.color);
+            Assert.True(shown[1].transform.localPosition.y == 0 && shown[0].transform.localPosition.y < 0);
+
+            // A preset line goes out too, and the store keeps the 50 newest, the board the 60 newest.
+            GameObject preset = Go("preset", null, typeof(CommonLanguage));
+            Label("label", preset.transform).text = "Good luck!";
+            FrameLoop.Step(1);
+            preset.SendMessage("OnSelectionChange");
+            Until(() => FPanelData.pubNChatMsgList.Cast<NChatMsg>().Any(m => m.msg == "Good luck!" && m.type == NChatMsg.TYPE_ROOM));
+            for (int i = 0; i < 60; i++) HallFloatChatMsg.intance.AddChatMsg(new NChatMsg { msg = "line " + i });
+            Assert.Equal(50, FPanelData.pubNChatMsgList.Count);
+            for (int i = 0; i < 60; i++) board.pushText(new NChatMsg { msg = "line " + i, fromnick = "Bob", fromid = bob.uid, type = NChatMsg.TYPE_WORLD });
+            FrameLoop.Step(1);
+            Assert.Equal(60, board.chatText.Count);
+            Assert.Equal(60, lines.transform.childCount);
+
+            // The channel tabs select on release; the expand button opens and closes the board; clear empties the input.
+            Assert.False(pub.isEnabled);
+            world.gameObject.SendMessage("OnPress", false);
+            Assert.Equal(new[] { true, true, false }, new[] { person.isEnabled, pub.isEnabled, world.isEnabled });
+            expand.SendMessage("OnPress", false);
+            Assert.Equal(new Vector4(200, -59, 400, 120), lines.GetComponent<UIPanel>().clipRange);
+            expand.SendMessage("OnPress", false);
+            Assert.Equal(new Vector4(200, -15, 400, 34), lines.GetComponent<UIPanel>().clipRange);
+            typed.text = "oops"; send.IsPrivateChat = true;
+            clear.SendMessage("OnPress", false);
+            Assert.Equal("", typed.text);
+            Assert.False(send.IsPrivateChat);
+            bobChat.Close();
+        }
     }
 }
