@@ -11,7 +11,7 @@ public class GameEmoManager : MonoBehaviour
 	public GameObject buyButton;
 	Vector3 shownPosition;
 
-	void Awake()
+	void Start()
 	{
 		shownPosition = transform.localPosition;
 		foreach (GameIPHONEEMOTypeButton b in typeButtons) b.clicked = typeClicked;

@@ -35,6 +35,7 @@ namespace Games.Tests
             if (server == null) server = Server.Start();
             Configs.UsePort(server.Port);
             HallInfo.instance.onlineListSort.Clear();
+            FPanelData.QuitHallClear();
             return server.NewAccount("guest", "guest:social-" + name, name);
         }
 
@@ -62,8 +63,9 @@ namespace Games.Tests
             return canvas;
         }
 
-        /// <summary>Runs frames until done; replies come in real time, so this waits up to some seconds.</summary>
-        static void Until(Func<bool> done) { Assert.True(FrameLoop.RunUntil(done, 10000)); }
+        /// <summary>Runs short frames until done: replies come in real time, so the game's own time-outs (a few game
+        /// seconds) must not run out before a busy machine answers.</summary>
+        static void Until(Func<bool> done) { Assert.True(FrameLoop.RunUntil(done, 20000, 0.002f)); }
 
         static void Click(GameObject go) { ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler); }
 
@@ -186,7 +188,8 @@ namespace Games.Tests
             // The UGUI panel: card friends by golds, a row each with chips, name, level and sign; delete after the confirmation.
             LuaScript("hall/Hallfriendlistitem.lua");
             GameObject panel = FPanelHelper.CloneObj(UguiRoot().transform, "HallfriendPanel");
-            FrameLoop.RunUntil(() => HallFriendManger.intance.friendItemlist.Count == 12, 200);
+            FrameLoop.Step(101);                                    // the panel lists its rows two seconds after it opens
+            Until(() => HallFriendManger.intance.friendItemlist.Count == 12);
             FriendItemPrefab top = HallFriendManger.intance.friendItemlist[0];
             Assert.Equal(new[] { "F11", "12,000", "LV:1" }, new[] { top.nickname.text, top.chipText.text, top.level.text });
             Assert.Equal("1", top.cardFriends.rank);
@@ -506,7 +509,7 @@ namespace Games.Tests
             // The lines show with their prefixes and colours; the newest on top.
             foreach (NChatMsg m in FPanelData.pubNChatMsgList) board.pushText(m);
             HallGameChatTextLine[] shown = lines.GetComponentsInChildren<HallGameChatTextLine>();
-            Assert.Equal(new[] { "Bob對你說:psst", "Me:hello all" }, shown.Select(l => l.textLabel.text).OrderBy(t => t, StringComparer.Ordinal));
+            Assert.Equal(new[] { "Bob" + LangPack.getLang("chat_toyou", "對你說:") + "psst", "Me:hello all" }, shown.Select(l => l.textLabel.text).OrderBy(t => t, StringComparer.Ordinal));
             Assert.Equal(NGUIMath.HexToColor(3220176895u), shown.Single(l => l.textLabel.text.StartsWith("Me")).textLabel.color);
             Assert.True(shown[1].transform.localPosition.y == 0 && shown[0].transform.localPosition.y < 0);
 
@@ -535,6 +538,84 @@ namespace Games.Tests
             clear.SendMessage("OnPress", false);
             Assert.Equal("", typed.text);
             Assert.False(send.IsPrivateChat);
+            bobChat.Close();
+        }
+
+        [Fact]
+        public void AtTheTableFloatChatPrivateChatEmoticonsAndTheToastBoard()
+        {
+            Account me = Player("Me"), bob = server.NewAccount("guest", "guest:social-Bob", "Bob");
+            Login(me);
+            ChatDataHandler chat = Chat();
+            TcpClient bobChat = ChatPeer(bob);
+            RoomData.selectRoom(0);
+            BlackJackSocketHandler table = BlackJackSocketHandler.onlyone;
+            List<string> emos = new List<string>();
+            table.OnReceive += (head, body) => { if (head == BJServerMsgHead.RECEIVE_EMO) emos.Add(body); };
+            table.autoSendPkey();
+            Global.goToGame();
+            Until(() => { lock (server.Sync) return server.GameClients.Any(c => c.account == me && c.roomid == "room1"); });
+
+            // The float chat: lines said at the table; a player's card starts a private chat, which the input names.
+            FloatChatManager floatChat = Go("NewChatPanel", null, typeof(FloatChatManager)).GetComponent<FloatChatManager>();
+            FloatChatInput field = Go("field", null, typeof(FloatChatInput)).GetComponent<FloatChatInput>();
+            field.NameFont = Go("name", null, typeof(Text)).GetComponent<Text>();
+            floatChat.chatInput = field;
+            Say(bobChat, NChatMsg.TYPE_ROOM, "nice hand");
+            Until(() => floatChat.lines.Any(l => l.msg == "nice hand"));
+            floatChat.setPrivateChat(bob.uid, bob.username, "Bob");
+            Assert.Equal(string.Format(LangPack.getLang("chat_tosome", "你對{0}說:"), "Bob"), field.NameFont.text);
+
+            // The send button whispers to the player; the clear button leaves private mode and swaps back to the presets.
+            GameObject input = Go("Input", null, typeof(UIInput), typeof(ChangeSend));
+            UILabel typed = Label("UILabel", input.transform);
+            Label("NameFontLabel", input.transform);
+            ChangeSend swap = input.GetComponent<ChangeSend>();
+            swap.CommonPopupList = Go("presets", null); swap.CearInput = Go("clear", null, typeof(CearChatInput)); swap.Sendbutton = Go("ChatSendButton", null, typeof(SendButtonScript));
+            swap.CearInput.GetComponent<CearChatInput>().chatInputGameObject = input;
+            SendButtonScript send = swap.Sendbutton.GetComponent<SendButtonScript>();
+            send.chatText = typed.gameObject; send.IsPrivateChat = true; send.toUid = bob.uid; send.toUsername = bob.username; send.toNickname = "Bob";
+            FrameLoop.Step(1);
+            input.SendMessage("OnPress", false);
+            Assert.Equal(new[] { false, true, true }, new[] { swap.CommonPopupList.activeSelf, swap.CearInput.activeSelf, swap.Sendbutton.activeSelf });
+            typed.text = "meet me";
+            send.gameObject.SendMessage("OnPress", false);
+            Until(() => floatChat.lines.Any(l => l.msg == "meet me" && l.type == NChatMsg.TYPE_PRIVATE && l.toid == bob.uid && l.result == 0));
+            swap.CearInput.SendMessage("OnPress", false);
+            Assert.False(send.IsPrivateChat);
+            Assert.Equal(new[] { true, false, false }, new[] { swap.CommonPopupList.activeSelf, swap.CearInput.activeSelf, swap.Sendbutton.activeSelf });
+
+            // Emoticons: the show button brings the panel back, a type button marks its type, an emoticon goes to the table.
+            GameObject emoPanel = Go("emo", null);
+            emoPanel.transform.localPosition = new Vector3(0, -200, 0);
+            GameIPHONEEMOTypeButton[] types = Enumerable.Range(0, 2).Select(i => Go("type" + i, emoPanel.transform, typeof(GameIPHONEEMOTypeButton)).GetComponent<GameIPHONEEMOTypeButton>()).ToArray();
+            for (int i = 0; i < 2; i++) { types[i].index = i; types[i].selectSprite = Go("select", types[i].transform); }
+            GameEmoManager emo = emoPanel.AddComponent<GameEmoManager>();
+            emo.typeButtons = types; emo.buyButton = Go("buy", emoPanel.transform);
+            GameIPHONEEMOButton smile = Go("smile", emoPanel.transform, typeof(GameIPHONEEMOButton)).GetComponent<GameIPHONEEMOButton>();
+            smile.index = 5;
+            Go("hide", emoPanel.transform, typeof(GameIPHONEEMOHideButton));
+            GameObject show = Go("show", null, typeof(GameIPHONEEMOShowButton));
+            show.GetComponent<GameIPHONEEMOShowButton>().EMOPanel = emoPanel;
+            FrameLoop.Step(1);
+            emoPanel.transform.Find("hide").gameObject.SendMessage("OnClick");
+            show.SendMessage("OnClick");
+            Assert.Equal(new Vector3(0, -200, 0), emoPanel.transform.localPosition);
+            types[1].gameObject.SendMessage("OnClick");
+            Assert.Equal(new[] { false, true }, types.Select(t => t.selectSprite.activeSelf));
+            smile.gameObject.SendMessage("OnPress", false);
+            Until(() => emos.Count == 1);
+            Assert.Equal(5.0, ((Hashtable)MiniJSON.jsonDecode(emos[0]))["emo"]);
+
+            // The toast board: the message for two seconds, then it slides away and calls back.
+            UguiRoot();
+            bool done = false;
+            GameIPHONEMessageShowBoard.showBoard("Bob wants to be friends", () => done = true);
+            Assert.Equal("Bob wants to be friends", GameIPHONEMessageShowBoard.gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().textLabel.text);
+            FrameLoop.Step(100);
+            Assert.False(done);
+            Until(() => done);
+            Assert.Null(GameIPHONEMessageShowBoard.gameIPHONEMessageShowBoard);
             bobChat.Close();
         }
     }
