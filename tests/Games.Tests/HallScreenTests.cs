@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Reflection;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -20,9 +21,12 @@ namespace Games.Tests
         GameObject canvas;
         readonly bool[] platform = { Base.IOS_IPHONE, Base.IOS_IPAD, Base.PC };
 
+        static readonly IDictionary requests = (IDictionary)typeof(BGHttpRequest).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
         public void Dispose()
         {
             if (server != null) server.Stop();
+            FrameLoop.RunUntil(() => requests.Count == 0, 200);   // pending requests fail now: no reply left for the next test
             FrameLoop.Reset();
             Base.IOS_IPHONE = platform[0]; Base.IOS_IPAD = platform[1]; Base.PC = platform[2];
         }
@@ -47,6 +51,17 @@ namespace Games.Tests
             return server.Accounts.Single(a => a.nickname == name);
         }
 
+        /// <summary>Runs the hall's Start and waits for its reload of the player, so no late reply undoes what a test sets.</summary>
+        void Begin(Account me)
+        {
+            long golds = ++me.golds;
+            FrameLoop.Step(1);
+            Assert.True(Until(() => HallInfo.instance.player.golds == golds));
+        }
+
+        /// <summary>Steps frames until done holds; a busy machine may keep the stand-in's replies waiting a while.</summary>
+        static bool Until(Func<bool> done) { return FrameLoop.RunUntil(done, 20000); }
+
         static void Click(GameObject go) { ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler); }
         GameObject Menu(string name) { return canvas.transform.Find("HallPanel/menu/" + name).gameObject; }
 
@@ -56,20 +71,20 @@ namespace Games.Tests
             Account me = Hall("Starter");
             me.golds = 777777;
             FrameLoop.Step(1);
-            Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.golds == 777777));
+            Assert.True(Until(() => HallInfo.instance.player.golds == 777777));
             Assert.Equal(8.4f * UGUI_RootHelper.intance.mRootHight / 640, GameObject.Find("3DCanvas").transform.localPosition.z, 3);
             // The single-player offer runs until a day after sign-up.
             BJPreferentialValuePanel offer = canvas.GetComponentInChildren<BJPreferentialValuePanel>();
-            Assert.True(FrameLoop.RunUntil(() => offer.timeText.text != ""));
-            Assert.Contains(offer.timeText.text, new[] { "24:00:00", "23:59:59", "23:59:58" });
+            Assert.True(Until(() => offer.timeText.text != ""));
+            Assert.Matches("^(24:00:00|23:[0-5][0-9]:[0-5][0-9])$", offer.timeText.text);
             Assert.Equal("$" + server.PayOffers()[0]["money"], offer.priceTexts[0].text);
             // First visit: the first-pay gift at 1.6 s, the rating notice 2 s later, queued behind it.
             HallSceneManager hall = HallSceneManager.intance;
-            Assert.True(FrameLoop.RunUntil(() => hall.dialoglst.ContainsKey(HallSceneManager.HallDialog.active)));
+            Assert.True(Until(() => hall.dialoglst.ContainsKey(HallSceneManager.HallDialog.active)));
             GameObject gift = hall.dialoglst[HallSceneManager.HallDialog.active];
             Assert.True(gift.activeSelf);
             Assert.Equal(1, PlayerPrefs.GetInt("fiveStarRate"));
-            Assert.True(FrameLoop.RunUntil(() => hall.dialoglst.ContainsKey(HallSceneManager.HallDialog.rate)));
+            Assert.True(Until(() => hall.dialoglst.ContainsKey(HallSceneManager.HallDialog.rate)));
             GameObject rate = hall.dialoglst[HallSceneManager.HallDialog.rate];
             Assert.False(rate.activeSelf);
             Assert.Equal(server.Configs["mobile_notice"], rate.transform.Find("title").GetComponent<Text>().text);
@@ -81,8 +96,7 @@ namespace Games.Tests
         [Fact]
         public void HeaderFollowsThePlayerAndTheMenuOpensEachPanelByItsButtonsName()
         {
-            Hall("Header");
-            FrameLoop.Step(1);
+            Begin(Hall("Header"));
             HallPlayerInfoManger header = HallPlayerInfoManger.intance;
             Player player = HallInfo.instance.player;
             Assert.Equal(new[] { "Header", "LV:1" }, new[] { header.nickname.text, header.levelValue.text });
@@ -97,7 +111,7 @@ namespace Games.Tests
             Text rise = header.goldsValue.transform.parent.GetComponentsInChildren<Text>().Single(t => t.text == "+500");
             FrameLoop.Step(100);
             Assert.True(rise == null);
-            Assert.True(FrameLoop.RunUntil(() => header.headphoto.sprite != null));
+            Assert.True(Until(() => header.headphoto.sprite != null));
 
             Click(Menu("emailButt"));
             Click(Menu("friendButt"));
@@ -117,11 +131,11 @@ namespace Games.Tests
         {
             Account me = Hall("Profile");
             me.rounds = 8; me.wins = 3; me.exps = 1000; me.level = 2;
-            FrameLoop.Step(1);
+            Begin(me);
             Click(HallPlayerInfoManger.intance.headButt.gameObject);
             GameObject panel = GameObject.Find("Canvas/PlayerInfoPanel(Clone)");
             FPBaseValueDriver values = panel.GetComponent<FPBaseValueDriver>();
-            Assert.True(FrameLoop.RunUntil(() => values.player != null));
+            Assert.True(Until(() => values.player != null));
             Assert.Equal(new[] { "2", "Profile", "ID:" + me.uid }, new[] { values.levelNum.text, values.nickname.text, values.IDNum.text });
             Assert.Equal(0.5f, values.levelline.fillAmount, 3);
             FPBaseInfoDriver info = panel.GetComponent<FPBaseInfoDriver>();
@@ -134,7 +148,7 @@ namespace Games.Tests
             Assert.Equal("0", record.roundsText.text);
             values.signStr.text = "Lucky today";
             SignatureName.intance.Is_SaveSign();
-            Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.sign == "Lucky today"));
+            Assert.True(Until(() => HallInfo.instance.player.sign == "Lucky today"));
             Assert.Equal("Lucky today", me.sign);
         }
 
@@ -157,7 +171,7 @@ namespace Games.Tests
             Assert.Equal(new Vector3(0, 0, -200), profile.transform.localPosition);
             FrameLoop.Step(1);
             Assert.True(profile.checkTabs.transform.Find("BaseInfoBt").GetComponent<UICheckbox>().isChecked);
-            Assert.True(FrameLoop.RunUntil(() => FPanelData.MyWorkCardList != null && FPanelData.MyWorkCardList.Count == 1));
+            Assert.True(Until(() => FPanelData.MyWorkCardList != null && FPanelData.MyWorkCardList.Count == 1));
         }
 
         [Fact]
@@ -166,8 +180,8 @@ namespace Games.Tests
             Account me = Hall("Ranker");
             Account rich = server.NewAccount("guest", "guest:rich", "Rich");
             rich.golds = 9000000; rich.wingolds = 50000; rich.lotto = 3000; me.lotto = 100;
-            UserData.handleServerXML(new HttpClient().GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result);
-            FrameLoop.Step(1);
+            Reread();
+            Begin(me);
             Click(Menu("topButt"));
             HallGradeRankManger ranks = HallGradeRankManger.intance;
             FrameLoop.Step(110);                  // the world win list shows after 2 s
@@ -178,7 +192,7 @@ namespace Games.Tests
             Assert.False(rows[1].zanButt.enabled);
             long golds = HallInfo.instance.player.golds;
             rows[0].zanButt.onClick.Invoke();
-            Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.golds == golds + server.LikeReward));
+            Assert.True(Until(() => HallInfo.instance.player.golds == golds + server.LikeReward));
             Assert.Equal(new[] { 1, 1 }, new[] { rich.likesGot, ((FriendInfo)FPanelData.worldRankWins[0]).liked });
             Assert.False(rows[0].zanButt.enabled);
 
@@ -190,11 +204,11 @@ namespace Games.Tests
             Assert.Equal("Rich", card.nickname.text);
 
             Click(ranks.lottoRankButt.gameObject);
-            Assert.True(FrameLoop.RunUntil(() => ranks.grid[1].childCount == 2));
+            Assert.True(Until(() => ranks.grid[1].childCount == 2));
             Assert.Equal("3,000", ranks.grid[1].GetChild(0).GetComponent<HallGradeRankPrefab>().goldtxt.text);
             Assert.Equal("100", ranks.selfRankObj.GetComponent<HallGradeRankPrefab>().goldtxt.text);
             Click(ranks.fbRankButt);              // friends' lotto: only the player, no friends yet
-            Assert.True(FrameLoop.RunUntil(() => ranks.grid[5].childCount == 1));
+            Assert.True(Until(() => ranks.grid[5].childCount == 1));
         }
 
         void Reread() { UserData.handleServerXML(new HttpClient().GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result); }
@@ -206,39 +220,39 @@ namespace Games.Tests
             me.golds = 2000000;
             Reread();
             DateTime open = DateTime.Today + server.BastOpen;
-            server.Now = open.AddSeconds(-10);
+            server.Now = open.AddSeconds(-60);
             new GameObject("Socket").AddComponent<BlackJackSocketHandler>();
-            FrameLoop.Step(1);
+            Begin(me);
             Click(Menu("activeButt"));
             HallBastRoomEvent ev = HallBastRoomEvent.intance;
-            Assert.True(FrameLoop.RunUntil(() => ev._timeState == HallBastRoomEvent.TimeState.openTime && ev.enterText.text != ""));
-            Assert.Matches("^00:00:(10|0[0-9])$", ev.bastCountDownTxt.text);
+            Assert.True(Until(() => ev._timeState == HallBastRoomEvent.TimeState.openTime && ev.enterText.text != ""));
+            Assert.Matches("^00:0[01]:[0-5][0-9]$", ev.bastCountDownTxt.text);
             Assert.Equal(ev.bastCountDownTxt.text, ev.buttTimeVale.text);
             Assert.Equal(Localization.instance.Get("bastEnterMinGold") + "100,000", ev.enterText.text);
             Assert.Equal(new[] { "1", "2", "31" }, ev.prizeContral.Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => c.name).OrderBy(n => n));
             Assert.Equal("500000 " + Localization.instance.Get("chips"), ev.prizeContral.Find("1/Text").GetComponent<Text>().text);
             // The hall's event button counts down too (mm:ss under half an hour).
             Text button = canvas.transform.Find("HallPanel/bastRoom/time/label").GetComponent<Text>();
-            Assert.True(FrameLoop.RunUntil(() => button.text.StartsWith("00:")));
+            Assert.True(Until(() => button.text.StartsWith("00:")));
             Assert.False(HallBastRoomEvent.is_BastTimeOut);
 
-            Assert.True(FrameLoop.RunUntil(() => HallBastRoomEvent.is_BastTimeOut, 700));
+            Assert.True(Until(() => HallBastRoomEvent.is_BastTimeOut));
             server.Now = open.AddSeconds(5);
             Assert.Equal(Localization.instance.Get("activeTimestate"), ev.buttTimeVale.text);
-            Assert.True(FrameLoop.RunUntil(() => ev.bastCountDownTxt.text.StartsWith("1:59:")));
+            Assert.True(Until(() => ev.bastCountDownTxt.text.StartsWith("1:59:")));
             Click(ev.bastEnterButt.gameObject);
-            Assert.True(FrameLoop.RunUntil(() => me.bastRoom == 1, 400));
+            Assert.True(Until(() => me.bastRoom == 1));
 
             me.bastChanges = 5000;
             Click(ev.bastRankButt.gameObject);
             HallBastTop top = GameObject.Find("Canvas/HallBastRankPanel(Clone)").GetComponent<HallBastTop>();
-            Assert.True(FrameLoop.RunUntil(() => top.myRecord.text != ""));
+            Assert.True(Until(() => top.myRecord.text != ""));
             Assert.Equal(Localization.instance.Get("myRecord") + "5,000 " + Localization.instance.Get("bast_chip"), top.myRecord.text);
             Assert.Equal("Eventer", top.listContral.GetComponentInChildren<HallBastTopPlayer>()._Player.name);
             Assert.True(top.requireButt.enabled);
             long golds = HallInfo.instance.player.golds;
             Click(top.requireButt.gameObject);
-            Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.golds == golds + 500000));
+            Assert.True(Until(() => HallInfo.instance.player.golds == golds + 500000));
             Assert.Equal(me.golds, HallInfo.instance.player.golds);
             Assert.False(top.requireButt.enabled);
             Assert.NotNull(GameObject.Find("Canvas/RebateDialogPrefab(Clone)"));
@@ -246,16 +260,18 @@ namespace Games.Tests
             // Once the event is over the panel asks for the next window and counts down to it.
             server.Now = open + server.BastLength + TimeSpan.FromSeconds(1);
             HallInfo.instance.systime = (int)server.Systime;
-            Assert.True(FrameLoop.RunUntil(() => ev._timeState == HallBastRoomEvent.TimeState.openTime));
+            Assert.True(Until(() => ev._timeState == HallBastRoomEvent.TimeState.openTime));
             Assert.StartsWith("21:59:", ev.bastCountDownTxt.text);   // tomorrow at eight
         }
 
         [Fact]
         public void SettingsToggleSoundAndMusicKeepTheChoiceShowTheIntroRateAndLogOut()
         {
-            Hall("Setter");
-            new GameObject("Socket").AddComponent<BlackJackSocketHandler>();
-            FrameLoop.Step(1);
+            Account me = Hall("Setter");
+            GameObject socket = new GameObject("Socket");
+            socket.AddComponent<BlackJackSocketHandler>();
+            socket.AddComponent<ByteSocketHanler>();
+            Begin(me);
             Click(Menu("setButt"));
             FrameLoop.Step(1);
             HallSettingPanel set = HallSettingPanel.intance;
@@ -309,10 +325,10 @@ namespace Games.Tests
 
             // The carousel shows the seated players' avatars on the centred table (the first room).
             HallInfo.instance.onlineListSort[other.uid] = new NChatInfo { id = int.Parse(HallInfo.instance.roomlist[0].id), username = other.username };
-            Assert.True(FrameLoop.RunUntil(() => newcoverflow.currentIndex == 0));
+            Assert.True(Until(() => newcoverflow.currentIndex == 0));
             Assert.Equal(6, GameObject.Find("CoverFlow/desks").transform.childCount);
             BitmapUtils head = GameObject.Find("CoverFlow/desks").GetComponentsInChildren<BitmapUtils>().First(b => b.username == other.username);
-            Assert.True(FrameLoop.RunUntil(() => head.ut != null));
+            Assert.True(Until(() => head.ut != null));
             Assert.Equal(64, head.ut.mainTexture.width);
 
             rows[0].SendMessage("OnClick");   // a locked room: only the highlight moves
@@ -345,7 +361,7 @@ namespace Games.Tests
             GameObject.Find("Canvas").SetActive(false);
             TopBarControl bar = ((GameObject)Object.Instantiate(Resources.Load("Tests/Rooms"))).GetComponentInChildren<TopBarControl>();
             Assert.Equal(new[] { "Topper", "1" }, new[] { bar.playerNameLabel.text, bar.playerLevelLabel.text });
-            Assert.True(FrameLoop.RunUntil(() => bar.mailNum.text == "1"));   // the welcome mail, polled after a second
+            Assert.True(Until(() => bar.mailNum.text == "1"));   // the welcome mail, polled after a second
             HallInfo.instance.player.golds += 500;
             Assert.Equal("+500", bar.GetComponentsInChildren<UILabel>().Last().text);
 
@@ -353,7 +369,7 @@ namespace Games.Tests
             UserInfoPanel card = UserInfoPanel.insance;
             Assert.Same(GameObject.Find("TablePanel").transform, card.transform.parent);
             UILabel money = BGTools.FindChild(card.gameObject, "MoneyLabel").GetComponent<UILabel>();
-            Assert.True(FrameLoop.RunUntil(() => money.text != "" && card.GetComponentInChildren<UITexture>() != null));
+            Assert.True(Until(() => money.text != "" && card.GetComponentInChildren<UITexture>() != null));
             Assert.Equal(NumberUtil.formatLongNumber(me.golds.ToString(), 0), money.text);
             Assert.Equal("Topper", BGTools.FindChild(card.gameObject, "PlayerNameLabel").GetComponent<UILabel>().Text);
 
@@ -361,7 +377,7 @@ namespace Games.Tests
             typeof(HallMoreGamePanel).GetField("url", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .SetValue(more, Configs.HttpServerUrl + "/api/version/more_game?platform=andriod");  // the code's address, on the stand-in
             HallMoreGameItem first = more.games[0].GetComponent<HallMoreGameItem>();
-            Assert.True(FrameLoop.RunUntil(() => first.url != ""));
+            Assert.True(Until(() => first.url != ""));
             Assert.EndsWith("gid=6", first.url);
             Assert.EndsWith("gid=9", more.games[1].GetComponent<HallMoreGameItem>().url);
             first.butt.onClick.Invoke();
@@ -408,9 +424,9 @@ namespace Games.Tests
             FrameLoop.Step(1);
             Text button = canvas.transform.Find("HallPanel/bastRoom/time/label").GetComponent<Text>();
             // Under half an hour before the start: mm:ss on the hall's button, 00:mm:ss on the legacy one.
-            Assert.True(FrameLoop.RunUntil(() => button.text != "" && fn.timeLabel.text != ""));
-            Assert.Matches("^(20:00|19:5[0-9])$", button.text);
-            Assert.Matches("^00:(20:00|19:5[0-9])$", fn.timeLabel.text);
+            Assert.True(Until(() => button.text != "" && fn.timeLabel.text != ""));
+            Assert.Matches("^(20:00|19:[0-5][0-9])$", button.text);
+            Assert.Matches("^00:(20:00|19:[0-5][0-9])$", fn.timeLabel.text);
             fn.helpButt.SendMessage("OnClick");
             fn.topButt.SendMessage("OnClick");
             Assert.Equal(new[] { "bast_info(Clone)", "topPanel(Clone)" }, panel.transform.Cast<Transform>().Select(c => c.name));

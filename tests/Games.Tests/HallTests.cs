@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Reflection;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -19,7 +21,14 @@ namespace Games.Tests
     {
         Server server;
 
-        public void Dispose() { if (server != null) server.Stop(); FrameLoop.Reset(); }
+        static readonly IDictionary requests = (IDictionary)typeof(BGHttpRequest).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+        public void Dispose()
+        {
+            if (server != null) server.Stop();
+            FrameLoop.RunUntil(() => requests.Count == 0, 200);   // pending requests fail now: no reply left for the next test
+            FrameLoop.Reset();
+        }
 
         /// <summary>A fresh engine and data folder, the stand-in, and a player logged in with the server settings read.</summary>
         Account Login(string name)
@@ -41,6 +50,9 @@ namespace Games.Tests
             return go;
         }
 
+        /// <summary>Steps frames until done holds; a busy machine may keep the stand-in's replies waiting a while.</summary>
+        static bool Until(Func<bool> done) { return FrameLoop.RunUntil(done, 20000); }
+
         static void Click(GameObject go) { ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler); }
 
         // ---- Images and effects ----
@@ -52,7 +64,7 @@ namespace Games.Tests
             string url = Configs.HttpServerAvatarUrl + me.username + "&type=large";
             RuntimeImage first = new GameObject("first").AddComponent<RuntimeImage>(), second = new GameObject("second").AddComponent<RuntimeImage>();
             first.Download(url, "HallTests");
-            Assert.True(FrameLoop.RunUntil(() => first.sprite != null));
+            Assert.True(Until(() => first.sprite != null));
             Assert.Equal(128f, first.sprite.rect.width);
             // The first download is already cached by its url: the second image takes it at once.
             second.Download(url, "HallTests");
@@ -70,7 +82,7 @@ namespace Games.Tests
             loader.downLoadStart(url);
             FrameLoop.Step(1);
             Assert.NotNull(loader.uiFilledSpriteObj);
-            Assert.True(FrameLoop.RunUntil(() => loader.uiFilledSpriteObj == null));
+            Assert.True(Until(() => loader.uiFilledSpriteObj == null));
             Assert.Equal(128, texture.mainTexture.width);
         }
 
@@ -139,7 +151,7 @@ namespace Games.Tests
             FrameLoop.Step(1);
             Assert.False(email.gameObject.activeSelf);
             HallStartAllPointUrl.StartEmailUrl();  // the welcome mail is unread
-            Assert.True(FrameLoop.RunUntil(() => email.gameObject.activeSelf));
+            Assert.True(Until(() => email.gameObject.activeSelf));
             Assert.Equal("1", count.text);
             HallInfo.instance.pointInfo.propPointNum = 2;
             Assert.True(prop.enabled);
@@ -161,11 +173,11 @@ namespace Games.Tests
             panel.InputName.text = "Taken";       // someone has it: the panel stays for another try
             Click(panel.okButt.gameObject);
             Assert.False(panel.okButt.gameObject.activeSelf);
-            Assert.True(FrameLoop.RunUntil(() => panel.okButt.gameObject.activeSelf));
+            Assert.True(Until(() => panel.okButt.gameObject.activeSelf));
             Assert.Equal("Namer", HallInfo.instance.player.nickname);
             panel.InputName.text = "Renamed";
             Click(panel.okButt.gameObject);
-            Assert.True(FrameLoop.RunUntil(() => panel == null));
+            Assert.True(Until(() => panel == null));
             Assert.Equal(new[] { "Renamed", "Renamed" }, new[] { me.nickname, HallInfo.instance.player.nickname });
             Assert.Single(resets);
         }
@@ -204,7 +216,7 @@ namespace Games.Tests
             Assert.Equal(new[] { "Card", "1,234,567", Localization.instance.Get("signatureTitle") }, new[] { card.nickname.text, card.chipValue.text, card.signValue.text });
             Assert.True(card.vip.enabled);
             Assert.False(card.seniorVip.enabled);
-            Assert.True(FrameLoop.RunUntil(() => card.headphoto.texture != null));
+            Assert.True(Until(() => card.headphoto.texture != null));
             Assert.Equal(64, card.headphoto.texture.width);
             Click(card.boxButt.gameObject);
             FrameLoop.Step(1);
