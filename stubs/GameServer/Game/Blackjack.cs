@@ -83,7 +83,9 @@ namespace GameServer
         // ---- requests ----
         void RouteTable()
         {
-            tableClock = new Timer(_ => { lock (Sync) foreach (Table t in Tables.ToArray()) if (Now >= t.deadline) Timeout(t); }, null, 50, 50);
+            tableClock = new Timer(_ => {
+                lock (Sync) try { foreach (Table t in Tables.ToArray()) if (Now >= t.deadline) Timeout(t); } catch (Exception e) { Console.Error.WriteLine("Blackjack: " + e); }
+            }, null, 50, 50);
             GameRoutes[Head.Bet] = (c, b) => Bet(c, b.GetProperty("bet").GetInt64());
             GameRoutes[Head.NewCard] = (c, b) => Act(c, Head.NewCard);
             GameRoutes[Head.Stop] = (c, b) => Act(c, Head.Stop);
@@ -110,7 +112,7 @@ namespace GameServer
             if (bast != null) roomid = "bast" + bastIdx;
             Room room = Rooms.Find(r => r.rid == roomid) ?? Rooms[0];
             DateTime open = Windows(new[] { BastOpen }, BastLength)[0];
-            if (bast != null && (open > Now || c.account.golds < bast.min_golds)) { c.Send(Ack | EnterRoom, new { result = 2 }); return; }
+            if (bast != null && (open > Now || c.account.golds < bast.min_golds)) { c.Send(Ack | EnterRoom, new { result = 2, msg = "bastGoldlow" }); return; }
             Table t = duel ? null : Tables.Where(x => x.roomid == roomid && !x.duel && x.tableid >= tableid).OrderBy(x => x.tableid).FirstOrDefault(x => Array.IndexOf(x.seats, null, 1) > 0);
             if (t == null)
             {
@@ -152,7 +154,7 @@ namespace GameServer
         void Players(Table t)
         {
             t.All(Head.Players, new { players = Enumerable.Range(0, 6).Where(i => t.seats[i] != null).Select(i => { Seat s = t.seats[i]; Account a = s.c.account; return new {
-                pos = i, uid = a.uid, username = a.username, nickname = Escape(a.nickname), golds = a.golds, level = a.level, vip = a.vip, bet = s.Bet, away = s.away ? 1 : 0 }; }).ToList() });
+                pos = i, uid = a.uid, username = a.username, nickname = Escape(a.nickname), golds = a.golds, level = a.level, vip = a.vip, away = s.away ? 1 : 0 }; }).ToList() });
         }
 
         void StartBetting(Table t)
@@ -315,17 +317,21 @@ namespace GameServer
                 if (t.bast != null) a.bastChanges += net;
                 a.maxgolds = Math.Max(a.maxgolds, a.golds);
                 rows.Add(new { pos = i, win = net, golds = a.golds, safe = s.safe, lines });
-                long exp = net > 0 ? 20 : 10, bonus = 0;
-                int level = a.level;
-                a.exps += exp;
-                while (a.exps >= LevelExp(a.level + 1)) { a.level++; bonus += a.level * 1000L; }
-                a.golds += bonus;
-                s.c.Send(Ack | Head.Exp, new { exp, exps = a.exps, level = a.level, levelup = a.level > level ? 1 : 0, gold = bonus, golds = a.golds });
             }
             Seat boss = t.seats[0];
             if (boss != null) { boss.c.account.golds += bankerWin; boss.c.account.bosses++; }
             if (t.bast != null) t.bank += bankerWin;
             t.All(Head.Result, new { bankerPoint = Point(t.banker), banker = new { pos = 0, win = bankerWin, golds = boss == null ? t.bank : boss.c.account.golds }, players = rows });
+            foreach (int i in t.Betting)
+            {
+                Account a = t.seats[i].c.account;
+                long exp = t.seats[i].hands.Sum(h => Win(h, t.banker)) > 0 ? 20 : 10, bonus = 0;
+                int level = a.level;
+                a.exps += exp;
+                while (a.exps >= LevelExp(a.level + 1)) { a.level++; bonus += a.level * 1000L; }
+                a.golds += bonus;
+                t.seats[i].c.Send(Ack | Head.Exp, new { exp, exps = a.exps, level = a.level, levelup = a.level > level ? 1 : 0, gold = bonus, golds = a.golds });
+            }
             t.state = 4;
             t.deadline = Now.AddSeconds(ResultSeconds);
             if (t.duel) DuelOver(t);
@@ -337,15 +343,15 @@ namespace GameServer
         {
             if (t.bast != null && (t.bank <= 0 || Now >= t.close))
             {
-                t.All(Head.BastOver, new { msg = t.bank <= 0 ? "bast_busted" : "bast_over", bank = t.bank });
-                t.All(Head.DismissAll, new { msg = "bast_over" });
+                t.All(Head.BastOver, new { msg = t.bank <= 0 ? "The bank is broken!" : "Time is up: the bank buster is over.", bank = t.bank });
+                t.All(Head.DismissAll, new { msg = "The bank buster table has closed." });
                 foreach (GameClient c in t.clients.ToList()) Leave(c);
                 return;
             }
             foreach (Seat s in t.seats.Where(s => s != null).ToList())
             {
                 int pos = t.Pos(s.c);
-                if (s.c.account.golds < t.room.betLeast && pos > 0) { s.c.Send(Ack | Head.Kick, new { msg = "moneyless" }); Leave(s.c); }
+                if (s.c.account.golds < t.room.betLeast && pos > 0) { s.c.Send(Ack | Head.Kick, new { msg = "chip_not_enough_room" }); Leave(s.c); }
                 else if (pos == 0 && (s.leave || s.c.account.golds < t.room.minbosscoin)) Move(t, s.c, Array.IndexOf(t.seats, null, 1));
                 else if (s.leave) Move(t, s.c, -1);
             }
@@ -390,7 +396,7 @@ namespace GameServer
         {
             Table t = TableOf(c);
             if (t == null || !t.duel) { string room = c.roomid; if (t != null) Leave(c); Join(c, room, 1, -1, true); t = TableOf(c); }
-            if (t.state != 0) return;
+            if (t.state != 0 && t.state != 4) return;
             StartBetting(t);
             Bet(c, t.room.betLeast);
             if (t.state == 1) { t.state = 0; t.deadline = DateTime.MaxValue; Tell(c, "moneyless"); }
@@ -404,12 +410,12 @@ namespace GameServer
             if (net > 0)
             {
                 s.c.account.golds += prize;
-                s.c.Send(Ack | Head.Duel, new { win = 1, level = t.level, type = 1, value = prize, golds = s.c.account.golds, msg = "match_win" });
+                s.c.Send(Ack | Head.Duel, new { win = 1, level = t.level, type = 1, value = prize, golds = s.c.account.golds, msg = "You won the match!" });
                 t.level = t.level >= DuelTop ? 1 : t.level + 1;
             }
             else
             {
-                s.c.Send(Ack | Head.Duel, new { win = 0, level = t.level, type = 1, value = 0, golds = s.c.account.golds, msg = "match_lose", @continue = s.c.account.golds >= t.room.betLeast ? 1 : 0 });
+                s.c.Send(Ack | Head.Duel, new { win = 0, level = t.level, type = 1, value = 0, golds = s.c.account.golds, msg = "You lost the match.", @continue = s.c.account.golds >= t.room.betLeast ? 1 : 0 });
                 t.level = 1;
             }
         }
