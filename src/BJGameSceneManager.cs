@@ -26,6 +26,13 @@ public class BJGameSceneManager : MonoBehaviour
 	void Awake() { intance = this; }
 	void OnDestroy() { if (intance == this) intance = null; }
 
+	/// <summary>The table's messages that came while the scene was loading were dropped: the server sends the table again.</summary>
+	void Start()
+	{
+		if (BlackJackSocketHandler.onlyone != null && BlackJackSocketHandler.onlyone.isConnected)
+			BJGameSelfManager.send(BlackJackMessageHead.OGID_ROOMSVR_SENDSERVERSTATUSREADY, null);
+	}
+
 	static Hashtable json(string body) { return (Hashtable)MiniJSON.jsonDecode(body) ?? new Hashtable(); }
 	static int I(Hashtable h, string key) { return h[key] == null ? 0 : Convert.ToInt32(h[key]); }
 	static long L(Hashtable h, string key) { return h[key] == null ? 0 : Convert.ToInt64(h[key]); }

@@ -18,7 +18,7 @@ namespace GameServer
             public const int Exit = 12290, Reenter = 12297, ChangeTable = 12309, Dealer = 12310, StandUp = 12311, Players = 12313, State = 12314, Msg = 12315,
                 Boss = 12369, RoomInfo = 12370, Kick = 12372, Bet = 12374, Result = 12377, Exp = 12380, Prop = 12381, Friend = 12384, GiveCard = 12387,
                 Start = 12388, SwitchSeat = 12389, Safe = 12390, Double = 12391, Stop = 12392, Split = 12393, NewCard = 12395, Options = 12396,
-                Away = 12402, Dismissed = 12403, DismissAll = 12405, BastOver = 12406, Crazy = 12408, CrazyAward = 12409, Duel = 12410, Pvp = 12818;
+                Away = 12402, DismissAll = 12405, BastOver = 12406, Crazy = 12408, CrazyAward = 12409, Duel = 12410, Ready = 12816, Pvp = 12818;
         }
 
         /// <summary>Seconds of each phase; the hand ends early once every player has acted.</summary>
@@ -96,6 +96,7 @@ namespace GameServer
             GameRoutes[Head.StandUp] = (c, b) => StandUp(c);
             GameRoutes[Head.ChangeTable] = (c, b) => { Table t = TableOf(c); if (t != null && !Busy(t, c)) { Leave(c); Join(c, c.roomid, t.tableid + 1); } };
             GameRoutes[Head.Exit] = (c, b) => Leave(c);
+            GameRoutes[Head.Ready] = (c, b) => { Table t = TableOf(c); if (t != null) Snapshot(c, t); };
             GameRoutes[Head.Pvp] = (c, b) => Duel(c);
             GameRoutes[Head.Friend] = (c, b) => Relay(c, b.GetProperty("username").GetString(), Head.Friend, new { uid = c.account.uid, username = c.account.username, nickname = c.account.nickname });
             GameRoutes[Head.Prop] = (c, b) => { Table t = TableOf(c); if (t != null) t.All(Head.Prop, new { from = t.Pos(c), to = b.GetProperty("to").GetInt32(), item = b.GetProperty("item").GetInt32() }); };
@@ -125,13 +126,19 @@ namespace GameServer
             if (pos > 0) t.seats[pos] = new Seat { c = c };
             c.roomid = roomid; c.tableid = t.tableid;
             if (bast != null) c.account.bastRoom = bast.room_type;
-            c.Send(Ack | EnterRoom, new { result = 0, uid = c.account.uid, roomid, tableid = t.tableid, rt = c.rt, golds = c.account.golds, pos });
-            c.Send(Ack | Head.RoomInfo, new { roomid, tableid = t.tableid, betLeast = room.betLeast, minbosscoin = room.minbosscoin, bast = bast == null ? 0 : 1,
-                duel = duel ? 1 : 0, close_time = Unix(t.close), systime = Systime, bank = t.bank });
+            Snapshot(c, t);
+            if (t.state == 0 && !duel) StartBetting(t);
+        }
+
+        /// <summary>The table as the player finds it: the room answer, the room, who sits where, the phase, the crazy task.</summary>
+        void Snapshot(GameClient c, Table t)
+        {
+            c.Send(Ack | EnterRoom, new { result = 0, uid = c.account.uid, roomid = t.roomid, tableid = t.tableid, rt = c.rt, golds = c.account.golds, pos = t.Pos(c) });
+            c.Send(Ack | Head.RoomInfo, new { roomid = t.roomid, tableid = t.tableid, betLeast = t.room.betLeast, minbosscoin = t.room.minbosscoin, bast = t.bast == null ? 0 : 1,
+                duel = t.duel ? 1 : 0, close_time = Unix(t.close), systime = Systime, bank = t.bank });
             Players(t);
             c.Send(Ack | Head.State, new { state = t.state, time = Left(t) });
             if (Now >= CrazyOpen && Now < CrazyClose && crazyWon < CrazyOpen) c.Send(Ack | Head.Crazy, new { open = 1, open_time = Unix(CrazyOpen), close_time = Unix(CrazyClose) });
-            if (t.state == 0 && !duel) StartBetting(t);
         }
 
         void Leave(GameClient c)
