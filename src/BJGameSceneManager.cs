@@ -286,10 +286,11 @@ public class BJGameSceneManager : MonoBehaviour
 		anim.GetComponent<GameItemAnimation>().startAnimation(I(h, "item"), BJGameConfigs.getSeatPos(I(h, "from")), BJGameConfigs.getSeatPos(I(h, "to")));
 	}
 
+	/// <summary>A player asked to be friends (ret 0: OK asks back, which makes both friends) or answered (ret 1).</summary>
 	public void handleFriend(string body)
 	{
 		Hashtable h = json(body);
-		GameIPHONEMessageShowBoard.showBoard(WWW.UnEscapeURL(Convert.ToString(h["nickname"])) + " " + LangPack.getLang("ADD_BACCARAT_FRIEND"));
+		GameBeFriendMessageBox.newGameBeFriendMessageBox((string)h["username"], I(h, "ret"));
 	}
 
 	public void handleGameMsg(string body) { toast(Text(json(body), "msg")); }

@@ -91,7 +91,7 @@ namespace Games.Tests
         static int C(int suit, int rank) { return suit * 13 + rank - 1; }
         static string[] Ids(ArrayList cards) { return cards.Cast<GameObject>().Select(c => c.GetComponent<BJGamePoker>().pokerID).ToArray(); }
 
-        /// <summary>Another player at the table: a raw game-socket client that enters a room.</summary>
+        /// <summary>Another player at the table: a raw game-socket client that enters a room and sends requests.</summary>
         class Bot
         {
             readonly TcpClient tcp = new TcpClient();
@@ -100,8 +100,12 @@ namespace Games.Tests
             {
                 lock (s.Sync) { a = s.NewAccount("bot", name, name); a.pkey = Server.Key(8); }
                 tcp.Connect("127.0.0.1", s.GamePort);
-                byte[] b = Encoding.UTF8.GetBytes(Server.ToJson(new { pkey = Server.ToJson(Server.ShortPkey(a)), roomid, tableid = 1, rt = 10 })), f = new byte[8 + b.Length];
-                BitConverter.GetBytes(12801).CopyTo(f, 0); BitConverter.GetBytes(b.Length).CopyTo(f, 4); b.CopyTo(f, 8);
+                Send(12801, new { pkey = Server.ToJson(Server.ShortPkey(a)), roomid, tableid = 1, rt = 10 });
+            }
+            public void Send(int head, object body)
+            {
+                byte[] b = Encoding.UTF8.GetBytes(Server.ToJson(body)), f = new byte[8 + b.Length];
+                BitConverter.GetBytes(head).CopyTo(f, 0); BitConverter.GetBytes(b.Length).CopyTo(f, 4); b.CopyTo(f, 8);
                 tcp.GetStream().Write(f);
             }
         }
@@ -309,7 +313,8 @@ namespace Games.Tests
             Assert.True(Wait(() => !panel.activeSelf && HallInfo.instance.player.golds == 70150));
         }
 
-        // A tap on a seat's head opens that player's profile (golds past 2^31 too); a prop thrown from it flies to the seat.
+        // A tap on a seat's head opens that player's profile (golds past 2^31 too); a prop thrown from it flies to the seat;
+        // a friend request from the table prompts, and OK makes both friends.
         [Fact]
         public void ProfilePopUpAndAPropThrown()
         {
@@ -327,6 +332,11 @@ namespace Games.Tests
             Click("BJUserInfoPanel(Clone)/gift");
             Assert.True(Wait(() => GameObject.Find("GameItemAnimation(Clone)") != null));
             Assert.Equal(BJGameConfigs.getSeatPos(1) - new Vector3(0, 0, 20), GameObject.Find("GameItemAnimation(Clone)").GetComponent<TweenPosition>().to);
+
+            bob.Send(BlackJackMessageHead.GLID_BACCARAT_FRIEND, new { username = UserData.username });
+            Assert.True(Wait(() => GameBeFriendMessageBox.insance != null));
+            GameBeFriendMessageBox.insance.okButtonHelper.SendMessage("OnClick");
+            Assert.True(Wait(() => { lock (s.Sync) return Me.friends.Contains(bob.a.uid) && bob.a.friends.Contains(Me.uid); }));
         }
 
         [Fact]

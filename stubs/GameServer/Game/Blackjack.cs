@@ -28,6 +28,7 @@ namespace GameServer
         public long CrazyPrize = 20000;
         public int DuelTop = 15;
         public readonly List<Table> Tables = new List<Table>();
+        readonly HashSet<Tuple<int, int>> friendAsks = new HashSet<Tuple<int, int>>();
         Timer tableClock;
 
         public class Hand { public List<int> cards = new List<int>(); public long bet; public bool done, split; }
@@ -98,7 +99,7 @@ namespace GameServer
             GameRoutes[Head.Exit] = (c, b) => Leave(c);
             GameRoutes[Head.Ready] = (c, b) => { Table t = TableOf(c); if (t != null) Snapshot(c, t); };
             GameRoutes[Head.Pvp] = (c, b) => Duel(c);
-            GameRoutes[Head.Friend] = (c, b) => Relay(c, b.GetProperty("username").GetString(), Head.Friend, new { uid = c.account.uid, username = c.account.username, nickname = c.account.nickname });
+            GameRoutes[Head.Friend] = (c, b) => Friend(c, b.GetProperty("username").GetString());
             GameRoutes[Head.Prop] = (c, b) => { Table t = TableOf(c); if (t != null) t.All(Head.Prop, new { from = t.Pos(c), to = b.GetProperty("to").GetInt32(), item = b.GetProperty("item").GetInt32() }); };
         }
 
@@ -427,11 +428,15 @@ namespace GameServer
             }
         }
 
-        void Relay(GameClient from, string username, int head, object body)
+        /// <summary>A friend request to a player at the table (ret 0); one that answers theirs makes both friends (ret 1).</summary>
+        void Friend(GameClient from, string username)
         {
             Table t = TableOf(from);
             GameClient to = t == null ? null : t.clients.Find(x => x.account.username == username);
-            if (to != null) to.Send(Ack | head, body);
+            if (to == null) return;
+            bool answer = friendAsks.Remove(Tuple.Create(to.account.uid, from.account.uid));
+            if (answer) Befriend(from.account, to.account); else friendAsks.Add(Tuple.Create(from.account.uid, to.account.uid));
+            to.Send(Ack | Head.Friend, new { uid = from.account.uid, username = from.account.username, nickname = Escape(from.account.nickname), ret = answer ? 1 : 0 });
         }
     }
 }
