@@ -8,6 +8,7 @@ using System.Net.Http;
 using Cyrador.Game;
 using GameServer;
 using GardeVio.Lang;
+using GardeVio.Social;
 using I2.Loc;
 using SLua;
 using UnityEngine;
@@ -169,6 +170,29 @@ namespace Games.Tests
             Assert.True(FrameLoop.RunUntil(() => HallInfo.instance.player.golds == 24680));
             Assert.Equal("{\"status\":\"0\"}", answers.Last());
             Assert.Equal(2, answers.Count);
+        }
+
+        [Fact]
+        public void FirstLoginFeedGoesOutOncePerDeviceThroughTheSignedInPlatform()
+        {
+            LangPack.defaultLang = "en_US";
+            HallInfo.instance.player.nickname = "Ann";
+            Func<int, Hashtable[]> sent = cmd => AndroidDevice.calls.Where(c => c[1].Equals("unityCall") && ((object[])c[2])[0].Equals(cmd))
+                .Select(c => (Hashtable)MiniJSON.jsonDecode((string)((object[])c[2])[2])).ToArray();
+            UserData.loginType = UserData.LoginType.FACEBOOK;
+            BJGameFeedData.sendFirstLoginFeed();
+            BJGameFeedData.sendFirstLoginFeed();
+            Hashtable feed = sent(ExternalInterface.CMDID_UNITY_AND_IOS_FACEBOOK_SEND_FEED).Single();
+            Assert.Equal("AnnI am playing Blackjack!", feed["name"]);
+            Assert.Equal(Configs.CdnServer + "/images/feed/" + (int)FeedNO.FEED_FIRST_LOGIN + ".1.png", feed["picture"]);
+
+            UserData.loginType = UserData.LoginType.QQ;
+            BJGameFeedData.sendFirstWinFeed();
+            Assert.Equal("Relax and come win a fortune with me!", sent(ExternalInterface.CMDID_UNITY_AND_IOS_QQ_INVITE).Single()["description"]);
+            UserData.loginType = UserData.LoginType.GUEST;
+            int calls = AndroidDevice.calls.Count;
+            GardeVio.Social.FeedRequest.seedFeed(FeedNO.FEED_BANKER);
+            Assert.Equal(calls, AndroidDevice.calls.Count);
         }
 
         static GameObject Child(GameObject parent, string name)
