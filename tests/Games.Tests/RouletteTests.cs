@@ -3,17 +3,23 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using Cyrador.Game;
+using GameServer;
 using SLua;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Games.Tests
 {
-	/// <summary>The roulette (shipped tracks replayed by Wheel and Ball), the clock, the poker-hand classifier and the camera fit.</summary>
+	/// <summary>The roulette (shipped tracks replayed by Wheel and Ball), the hall's lucky wheel, the clock, the poker-hand
+	/// classifier and the camera fit.</summary>
 	public class RouletteTests : IDisposable
 	{
 		readonly LuaState lua;
+		Server server;
 
 		public RouletteTests()
 		{
@@ -24,6 +30,7 @@ namespace Games.Tests
 
 		public void Dispose()
 		{
+			if (server != null) server.Stop();
 			lua.Dispose();
 			FrameLoop.Reset();
 		}
@@ -166,6 +173,77 @@ namespace Games.Tests
 			Assert.Equal("CT_STRAIGHTFLUSH:11 12 13 14 15", Hand("11 12 13 14 15 2K"));
 			Assert.Equal("CT_ROYALFLUSH:11 1K 1Q 1J 1T", Hand("1T 1J 1Q 1K 11"));
 			Assert.Equal("CT_INVALID:", Hand("11 12 13 14 15 16 17 18"));
+		}
+
+		static void Click(GameObject go) { ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler); }
+
+		static Transform Dialog(GameObject canvas) { return canvas.transform.Cast<Transform>().LastOrDefault(c => c.name.StartsWith("FP_AlertDialog_")); }
+
+		[Fact]
+		public void LuckyWheelSpinsFreeFirstLoginPaidAndRefused()
+		{
+			Application.SetDataFolder(Path.Combine(Path.GetTempPath(), "wheel-tests-" + Guid.NewGuid().ToString("N")));
+			server = Server.Start();
+			Configs.UsePort(server.Port);
+			HttpClient http = new HttpClient();
+			UserData.analyzeLoginInfo(http.GetStringAsync(Configs.HttpServerUrl + "/facebook/mobile.php?duid=wheel&name=Spinner").Result);
+			UserData.handleServerXML(http.GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result);
+			Account me = server.Accounts.Single();
+			Player player = HallInfo.instance.player;
+			// A new player's hall (the host-built hall of the hall tests) opens it by the header's handler, 0.2 s after its start.
+			GameObject canvas = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Tests/Hall"));
+			canvas.name = "Canvas";
+			Assert.True(FrameLoop.RunUntil(() => TurnTable.intance != null));
+			FrameLoop.Step();
+			TurnTable wheel = TurnTable.intance;
+			Transform[] items = wheel.itemParent.Cast<Transform>().ToArray();
+			Assert.Equal(player.product.Cast<object>().Select(Convert.ToString), items.Select(t => t.Find("Text").GetComponent<Text>().text));
+			Button spin = wheel.spinButt.GetComponent<Button>();
+			// One spin: the wheel turns until the server's prize is known, then eases onto its slot under the pointer (at the top).
+			Func<string> stopped = () =>
+			{
+				Assert.False(spin.enabled);
+				Assert.True(FrameLoop.RunUntil(() => spin.enabled, 3000));
+				Vector3 c = wheel.Turntable_bottom1.transform.position;
+				Assert.Equal(items.OrderBy(t => t.position.y - c.y).Last(), items[wheel.GiftIndex]);
+				return items[wheel.GiftIndex].Find("Text").GetComponent<Text>().text;
+			};
+			Func<long[], string> prize = p => p[0] > 0 ? p[0].ToString("N0") : p[1] + " gems";
+
+			// The first login's free spin lands on the prize drawn at login, and reports it (new_user_login=1) to be credited.
+			int num = me.turnPending;
+			Click(wheel.spinButt.gameObject);
+			Assert.Equal(prize(server.TurnPrizes[num]), stopped());
+			Assert.True(FrameLoop.RunUntil(() => me.turnPending < 0));
+			Assert.Equal(new[] { me.golds, me.stones, 0 }, new[] { player.golds, player.stones, UserData.new_user_login });
+
+			// A free spin: the server draws the prize, the wheel shows it, both sides credit it.
+			me.turn_plate = player.turn_plate = 1;
+			long golds = me.golds, stones = me.stones;
+			Click(wheel.spinButt.gameObject);
+			Assert.Equal(stopped(), prize(new[] { me.golds - golds, me.stones - stones }));
+			Assert.Equal(new[] { me.golds, me.stones, 0 }, new[] { player.golds, player.stones, me.turn_plate });
+
+			// No free spin left: a spin costs 5 gems, once the player agrees.
+			golds = me.golds;
+			stones = me.stones;
+			Click(wheel.spinButt.gameObject);
+			Assert.True(spin.enabled);
+			Click(Dialog(canvas).Find("sureButton").gameObject);
+			Assert.Equal(stopped(), prize(new[] { me.golds - golds, me.stones - stones + 5 }));
+			Assert.Equal(new[] { me.golds, me.stones }, new[] { player.golds, player.stones });
+
+			// Without 5 gems it is refused: the shop is offered instead, nothing is asked of the server.
+			me.stones = player.stones = 3;
+			Click(wheel.spinButt.gameObject);
+			Click(Dialog(canvas).Find("sureButton").gameObject);
+			FrameLoop.Step(10);
+			Assert.Equal(LangPack.getLang("pay_fail", string.Empty), Dialog(canvas).Find("title").GetComponent<Text>().text);
+			Assert.True(spin.enabled);
+			Assert.Equal(3, me.stones);
+			// The log shows the three spins.
+			Assert.True(FrameLoop.RunUntil(() => wheel.recordParent.childCount == 3));
+			Assert.All(wheel.recordParent.Cast<Transform>(), r => Assert.StartsWith("Spinner ", r.GetComponent<Text>().text));
 		}
 
 		[Fact]
