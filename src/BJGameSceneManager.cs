@@ -26,6 +26,13 @@ public class BJGameSceneManager : MonoBehaviour
 	void Awake() { intance = this; }
 	void OnDestroy() { if (intance == this) intance = null; }
 
+	/// <summary>The table's messages that came while the scene was loading were dropped: the server sends the table again.</summary>
+	void Start()
+	{
+		if (BlackJackSocketHandler.onlyone != null && BlackJackSocketHandler.onlyone.isConnected)
+			BJGameSelfManager.send(BlackJackMessageHead.OGID_ROOMSVR_SENDSERVERSTATUSREADY, null);
+	}
+
 	static Hashtable json(string body) { return (Hashtable)MiniJSON.jsonDecode(body) ?? new Hashtable(); }
 	static int I(Hashtable h, string key) { return h[key] == null ? 0 : Convert.ToInt32(h[key]); }
 	static long L(Hashtable h, string key) { return h[key] == null ? 0 : Convert.ToInt64(h[key]); }
@@ -279,10 +286,11 @@ public class BJGameSceneManager : MonoBehaviour
 		anim.GetComponent<GameItemAnimation>().startAnimation(I(h, "item"), BJGameConfigs.getSeatPos(I(h, "from")), BJGameConfigs.getSeatPos(I(h, "to")));
 	}
 
+	/// <summary>A player asked to be friends (ret 0: OK asks back, which makes both friends) or answered (ret 1).</summary>
 	public void handleFriend(string body)
 	{
 		Hashtable h = json(body);
-		GameIPHONEMessageShowBoard.showBoard(WWW.UnEscapeURL(Convert.ToString(h["nickname"])) + " " + LangPack.getLang("ADD_BACCARAT_FRIEND"));
+		GameBeFriendMessageBox.newGameBeFriendMessageBox((string)h["username"], I(h, "ret"));
 	}
 
 	public void handleGameMsg(string body) { toast(Text(json(body), "msg")); }
