@@ -214,7 +214,7 @@ namespace Games.Tests
 			int num = me.turnPending;
 			Click(wheel.spinButt.gameObject);
 			Assert.Equal(prize(server.TurnPrizes[num]), stopped());
-			Assert.True(FrameLoop.RunUntil(() => me.turnPending < 0));
+			Assert.True(FrameLoop.RunUntil(() => me.turnPending < 0 && player.golds == me.golds));
 			Assert.Equal(new[] { me.golds, me.stones, 0 }, new[] { player.golds, player.stones, UserData.new_user_login });
 
 			// A free spin: the server draws the prize, the wheel shows it, both sides credit it.
