@@ -23,15 +23,23 @@ namespace Games.Tests
     public class SocialTests : IDisposable
     {
         Server server;
+        string data;
         readonly HttpClient http = new HttpClient();
 
-        public void Dispose() { if (server != null) server.Stop(); FrameLoop.Reset(); LuaState.main = null; HallInfo.instance.onlineListSort.Clear(); }
+        public void Dispose()
+        {
+            if (server != null) server.Stop();
+            FrameLoop.Reset();
+            LuaState.main = null;
+            HallInfo.instance.onlineListSort.Clear();
+            if (data != null) Directory.Delete(data, true);
+        }
 
         /// <summary>A fresh engine, data folder and stand-in; the player's account (befriend made before the login reads the lists).</summary>
         Account Player(string name)
         {
             FrameLoop.Reset();
-            Application.SetDataFolder(Path.Combine(Path.GetTempPath(), "social-tests-" + Guid.NewGuid().ToString("N")));
+            Application.SetDataFolder(data = Path.Combine(Path.GetTempPath(), "social-tests-" + Guid.NewGuid().ToString("N")));
             if (server == null) server = Server.Start();
             Configs.UsePort(server.Port);
             HallInfo.instance.onlineListSort.Clear();
@@ -65,7 +73,11 @@ namespace Games.Tests
 
         /// <summary>Runs short frames until done: replies come in real time, so the game's own time-outs (a few game
         /// seconds) must not run out before a busy machine answers.</summary>
-        static void Until(Func<bool> done) { Assert.True(FrameLoop.RunUntil(done, 20000, 0.002f)); }
+        static void Until(Func<bool> done)
+        {
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!FrameLoop.RunUntil(done, 500, 0.002f)) Assert.True(clock.Elapsed.TotalSeconds < 30);
+        }
 
         static void Click(GameObject go) { ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler); }
 
@@ -350,7 +362,7 @@ namespace Games.Tests
             Assert.Equal("Bob", box.sendPlayerName.text);
             box.inputMsg.text = "thanks";
             Click(box.sendButt.gameObject);
-            Until(() => server.Mails.Any(m => m.toid == bob.uid && m.fromid == me.uid && m.ps == "thanks"));
+            Until(() => server.Mails.Any(m => m.toid == bob.uid && m.fromid == me.uid && m.ps == "thanks") && box.showMsgPanel.activeSelf);
 
             // Claim all takes what is left: the system mail's welcome chips.
             before = p.golds;
