@@ -61,7 +61,7 @@ namespace GameServer
             {
                 TcpClient c;
                 try { c = listener.AcceptTcpClient(); } catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Serve(c));
+                new Thread(() => Serve(c)) { IsBackground = true }.Start();
             }
         }
 
