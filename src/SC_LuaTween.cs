@@ -11,7 +11,7 @@ public static class SC_LuaTween
     /// Sets the ease and, given a Lua function, calls it on completion with the object first: args
     /// (1, "a") become (go, 1, "a").
     /// </summary>
-    private static Tweener setTweener(GameObject go, Tweener t,GardeVio.EaseType easeType = GardeVio.EaseType.Linear,object luafuc=null,params object[] args) {
+    internal static Tweener setTweener(GameObject go, Tweener t,GardeVio.EaseType easeType = GardeVio.EaseType.Linear,object luafuc=null,params object[] args) {
         t.easeType = (Ease)easeType;
         if (luafuc != null)
         {

@@ -14,25 +14,10 @@ using UnityEngine.UI;
 [SLua.CustomLuaClass]
 public static class SC_Tween
 {
-    /// <summary>
-    /// Sets the ease and, given a Lua function, calls it on completion with the object first: args
-    /// (1, "a") become (go, 1, "a"). The same as SC_LuaTween's.
-    /// </summary>
+    /// <summary>Sets the ease and the Lua completion callback: SC_LuaTween's body.</summary>
     public static Tweener setTweener(GameObject go, Tweener t, GardeVio.EaseType easeType = GardeVio.EaseType.Linear, object luafuc = null, params object[] args)
     {
-        t.easeType = (Ease)easeType;
-        if (luafuc != null)
-        {
-            List<object> argList = args.ToList();
-            argList.Insert(0, go);
-            args = argList.ToArray();
-            t.onComplete = () =>
-            {
-                SLua.LuaFunction lua = (SLua.LuaFunction)luafuc;
-                lua.call(args);
-            };
-        }
-        return t;
+        return SC_LuaTween.setTweener(go, t, easeType, luafuc, args);
     }
 
     public static Tweener DOColor(Camera target, Color endValue, float duration) { return target.DOColor(endValue, duration); }
