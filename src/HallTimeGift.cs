@@ -212,10 +212,9 @@ public class HallTimeGift : MonoBehaviour
 
 	void startCount()
 	{
-		// A Seq of 6 or more starts no countdown; a running one is replaced, not stacked.
-		if(Seq<6)
+		// A Seq of 5 (all stages taken) or more starts no countdown.
+		if(Seq<5)
 		{
-			CancelInvoke("countdown");
 			InvokeRepeating("countdown",0,1);
 		}
 	}
@@ -232,6 +231,8 @@ public class HallTimeGift : MonoBehaviour
 		// Expects threehour to hold time, seq and idx with timelen and bonus.
 		int starttime=int.Parse(Cyrador.Game.HallInfo.instance.threehour ["time"].ToString());
 		Hashtable idx=(Hashtable )Cyrador.Game.HallInfo.instance.threehour["idx"];
+		// No idx: every stage is taken (as requireUrl reads it).
+		if(idx==null){SetCountDown(null,int.Parse(Cyrador.Game.HallInfo.instance.threehour ["seq"].ToString()));return;}
 
 		int timelen=int.Parse(idx["timelen"].ToString());
 		nextGold=int.Parse(idx["bonus"].ToString());

@@ -28,9 +28,11 @@ namespace GameServer
             Route("/main/daily.php?config", r => {
                 Account a = A(r);
                 RollSign(a);
-                return new { DailyLoginReward = SignGolds.Select(g => g.ToString()).ToList(), DailyLogin = new { islogin = a.signDate == Now.Date ? "1" : "0", day = a.signDay.ToString() },
+                bool signed = a.signDate == Now.Date;
+                // DailyRewardStones: the gems of today's claim (the client adds them on every claim and shows them on day 5).
+                return new { DailyLoginReward = SignGolds.Select(g => g.ToString()).ToList(), DailyLogin = new { islogin = signed ? "1" : "0", day = a.signDay.ToString() },
                     AllRecord = Enumerable.Range(0, 5).ToDictionary(i => (i + 1).ToString(), i => new { golds = SignGolds[i].ToString(), stones = (i == 4 ? SignStones : 0).ToString() }),
-                    DailyRewardStones = SignStones };
+                    DailyRewardStones = a.signDay - (signed ? 1 : 0) == 4 ? SignStones : 0 };
             });
             // Once a day; day 5 adds the gems; missing a day starts again from day 1.
             Route("/main/daily.php?getbonus", r => {
