@@ -54,6 +54,7 @@ public static partial class UserData
         new_user_login = Convert.ToInt32(h["new_user_login"]);
         newplayer = Convert.ToInt32(h["newplayer"]);
         configs = h["configs"] as Hashtable ?? new Hashtable();
+        ActivityManager.CheckForActivity(configs);
         readFriends();
         TableP_login_HT = h["TableP_login"] as Hashtable;
         offline = false;

@@ -130,5 +130,162 @@ namespace Games.Tests
             Assert.Equal("Where is my bonus?", a.feedback.Last()[0]);
             Assert.Equal("", input.text);
         }
+
+        void Reread() { UserData.handleServerXML(new HttpClient().GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result); }
+        static readonly IDictionary requests = (IDictionary)typeof(BGHttpRequest).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+        [Fact]
+        public void TurnPlateActivityCountsDownToItsCloseThenShowsItClosedWithTheLastFivePrizes()
+        {
+            a.stones = 100;
+            for (int i = 0; i < 6; i++) new HttpClient().GetStringAsync(Configs.HttpServerUrl + "/main/ajax.php?ac=turnPlate&sk=" + a.sessionKey).Wait();
+            s.Now = DateTime.Today + s.TurnPlateOpen[0] + s.TurnPlateLength - TimeSpan.FromSeconds(13);
+            Reread();
+            HallTurnPlateTimeInfo spin = View("HallNewActivePanel").GetComponentInChildren<HallTurnPlateTimeInfo>();
+            Assert.True(FrameLoop.RunUntil(() => spin.grid.childCount == 5));
+            Assert.All(spin.grid.Cast<Transform>(), r => Assert.Matches(@"^Lucky Collect [\d,]+ (chips|gems)  \d{4}-\d\d-\d\d \d\d:\d\d$", r.GetComponent<Text>().text));
+            Assert.Equal(new[] { 40f, 20f, 0f, -20f, -40f }, spin.grid.Cast<Transform>().Select(r => r.localPosition.y));
+            Assert.False(spin.noSpintip.activeSelf);
+            // Open: the countdown to the close, gold above 10 s, red at 10 s and under.
+            Assert.True(spin.hotImage.enabled);
+            Assert.Equal(new[] { "Ends in", "On now" }, new[] { spin.turnPlateTimeTip.text, spin.buttTimeVale.text });
+            Assert.Matches("^00:00:1[0-3]$", spin.turnTime.text);
+            Assert.Equal(0.9372549f, spin.turnTime.color.r, 3);
+            Assert.True(FrameLoop.RunUntil(() => spin.turnTime.color.r == 1f, 200, 0.05f));
+            Assert.Matches("^00:00:(10|0[1-9])$", spin.turnTime.text);
+            // The second it closes (systime == end_time): closed, and it stays so; entering is refused.
+            Assert.True(FrameLoop.RunUntil(() => spin.turnPlateTimeTip.text == LangPack.getLang("BJRoomResult9"), 400, 0.05f));
+            Assert.Equal(new[] { "", "" }, new[] { spin.turnTime.text, spin.buttTimeVale.text });
+            Assert.False(spin.hotImage.enabled);
+            FrameLoop.Step(40, 0.05f);
+            Assert.Equal(LangPack.getLang("BJRoomResult9"), spin.turnPlateTimeTip.text);
+            Click(spin.enterButt.gameObject);
+            Assert.Contains(GameObject.Find("Canvas").transform.Cast<Transform>(), c => c.name.StartsWith("FP_AlertDialog_"));
+        }
+
+        [Fact]
+        public void LottoRankingListsTodaysWinnersOneRowEachWithItsOwnAvatar()
+        {
+            string[] names = { "Bea", "Cid", "Lucky", "Dan" };
+            long[] won = { 80000, 50000, 30000, 10000 };
+            a.lotto = 30000;
+            foreach (int i in new[] { 0, 1, 3 }) s.NewAccount("guest", "lotto-" + i, names[i]).lotto = won[i];
+            // The hall's lotto panel is a scene object (NGUI): the row fields of Hall_ToplottoItemRefesh are the row view's
+            // own, as the scene's were: each row is set on the view and then cloned from it.
+            GameObject row = (GameObject)Resources.Load("Hall_TopLotttoItem");
+            GameObject hall = new GameObject("Hall"), lotto = new GameObject("TopLotto"), freeGems = new GameObject("FreeGems"), grid = new GameObject("Grid");
+            hall.AddComponent<BJGameOptionsController>();
+            lotto.SetActive(false); freeGems.SetActive(false);
+            lotto.transform.SetParent(hall.transform); freeGems.transform.SetParent(hall.transform);
+            GameObject values = new GameObject("values");
+            values.AddComponent<Hall_TopLottoValue>();
+            Hall_ToplottoItemRefesh list = values.AddComponent<Hall_ToplottoItemRefesh>();
+            list.nickname = row.transform.Find("nickname").GetComponent<UISysFontLabel>(); list.changes = row.transform.Find("changes").GetComponent<UILabel>();
+            list.RankNum = row.transform.Find("RankNum").GetComponent<UILabel>(); list.Top_lottoSprite = row.transform.Find("Top_lottoSprite").GetComponent<UISprite>();
+            list.Bg = row.transform.Find("Bg").gameObject; list.Sumcahnges = new GameObject("sum").AddComponent<UILabel>(); list.ToplottoGrid = grid;
+            Hall_openTopLotto open = new GameObject("openButton").AddComponent<Hall_openTopLotto>();
+            open.Hall = hall; open.Hall_TopLottoPrefab = lotto; open.Hall_FreeGemsPrefab = freeGems;
+            Assert.NotNull(GameObject.Find("Load(login)(Clone)"));
+            Assert.True(FrameLoop.RunUntil(() => Hall_TopLottoValue.todaysum == "170000" && GameObject.Find("Load(login)(Clone)") == null));
+
+            open.SendMessage("OnClick");
+            Assert.True(FrameLoop.RunUntil(() => grid.transform.childCount == 4 && hall.GetComponent<BJGameOptionsController>().isShow && lotto.activeSelf));
+            Assert.Equal("170000", list.Sumcahnges.Text);
+            for (int i = 0; i < 4; i++)
+            {
+                Transform r = grid.transform.GetChild(i);
+                Assert.Equal(new object[] { names[i], "Won [FCCD4B]" + won[i] + "[-]", i % 2 == 0, -80f * i, i < 3, i < 3 ? "Hall_TopLotto_" + (i + 1) : "" + (i + 1) },
+                    new object[] { r.Find("nickname").GetComponent<UISysFontLabel>().Text, r.Find("changes").GetComponent<UILabel>().Text, r.Find("Bg").gameObject.activeSelf,
+                        r.localPosition.y, r.Find("Top_lottoSprite").GetComponent<UISprite>().enabled,
+                        i < 3 ? r.Find("Top_lottoSprite").GetComponent<UISprite>().spriteName : r.Find("RankNum").GetComponent<UILabel>().Text });
+                Assert.Null(r.GetComponent<UIPanel>());
+            }
+            // Each row swaps its own Profile sprite for its player's avatar.
+            Assert.True(FrameLoop.RunUntil(() => grid.transform.Cast<Transform>().All(r => r.Find("Profile") == null)));
+            for (int i = 0; i < 4; i++)
+            {
+                UITexture avatar = grid.transform.GetChild(i).GetComponentInChildren<UITexture>();
+                byte[] c = Convert.FromHexString(Server.Md5(s.Accounts.Single(x => x.nickname == names[i]).username).Substring(0, 6));
+                Color px = ((Texture2D)avatar.mainTexture).GetPixels()[0];
+                Assert.Equal(new[] { (int)c[0], c[1], c[2] }, new[] { Mathf.RoundToInt(px.r * 255), Mathf.RoundToInt(px.g * 255), Mathf.RoundToInt(px.b * 255) });
+                Assert.Equal(new Vector3(-150, 0, -1), avatar.transform.localPosition);
+            }
+        }
+
+        [Fact]
+        public void LikesRankingShowsTheTopThreeAndPaysMyPrizeOnceIntoTheRebateDialog()
+        {
+            Account bea = s.NewAccount("guest", "likes-b", "Bea"), cid = s.NewAccount("guest", "likes-c", "Cid");
+            bea.likesGot = 9; a.likesGot = 5; cid.likesGot = 2;
+            GameObject.Find("Canvas").AddComponent<UGUI_RootHelper>();
+            long stones = HallInfo.instance.player.stones;
+            HallDianZanInfoPanel likes = View("HallNewActivePanel").GetComponentInChildren<HallDianZanInfoPanel>();
+            Assert.True(FrameLoop.RunUntil(() => likes.pointPanel.childCount == 3));
+            Assert.Equal(new[] { "Bea", "Lucky", "Cid", "9", "5", "2" }, likes.topNickname.Concat(likes.topPointtimes).Select(t => t.text));
+            Assert.Equal("Likes\n5", likes.my_Rank.text);
+            // The prizes by place: chips, gems, a polishing card.
+            Assert.Equal(new[] { "1", "2", "31" }, likes.pointPanel.Cast<Transform>().Select(p => p.Cast<Transform>().Single(c => c.gameObject.activeSelf).name));
+            Assert.Equal(new[] { "100000", "20" }, new[] { likes.pointPanel.GetChild(0).Find("1/Text"), likes.pointPanel.GetChild(1).Find("2/Text") }.Select(t => t.GetComponent<Text>().text));
+            Assert.True(likes.receiveButt.enabled && likes.hotImage.enabled);
+
+            Click(likes.receiveButt.gameObject);
+            Assert.True(FrameLoop.RunUntil(() => GameObject.Find("Canvas/RebateDialogPrefab(Clone)") != null));
+            RebateDialog dialog = GameObject.Find("Canvas/RebateDialogPrefab(Clone)").GetComponent<RebateDialog>();
+            Assert.Equal(new object[] { "Rewards collected", true, "20", Vector3.zero, false }, new object[] { dialog.title.text, dialog.stoneParent.gameObject.activeSelf,
+                dialog.stoneParent.Find("Text").GetComponent<Text>().text, dialog.stoneParent.localPosition, dialog.chipParent.gameObject.activeSelf });
+            Assert.Equal(new[] { stones + 20, stones + 20 }, new[] { HallInfo.instance.player.stones, a.stones });
+            Assert.False(likes.receiveButt.enabled || likes.hotImage.enabled);
+            Click(dialog.surebutt.gameObject);
+            FrameLoop.Step();
+            Assert.True(dialog == null);
+            // Once a day: the panel opened again offers no claim.
+            likes = View("HallNewActivePanel").GetComponentInChildren<HallDianZanInfoPanel>();
+            Assert.True(FrameLoop.RunUntil(() => likes.pointPanel.childCount == 3));
+            Assert.False(likes.receiveButt.enabled);
+        }
+
+        [Fact]
+        public void RebateDialogLaysOutSeveralPrizesThreeToARow()
+        {
+            RebateDialog dialog = View("RebateDialogPrefab").GetComponent<RebateDialog>();
+            RebateDialog.RebateCardsInfo cards = new RebateDialog.RebateCardsInfo();
+            cards.pidlist.Add("31"); cards.pidlist.Add(39);
+            dialog.ShowPrizePanel("Prizes", new RebateDialog.RebateChipsInfo { golds = 1500000 }, new RebateDialog.RebateStonesInfo { num = 30 }, cards);
+            Assert.Equal(new[] { new Vector3(-150, 50, 0), new Vector3(0, 50, 0), new Vector3(150, 50, 0), new Vector3(-150, -50, 0) },
+                new[] { "chips", "stones", "31", "39" }.Select(n => dialog.prizeContral.Find(n).localPosition));
+            Assert.Equal(new[] { "1,500,000", "30" }, new[] { dialog.chipParent, dialog.stoneParent }.Select(p => p.GetComponentInChildren<Text>().text));
+            Assert.True(dialog.prizeContral.Cast<Transform>().All(c => c.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void ActivityCentreShowsTheLikesActivityAndItsRechargeEntryOpensTheShop()
+        {
+            GameObject shopParent = new GameObject("Panel");
+            HallShopManger shop = View("ShopPrefab").GetComponent<HallShopManger>();
+            shop.transform.SetParent(shopParent.transform);
+            GameObject panel = View("HallNewActivePanel");
+            HallActiveManger centre = panel.GetComponent<HallActiveManger>();
+            FrameLoop.Step();
+            Assert.Contains(panel.transform.Cast<Transform>(), c => c.name.StartsWith("loadPanel___"));
+            Assert.True(FrameLoop.RunUntil(() => centre.buttName.text == "Likes ranking"));
+            Assert.DoesNotContain(panel.transform.Cast<Transform>(), c => c.name.StartsWith("loadPanel___"));
+            Assert.Equal("The most liked players of the day win chips, gems and cards.", centre.dianZanScrip.msg.text);
+            Assert.True(FrameLoop.RunUntil(() => centre.dianZanScrip.photoImage.texture != null));
+            Assert.Equal(200, centre.dianZanScrip.photoImage.texture.width);
+
+            NormalActiveInfoPanel recharge = panel.GetComponentInChildren<NormalActiveInfoPanel>();
+            Click(recharge.enterButt.gameObject);
+            Assert.False(recharge.hallActivePanel.hotImage.enabled);
+            FrameLoop.Step();
+            Assert.True(panel == null);
+            Assert.Equal(1, PlayerPrefs.GetInt("recharge"));
+            Assert.True(shop.AlllistPanel.activeSelf);
+
+            panel = View("HallNewActivePanel");
+            FrameLoop.Step();
+            Click(panel.GetComponent<HallActiveManger>().closeButt.gameObject);
+            FrameLoop.Step();
+            Assert.True(panel == null);
+        }
     }
 }
