@@ -99,7 +99,8 @@ public class HallTurnPlateTimeInfo : MonoBehaviour
 			{
 				// Closes the panel, disconnects the socket and resets the loading view and player
 				// state. Only then does the delayed call select room 3 and send autoSendPkey.
-				BJGameActiveManger.instance.closeClick(null);
+				if(BJGameActiveManger.instance!=null)    // no table's activity panel in the hall
+					BJGameActiveManger.instance.closeClick(null);
 
 				if(GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>()!=null)
 				{					

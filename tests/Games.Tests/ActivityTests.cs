@@ -133,11 +133,14 @@ namespace Games.Tests
 
         void Reread() { UserData.handleServerXML(new HttpClient().GetStringAsync(Configs.HttpServerUrl + UserData.param + "&nowver=" + Configs.version).Result); }
         static readonly IDictionary requests = (IDictionary)typeof(BGHttpRequest).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        /// <summary>No request made after the one numbered since is running (an earlier test's may be left over).</summary>
+        static bool Idle(int since) { return requests.Keys.Cast<int>().All(id => id <= since); }
+        static int LastRequest() { return (int)typeof(BGHttpRequest).GetField("lastId", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
 
         [Fact]
         public void TurnPlateActivityCountsDownToItsCloseThenShowsItClosedWithTheLastFivePrizes()
         {
-            a.stones = 100;
+            a.stones = 100; a.golds = 300000;
             for (int i = 0; i < 6; i++) new HttpClient().GetStringAsync(Configs.HttpServerUrl + "/main/ajax.php?ac=turnPlate&sk=" + a.sessionKey).Wait();
             s.Now = DateTime.Today + s.TurnPlateOpen[0] + s.TurnPlateLength - TimeSpan.FromSeconds(13);
             Reread();
@@ -151,6 +154,9 @@ namespace Games.Tests
             Assert.Equal(new[] { "Ends in", "On now" }, new[] { spin.turnPlateTimeTip.text, spin.buttTimeVale.text });
             Assert.Matches("^00:00:1[0-3]$", spin.turnTime.text);
             Assert.Equal(0.9372549f, spin.turnTime.color.r, 3);
+            new GameObject("Socket").AddComponent<BlackJackSocketHandler>();
+            Click(spin.enterButt.gameObject);
+            Assert.True(FrameLoop.RunUntil(() => { lock (s.Sync) return s.GameClients.Any(c => c.account == a && c.roomid == "room4"); }, 200, 0.05f));
             Assert.True(FrameLoop.RunUntil(() => spin.turnTime.color.r == 1f, 200, 0.05f));
             Assert.Matches("^00:00:(10|0[1-9])$", spin.turnTime.text);
             // The second it closes (systime == end_time): closed, and it stays so; entering is refused.
@@ -260,9 +266,7 @@ namespace Games.Tests
         [Fact]
         public void ActivityCentreShowsTheLikesActivityAndItsRechargeEntryOpensTheShop()
         {
-            GameObject shopParent = new GameObject("Panel");
-            HallShopManger shop = View("ShopPrefab").GetComponent<HallShopManger>();
-            shop.transform.SetParent(shopParent.transform);
+            HallShopManger shop = Shop();
             GameObject panel = View("HallNewActivePanel");
             HallActiveManger centre = panel.GetComponent<HallActiveManger>();
             FrameLoop.Step();
@@ -286,6 +290,135 @@ namespace Games.Tests
             Click(panel.GetComponent<HallActiveManger>().closeButt.gameObject);
             FrameLoop.Step();
             Assert.True(panel == null);
+        }
+
+        /// <summary>The lobby's shop under "Panel", where the web activities look for it.</summary>
+        static HallShopManger Shop()
+        {
+            HallShopManger shop = View("ShopPrefab").GetComponent<HallShopManger>();
+            shop.name = "ShopPrefab";    // a scene object, as in the hall
+            shop.transform.SetParent(new GameObject("Panel").transform);
+            return shop;
+        }
+
+        [Fact]
+        public void WorldCupIconFollowsTheLoginConfigsAndItsPageOpensClosesAndLeadsToTheShop()
+        {
+            Func<bool, WorldCupAct> hall = on => {
+                s.Configs["worldCup"] = on ? "1" : "0";
+                UserData.analyzeLoginInfo(new HttpClient().GetStringAsync(Configs.HttpServerUrl + "/facebook/mobile.php?duid=activity-test").Result);
+                // The NGUI hall's icon (host-built): the icon, its twinkling star, the tip and the page's panel.
+                GameObject root = new GameObject("hall"), icon = new GameObject("worldCup");
+                root.SetActive(false);
+                icon.transform.SetParent(root.transform);
+                icon.AddComponent<UIAnchor>();
+                WorldCupAct act = icon.AddComponent<WorldCupAct>();
+                Func<string, GameObject> child = n => { GameObject g = new GameObject(n); g.transform.SetParent(icon.transform); g.AddComponent<UISprite>(); return g; };
+                child("show_worldCup").transform.localScale = new Vector3(80, 80, 1);
+                act.jumpingStar = child("star").GetComponent<UISprite>(); act.jumpingStar.gameObject.SetActive(false);
+                act.ActiveNew = child("new").GetComponent<UISprite>(); act.tip = child("tip"); act.tipbg = child("tipbg"); act.tiplb = child("tiplb");
+                act.Texture_hall_bg = new GameObject("bg").AddComponent<UIWidget>();
+                act.webView = new GameObject("web").AddComponent<WebViewObject>();
+                act.detailPanel = new GameObject("detail");
+                ActivityManager m = root.AddComponent<ActivityManager>();
+                m.hallPanel = root; m.worldcupPrefab = icon;
+                root.SetActive(true);
+                FrameLoop.Step();
+                return act;
+            };
+            Assert.False(hall(false).gameObject.activeSelf);
+            WorldCupAct wc = hall(true);
+            HallShopManger shop = Shop();
+            Assert.True(wc.gameObject.activeSelf);
+            Assert.Equal(-5, wc.transform.localPosition.z);
+            // Stars twinkle around the icon for a second each.
+            Func<int> stars = () => wc.transform.Cast<Transform>().Count(c => c.name == "star(Clone)");
+            FrameLoop.Step(100);
+            int shining = stars();
+            FrameLoop.Step(100);
+            Assert.InRange(stars(), 20, 50);
+            Assert.InRange(shining, 20, 50);
+
+            wc.ShowOrHideWCDetails();
+            Assert.True(ActivityManager.IsShowingWorldCupPanel() && wc.webView.visible && wc.detailPanel.activeSelf);
+            Assert.Equal("<html><body><h1>World cup (" + LangPack.defaultLang + ")</h1></body></html>", new HttpClient().GetStringAsync(wc.webView.url).Result);
+            wc.webView.Call(Server.Escape("{\"close\":true}"));
+            Assert.False(ActivityManager.IsShowingWorldCupPanel() || wc.webView.visible || wc.detailPanel.activeSelf);
+            // The page's monthly offer leads to the shop on its gems tab.
+            wc.ShowOrHideWCDetails();
+            wc.webView.Call("{\"monthPromotion\":\"true\"}");
+            Assert.False(wc.webView.visible || wc.detailPanel.activeSelf);
+            Assert.True(shop.gameObject.activeSelf && shop.AlllistPanel.activeSelf);
+            Assert.Equal(new[] { false, true }, new[] { shop.buyChipPanel.parent.gameObject.activeSelf, shop.buyStonePanel.parent.gameObject.activeSelf });
+
+            // The thanksgiving pop-up leads to it on the chips tab and goes.
+            Thanksgiving thanks = View("RebateDialogPrefab").AddComponent<Thanksgiving>();
+            thanks.MoveShop();
+            Assert.Equal(new[] { true, false }, new[] { shop.buyChipPanel.parent.gameObject.activeSelf, shop.buyStonePanel.parent.gameObject.activeSelf });
+            Assert.True(FrameLoop.RunUntil(() => thanks == null, 10));
+        }
+
+        [Fact]
+        public void DiamondDropPopsTheGemThenSpinsItsGlowAndGoes()
+        {
+            GameObject drop = new GameObject("Diamond_Drop");
+            drop.SetActive(false);
+            Diamond_DropPrefab fx = drop.AddComponent<Diamond_DropPrefab>();
+            Func<string, GameObject> child = n => { GameObject g = new GameObject(n); g.transform.SetParent(drop.transform); return g; };
+            fx.bg = child("bg").AddComponent<Image>(); fx.iconbg = child("icon").AddComponent<Image>(); fx.stoneTxt = child("num").AddComponent<Text>();
+            drop.SetActive(true);
+            FrameLoop.Step();
+            Assert.False(fx.bg.enabled);
+            Assert.InRange(fx.iconbg.transform.localScale.x, 0f, 0.2f);
+            Assert.True(FrameLoop.RunUntil(() => fx.bg.enabled, 30));
+            Assert.Equal(Vector3.one, fx.iconbg.transform.localScale);
+            FrameLoop.Step(50);
+            Assert.InRange(fx.bg.transform.localRotation.eulerAngles.z, 220f, 250f);   // about -125 degrees a second in
+            Assert.True(FrameLoop.RunUntil(() => drop == null, 70));
+        }
+
+        [Fact]
+        public void SpecialRoomTimerRunsThroughTheEventThenAsksOnceForTheNextOne()
+        {
+            DateTime open = DateTime.Today + s.BastOpen;
+            s.Now = open.AddSeconds(-2);
+            int since = LastRequest();
+            HallStartBastData timer = new GameObject("bast").AddComponent<HallStartBastData>();
+            FieldInfo state = typeof(HallStartBastData).GetField("_timeState", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<object> at = () => state.GetValue(timer);
+            Assert.True(FrameLoop.RunUntil(() => at().Equals(HallStartBastData.TimeState.openTime)));
+            Assert.True(FrameLoop.RunUntil(() => at().Equals(HallStartBastData.TimeState.closeTime), 100, 0.05f));
+            // It ends: one request, then the count to tomorrow's opening, and no more requests.
+            s.Now = open + s.BastLength;
+            HallInfo.instance.systime = (int)s.Systime - 1;
+            Assert.True(FrameLoop.RunUntil(() => at().Equals(HallStartBastData.TimeState.endTime), 100, 0.05f));
+            Assert.True(FrameLoop.RunUntil(() => at().Equals(HallStartBastData.TimeState.openTime) && Idle(since)));
+            FrameLoop.Step(100, 0.05f);
+            Assert.True(Idle(since));
+            Assert.Equal(HallStartBastData.TimeState.openTime, at());
+            Assert.Equal((int)Server.Unix(open.AddDays(1)), typeof(HallStartBastData).GetField("open_time", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(timer));
+        }
+
+        [Fact]
+        public void RedPacketTimerCountsToTheNextRoundOnlyWhilePacketsAreLeft()
+        {
+            DateTime next = DateTime.Now.Date.AddHours(DateTime.Now.Hour + 1);
+            s.Now = next.AddSeconds(-2);
+            HallInfo.instance.systime = (int)s.Systime;
+            FieldInfo isStart = typeof(HallStartRedPackData).GetField("isStart", BindingFlags.NonPublic | BindingFlags.Instance);
+            HallStartRedPackData red = new GameObject("redpack").AddComponent<HallStartRedPackData>();
+            Assert.True(FrameLoop.RunUntil(() => (bool)isStart.GetValue(red)));
+            Assert.True(FrameLoop.RunUntil(() => !(bool)isStart.GetValue(red), 100, 0.05f));
+            Assert.True(HallInfo.instance.systime >= Server.Unix(next));
+
+            s.RedpackTotal = 0;
+            s.Now = next.AddHours(1).AddSeconds(-30);
+            HallInfo.instance.systime = (int)s.Systime;
+            int since = LastRequest();
+            red = new GameObject("redpack").AddComponent<HallStartRedPackData>();
+            Assert.True(FrameLoop.RunUntil(() => Idle(since)));
+            FrameLoop.Step(5);
+            Assert.False((bool)isStart.GetValue(red));
         }
     }
 }
