@@ -120,11 +120,11 @@ public class FPanelHelper : MonoBehaviour {
 						Destroy (tPs [index]);
 					}
 				}
+				currentFPanel.Remove (gameObject); // off the stack now, so the waiting panel slides in
 				if (waitForMove != null) {
 					waitForMove.GetComponent<FPanelHelper> ().Start ();
 				}
 			}
-			// OnDestroy then takes the panel off the stack.
 			Destroy (gameObject, 0.1f);
 		}
 	}

@@ -8,8 +8,10 @@ namespace Games.Tests
     /// <summary>Alerts, loading overlays, panel helpers and the UGUI event and tween helpers, on the frame loop.</summary>
     public class UiTests : System.IDisposable
     {
+        readonly bool[] platform = { Base.IOS_IPHONE, Base.IOS_IPAD, Base.PC };
         public UiTests() { FrameLoop.Reset(); }
-        public void Dispose() { FrameLoop.Reset(); }
+        public void Dispose() { FrameLoop.Reset(); Base.IOS_IPHONE = platform[0]; Base.IOS_IPAD = platform[1]; Base.PC = platform[2]; }
+        static void Platform(bool iphone) { Base.IOS_IPHONE = iphone; Base.IOS_IPAD = false; Base.PC = !iphone; }
 
         static void Click(GameObject go) { ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler); }
         static Vector2 Size(GameObject go) { return ((RectTransform)go.transform).sizeDelta; }
@@ -178,6 +180,169 @@ namespace Games.Tests
             FrameLoop.Step(10);
             Assert.Equal(3, factors.Count);
             Assert.Equal(5, other);
+        }
+
+        [Fact]
+        public void ADialogClonedFromItsViewPopsOpenAndItsButtonGrowsBackOnRelease()
+        {
+            GameObject canvas = Canvas();
+            Assert.Null(FPanelHelper.CloneObj(canvas.transform, "NoSuchPanel"));
+            // As HallBastTop opens its reward: cloned at the parent's centre, then popped 0 -> 1.2 -> 1.
+            canvas.transform.localPosition = new Vector3(300, 0, 0);
+            canvas.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+            GameObject dialog = FPanelHelper.CloneObj(canvas.transform, "RebateDialogPrefab");
+            Assert.Same(canvas.transform, dialog.transform.parent);
+            Assert.Equal(Vector3.zero, dialog.transform.localPosition);
+            Assert.Equal(Vector3.one, dialog.transform.localScale);
+            FPanelHelper.OpenPanelAnim(dialog);
+            Assert.Equal(Vector3.zero, dialog.transform.localScale);
+            FrameLoop.Step(5);
+            Assert.InRange(dialog.transform.localScale.x, 0.1f, 1.1f);
+            FrameLoop.Step(5);
+            Assert.Equal(1.2f, dialog.transform.localScale.x, 3);
+            FrameLoop.Step(6);
+            Assert.Equal(Vector3.one, dialog.transform.localScale);
+
+            // RebateDialog's sure button (the one-argument ButtEnlargeAnim): pressed it shrinks, released it grows back.
+            GameObject sure = BGTools.FindChild(dialog, "surebutt");
+            ExecuteEvents.Execute(sure, new PointerEventData(null), ExecuteEvents.pointerDownHandler);
+            FrameLoop.Step(5);
+            Assert.Equal(new Vector3(0.95f, 0.95f, 0.95f), sure.transform.localScale);
+            ExecuteEvents.Execute(sure, new PointerEventData(null), ExecuteEvents.pointerUpHandler);
+            FrameLoop.Step(5);
+            Assert.Equal(Vector3.one, sure.transform.localScale);
+            Click(sure);
+            FrameLoop.Step();
+            Assert.True(dialog == null);
+        }
+
+        [Fact]
+        public void OnIPhoneAPanelSlidesInAndANewOneWaitsForTheTopToSlideBack()
+        {
+            Platform(true);
+            GameObject root = new GameObject("UI Root"), panel = new GameObject("Panel");
+            panel.transform.SetParent(root.transform, false);
+            Canvas();
+            float w = FPanelHelper.scrW();
+            System.Func<string, FPanelHelper.MoveType, GameObject> open = (name, type) =>
+            {
+                GameObject p = new GameObject(name);
+                p.transform.SetParent(panel.transform, false);
+                p.AddComponent<FPanelHelper>().currentType = type;
+                return p;
+            };
+            GameObject first = open("first", FPanelHelper.MoveType.SubAdd);
+            FrameLoop.Step(20);
+            Assert.Equal(-w, root.transform.localPosition.x, 2);
+            GameObject second = open("second", FPanelHelper.MoveType.SubNew);
+            FrameLoop.Step(10);
+            Assert.InRange(root.transform.localPosition.x, -w + 1, 0);
+            Assert.True(FrameLoop.RunUntil(() => first == null, 50));
+            FrameLoop.Step(20);
+            Assert.Equal(-w, root.transform.localPosition.x, 2);
+            Assert.Equal(1, FPanelHelper.currentFPanel.size);
+            Assert.Same(second, FPanelHelper.currentFPanel[0]);
+            Assert.Null(FPanelHelper.waitForMove);
+            FPanelHelper.goBackCurrent();
+            Assert.True(FrameLoop.RunUntil(() => second == null, 50));
+            Assert.Equal(0f, root.transform.localPosition.x, 2);
+            Assert.Equal(0, FPanelHelper.currentFPanel.size);
+        }
+
+        [Fact]
+        public void AClosePressSlidesTheRootBackOnIPhoneThenDestroysItsPanelElseAtOnce()
+        {
+            Platform(true);
+            Canvas();
+            float w = FPanelHelper.scrW();
+            GameObject root = new GameObject("UI Root"), target = new GameObject("FPanel-setting"), close = new GameObject("close");
+            root.transform.localPosition = new Vector3(-w, 0, 0);
+            target.transform.SetParent(root.transform, false);
+            close.transform.SetParent(NGUITools.AddChild(NGUITools.AddChild(target)).transform, false);
+            close.AddComponent<FPanelCloseDriver>().target = target;
+            close.SendMessage("OnPress", false);
+            FrameLoop.Step(12);
+            Assert.Empty(root.GetComponents<TweenPosition>());
+            close.SendMessage("OnPress", true);
+            FrameLoop.Step(12);
+            Assert.Equal(-w, root.transform.localPosition.x, 2);
+            FrameLoop.Step(26);
+            Assert.Equal(0f, root.transform.localPosition.x);
+            Assert.Empty(root.GetComponents<TweenPosition>());
+            Assert.True(target != null);
+            Assert.True(FrameLoop.RunUntil(() => target == null, 26));
+
+            Platform(false);
+            target = new GameObject("FPanel-setting");
+            FPanelCloseDriver driver = new GameObject("close").AddComponent<FPanelCloseDriver>();
+            driver.target = target;
+            driver.SendMessage("OnPress", true);
+            Assert.True(target == null);
+        }
+
+        [Fact]
+        public void FloatPanelsStackUnderOneBlackMaskThatFollowsTheTopOne()
+        {
+            GameObject panel = new GameObject("Panel"), a = NGUITools.AddChild(panel), b = NGUITools.AddChild(panel);
+            DepthManager.SET_FLOAT(a);
+            Transform mask = panel.transform.Find("Black(Clone)");
+            Assert.Equal(new Vector3(FPanelHelper.scrW(), FPanelHelper.scrH(), 1), mask.localScale);
+            Assert.Equal(0.8f, mask.GetComponent<UIPanel>().alpha);
+            Assert.Equal(-220f, a.transform.localPosition.z);
+            Assert.Equal(-219f, mask.localPosition.z);
+            DepthManager.SET_FLOAT(b, true);
+            Assert.Equal(-230f, b.transform.localPosition.z);
+            Assert.False(a.activeSelf);
+            Assert.False(mask.gameObject.activeSelf);
+            DepthManager.HideAll();
+            Assert.False(b.activeSelf);
+            DepthManager.ShowAll();
+            Assert.True(b.activeSelf);
+            DepthManager.DEL_FLOAT(b);
+            Assert.True(a.activeSelf && mask.gameObject.activeSelf);
+            Object.Destroy(a);
+            FrameLoop.Step();
+            DepthManager.ShowAll(); // the destroyed panel leaves the stack, and the mask goes with the last one
+            FrameLoop.Step();
+            Assert.True(mask == null);
+        }
+
+        [Fact]
+        public void GrayBackBlocksAllButItsMarginsWhoseClickCallsBackOrClosesIt()
+        {
+            GameObject back = Object.Instantiate(Resources.Load("GrayBack")) as GameObject;
+            GrayHelper gray = back.GetComponent<GrayHelper>();
+            Assert.Equal(new Vector3(Screen.width, Screen.height, 1), back.transform.localScale);
+            gray.SetMargins(100, 60, 50, 60);
+            Assert.Equal(new Vector3(1130f / 1280, 600f / 720, 1), gray.blockarea.GetComponent<BoxCollider>().size);
+            Assert.Equal(new Vector3(25f / 1280, 0, -2), gray.blockarea.transform.localPosition);
+            int clicks = 0;
+            gray.clickListener += () => clicks++;
+            gray.clickarea.SendMessage("OnClick");
+            FrameLoop.Step();
+            Assert.Equal(1, clicks);
+            Assert.True(back != null);
+            back = Object.Instantiate(Resources.Load("GrayBack")) as GameObject;
+            back.GetComponent<GrayHelper>().clickarea.SendMessage("OnClick");
+            FrameLoop.Step();
+            Assert.True(back == null);
+        }
+
+        [Fact]
+        public void TheToastBoardSlidesDownWithItsMessageSmallerWhenLongThenSlidesAway()
+        {
+            Canvas();
+            GameIPHONEMessageShowBoard.messageArray.Clear();
+            GameIPHONEMessageShowBoard.showBoard(new string('m', 70));
+            GameObject board = GameIPHONEMessageShowBoard.gameIPHONEMessageShowBoard;
+            Text text = board.GetComponent<GameIPHONEMessageShowBoard>().textLabel;
+            Assert.Equal(new string('m', 70), text.text);
+            Assert.Equal(28, text.fontSize);
+            Assert.Equal(400f, board.transform.localPosition.y);
+            FrameLoop.Step(30);
+            Assert.Equal(20f, board.transform.localPosition.y);
+            Assert.True(FrameLoop.RunUntil(() => board == null, 200));
+            Assert.Null(GameIPHONEMessageShowBoard.gameIPHONEMessageShowBoard);
         }
     }
 }
