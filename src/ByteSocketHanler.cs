@@ -201,8 +201,9 @@ public class ByteSocketHanler:MonoBehaviour,BGISocket
                 handleStatus = HandleStatus.HANDLING;
                 if(OnReceive!=null)
                 {
-                    OnReceive(msgData[0] as NDataPack);
+                    NDataPack pack = msgData[0] as NDataPack;
                     msgData.RemoveAt(0);
+                    OnReceive(pack);
                 }
 				
             }

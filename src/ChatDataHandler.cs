@@ -447,7 +447,7 @@ public class ChatDataHandler : MonoBehaviour
 						// is not counted twice.
 						if (!HallInfo.instance.onlineListSort.ContainsKey (info.uid)) {//不存在
 								HallInfo.instance.onlineListSort.Add (info.uid, info);
-								if (info.id != 0) {
+								if (info.id != 0 && RoomData.FindRoomByID (info.id.ToString ()) != null) {
 										RoomData.FindRoomByID ((info.id.ToString ())).onlineNum++;
 								}
 						}

@@ -1,9 +1,10 @@
 using System;
 using System.Collections;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Net.Sockets;
+using System.Threading;
 using Cyrador.Game;
 using FluorineFx;
 using FluorineFx.AMF3;
@@ -95,40 +96,128 @@ namespace Games.Tests
 			Assert.Equal(0, m.result);
 		}
 	
-		/// <summary>A chat client over BGSocketNew as ByteSocketHanler is one: frames taken off its stream, packs kept in arrival order.</summary>
-		class Peer : MonoBehaviour, BGISocket
+		/// <summary>Another player's chat client, speaking the wire itself: one process holds one ChatDataHandler (its static
+		/// onlyone, and HallInfo's one player).</summary>
+		class Peer
 		{
-			public BGSocketNew socket;
-			public bool up;
-			public readonly ConcurrentQueue<NDataPack> got = new ConcurrentQueue<NDataPack>();
-			ByteStream buffer;
+			public readonly Account a;
+			readonly TcpClient tcp;
+			readonly ByteStream buffer = new ByteStream();
 			readonly NDataProtocol protocol = new NDataProtocol();
 
-			public void Connect(int port) { buffer = new ByteStream(); socket = new BGSocketNew(this); socket.connect("127.0.0.1", port); }
-			public void Send(int type, NDataObject body) { socket.sendData(new NDataPack((short)type, 0, body).generate()); }
-			public void Login(Account a)
+			public Peer(Server s, string name)
 			{
+				lock (s.Sync) { a = s.NewAccount("guest", "guest:" + name, name); a.pkey = Server.Key(8); }
+				tcp = new TcpClient("127.0.0.1", s.ChatPort) { ReceiveTimeout = 10000 };
 				ChatLogin login = new ChatLogin();
 				login.uid = a.uid; login.username = a.username; login.nickname = a.nickname; login.pkey = a.pkey.Substring(0, 8);
 				Send(1, login);
+				Next(6);
 			}
-			/// <summary>The next pack of that type (others before it are passed over), its body read into body.</summary>
-			public T Next<T>(int type, T body) where T : NDataObject
+			void Send(int type, NDataObject body) { byte[] f = new NDataPack((short)type, 0, body).generate(); tcp.GetStream().Write(f, 0, f.Length); }
+			/// <summary>Where the player is, as the client's CHAT_CHANGE_INFO tells it (id 0: in no room).</summary>
+			public void Status(string roomid, int id)
 			{
-				NDataPack pack = null;
-				Assert.True(FrameLoop.RunUntil(() => { while (got.TryDequeue(out pack)) if (pack.type() == type) return true; return false; }, 500), "no type " + type);
-				if (body != null) body.readExternal(pack.body());
-				if (body is NChatMsg) (body as NChatMsg).result = pack.result();
-				return body;
+				NChatInfo info = new NChatInfo();
+				info.uid = a.uid; info.roomid = roomid; info.other.Add("username", a.username); info.other.Add("id", id);
+				Send(7, info);
 			}
-			void LateUpdate() { if (socket != null) socket.onUpdate(Time.deltaTime); }
-			void BGISocket.receiveData(byte[] data) { buffer.write(data); while (protocol.exists(buffer)) got.Enqueue((NDataPack)protocol.next(buffer)); }
-			void BGISocket.socketConnected() { up = true; }
-			void BGISocket.scoketDiconnected() { up = false; }
-			void BGISocket.socketConnectFail() { }
+			public void Say(byte type, string msg, int toid = 0)
+			{
+				NChatMsg m = new NChatMsg();
+				m.type = type; m.fromname = a.username; m.fromnick = a.nickname; m.toid = toid; m.msg = msg;
+				Send(2, m);
+			}
+			/// <summary>The next pack of that type (others before it are passed over), within the read timeout.</summary>
+			NDataPack Next(int type)
+			{
+				byte[] b = new byte[4096];
+				for (;;)
+				{
+					while (protocol.exists(buffer)) { NDataPack p = (NDataPack)protocol.next(buffer); if (p.type() == type) return p; }
+					int n = tcp.GetStream().Read(b, 0, b.Length);
+					Assert.True(n > 0, "chat connection closed");
+					buffer.write(b, 0, n);
+				}
+			}
+			/// <summary>The next chat message of that text (others before it are passed over).</summary>
+			public NChatMsg Heard(string text)
+			{
+				for (;;) { NChatMsg m = new NChatMsg(); m.readExternal(Next(2).body()); if (m.msg == text) return m; }
+			}
+			public void Leave() { tcp.Close(); }
 		}
 
-		// Two players log in, see each other online, chat both ways (world and private), and one drops and comes back.
+		/// <summary>Frames of 0.1 s until done, for up to 10 s of wall time (the servers answer from their threads).</summary>
+		static bool Frames(Func<bool> done)
+		{
+			DateTime end = DateTime.UtcNow.AddSeconds(10);
+			while (!FrameLoop.RunUntil(done, 10, 0.1f)) if (DateTime.UtcNow > end) return false;
+			return true;
+		}
+
+		/// <summary>The player logged in and in the hall, whose socket object the hall makes from the "hall_socket" view (named
+		/// "Socket" once awake); started from the frame loop, it connects 4 s later: here until the online list is in.</summary>
+		static ChatDataHandler Hall(Server s)
+		{
+			Configs.UsePort(s.Port);
+			HttpClient http = new HttpClient();
+			UserData.analyzeLoginInfo(http.GetStringAsync(Configs.HttpServerUrl + "/facebook/mobile.php?duid=chat-test&name=Ann").Result);
+			UserData.handleServerXML(http.GetStringAsync(Configs.HttpServerUrl + UserData.param).Result);
+			HallInfo.instance.onlineListSort.Clear();
+			FPanelData.pubNChatMsgList.Clear(); FPanelData.priNChatMsgList.Clear();
+			Global.goToHall();
+			FrameLoop.Step(1);
+			new GameObject("HallFloatChat").AddComponent<HallFloatChatMsg>();
+			GameObject socket = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("hall_socket"));
+			socket.name = "Socket";
+			ChatDataHandler chat = socket.GetComponent<ChatDataHandler>();
+			FrameLoop.Step(39, 0.1f);
+			Assert.Equal(0, chat.connected);
+			Assert.True(Frames(() => chat.connected == 2));
+			return chat;
+		}
+
+		static int Pings(Server s, Account a) { lock (s.Sync) return s.ChatClients.Single(c => c.account == a).pings; }
+
+		// The login packet carries the player and the online list comes in (a player in a room this client does not list
+		// counts in no room); a ping each 10 s of frame time; a dropped link comes back and sends what was said meanwhile.
+		[Fact]
+		public void ChatLogsInKeepsAliveAndReconnects()
+		{
+			FrameLoop.Reset();
+			Server s = Server.Start();
+			try
+			{
+				Peer bob = new Peer(s, "Bob");
+				bob.Status("room9", 999);
+				Assert.True(SpinWait.SpinUntil(() => { lock (s.Sync) return Equals(((ASObject)s.ChatClients[0].info["other"])["id"], 999); }, 5000));
+				ChatDataHandler chat = Hall(s);
+				Account ann = s.ByUid(HallInfo.instance.player.uid);
+				Assert.Equal(new[] { bob.a.uid, ann.uid }, HallInfo.instance.onlineListSort.Keys.OrderBy(u => u));
+				Assert.Equal(999, HallInfo.instance.onlineListSort[bob.a.uid].id);
+
+				chat.CHAT_SEND_MESSAGE("hi");
+				bob.Heard("hi"); // the server has read all Ann sent before it
+				int pings = Pings(s, ann);
+				FrameLoop.Step(42, 0.5f);
+				chat.CHAT_SEND_MESSAGE("21 s later");
+				bob.Heard("21 s later");
+				Assert.Equal(pings + 2, Pings(s, ann));
+
+				lock (s.Sync) s.ChatClients.Single(c => c.account == ann).tcp.Close();
+				Assert.True(Frames(() => chat.connected == 0));
+				chat.CHAT_SEND_MESSAGE("back soon");
+				Assert.True(Frames(() => chat.connected == 2));
+				FrameLoop.Step(5, 0.1f); // what was queued goes out a packet a frame
+				Assert.Equal(ann.uid, bob.Heard("back soon").fromid);
+			}
+			finally { s.Stop(); FrameLoop.Reset(); }
+		}
+
+		// World and private chat both ways in the hall (its chat lists), room chat both ways at the blackjack table (its float
+		// chat; a line that throws in its handler does not hold up the next), a notice on the table's board, and the online
+		// list and room counts following the other player's moves and leaving.
 		[Fact]
 		public void TwoPlayersChatThroughTheChatServer()
 		{
@@ -136,62 +225,59 @@ namespace Games.Tests
 			Server s = Server.Start();
 			try
 			{
-				Account a = s.NewAccount("guest", "guest:a", "Ann"), b = s.NewAccount("guest", "guest:b", "Bob");
-				a.pkey = "aaaaaaaa11111111"; b.pkey = "bbbbbbbb22222222";
-				Peer pa = new GameObject("a").AddComponent<Peer>(), pb = new GameObject("b").AddComponent<Peer>();
-				pa.Connect(s.ChatPort); pb.Connect(s.ChatPort);
-				Assert.True(FrameLoop.RunUntil(() => pa.up && pb.up, 100));
-				pa.Login(a);
-				pa.Next<NDataObject>(1, null);
-				Assert.Equal(new[] { a.uid }, pa.Next(6, new NChatOnlineList()).list.Cast<NChatInfo>().Select(i => i.uid));
-				pb.Login(b);
-				pb.Next<NDataObject>(1, null);
-				Assert.Equal(new[] { a.uid, b.uid }, pb.Next(6, new NChatOnlineList()).list.Cast<NChatInfo>().Select(i => i.uid));
+				LangPack.defaultLang = "en_US";
+				GameNotificationBoard.messageslevel.Clear();
+				GameTypeScript._gameType = GameTypeScript.GameType.blackjack;
+				Peer bob = new Peer(s, "Bob");
+				ChatDataHandler chat = Hall(s);
+				Account ann = s.ByUid(HallInfo.instance.player.uid);
 
-				NChatInfo status = new NChatInfo();
-				status.uid = b.uid; status.golds = 900; status.other.Add("username", b.username); status.other.Add("id", 2);
-				pb.Send(7, status);
-				NChatInfo seen = pa.Next(7, new NChatInfo());
-				Assert.Equal(b.uid, seen.uid);
-				Assert.Equal(2, seen.id);
+				chat.CHAT_SEND_MESSAGE("hi all", NChatMsg.TYPE_WORLD);
+				NChatMsg m = bob.Heard("hi all");
+				Assert.Equal(new object[] { NChatMsg.TYPE_WORLD, ann.uid, 10 }, new object[] { m.type, m.fromid, m.other.gid });
+				bob.Say(NChatMsg.TYPE_WORLD, "hi Ann");
+				bob.Heard("hi Ann"); // and so did Ann's copy: chat is relayed in order
+				chat.PRIVATE_SEND_MESSAGE(bob.a.uid, bob.a.username, bob.a.nickname, "psst");
+				Assert.Equal(NChatMsg.TYPE_PRIVATE, bob.Heard("psst").type);
+				bob.Say(NChatMsg.TYPE_PRIVATE, "psst back", ann.uid);
+				Func<ArrayList, string[]> texts = list => list.Cast<NChatMsg>().Select(x => x.msg).ToArray();
+				Assert.True(Frames(() => texts(FPanelData.priNChatMsgList).Contains("psst back")));
+				Assert.Equal(new[] { "hi all", "hi Ann", "psst", "psst back" }, texts(FPanelData.pubNChatMsgList));
+				Assert.Equal(new[] { "psst", "psst back" }, texts(FPanelData.priNChatMsgList));
 
-				NChatMsg world = new NChatMsg();
-				world.msg = "hi all";
-				pb.Send(2, world);
-				foreach (Peer p in new[] { pa, pb })
-				{
-					NChatMsg m = p.Next(2, new NChatMsg());
-					Assert.Equal("hi all", m.msg);
-					Assert.Equal(b.uid, m.fromid);
-				}
-				NChatMsg whisper = new NChatMsg();
-				whisper.type = NChatMsg.TYPE_PRIVATE; whisper.toid = b.uid; whisper.msg = "hi Bob";
-				pa.Send(2, whisper);
-				Assert.Equal("hi Bob", pb.Next(2, new NChatMsg()).msg);
-				Assert.Equal(0, pa.Next(2, new NChatMsg()).result);
+				RoomInfo r1 = HallInfo.instance.roomlist[0], r2 = HallInfo.instance.roomlist[1];
+				int n1 = r1.onlineNum, n2 = r2.onlineNum;
+				bob.Status(r1.roomid, int.Parse(r1.id));
+				Assert.True(Frames(() => r1.onlineNum == n1 + 1));
+				bob.Status(r2.roomid, int.Parse(r2.id));
+				Assert.True(Frames(() => r2.onlineNum == n2 + 1));
+				Assert.Equal(n1, r1.onlineNum);
 
-				lock (s.Sync) s.ChatClients.First(c => c.account == a).tcp.Close();
-				Assert.True(FrameLoop.RunUntil(() => !pa.up, 100));
-				Assert.False(pb.Next(7, new NChatInfo()).online);
-				whisper.toid = a.uid;
-				pb.Send(2, whisper);
-				Assert.Equal(5, pb.Next(2, new NChatMsg()).result); // not delivered: Ann is offline
-				pa.Connect(s.ChatPort);
-				Assert.True(FrameLoop.RunUntil(() => pa.up, 100));
-				pa.Login(a);
-				pa.Next<NDataObject>(1, null);
-				Assert.Equal(new[] { b.uid, a.uid }, pa.Next(6, new NChatOnlineList()).list.Cast<NChatInfo>().Select(i => i.uid));
-				pb.Send(2, whisper);
-				Assert.Equal("hi Bob", pa.Next(2, new NChatMsg()).msg);
+				Global.goToGame();
+				FrameLoop.Step(1);
+				FloatChatManager table = new GameObject("NewChatPanel").AddComponent<FloatChatManager>();
+				chat.CHAT_SEND_MESSAGE("room hi", NChatMsg.TYPE_ROOM);
+				Assert.Equal(NChatMsg.TYPE_ROOM, bob.Heard("room hi").type);
+				bob.Say(NChatMsg.TYPE_GM, "DJ/Mix|Pro*500/1"); // a nickname with "/" before "|": the GM line's parser throws
+				bob.Say(NChatMsg.TYPE_ROOM, "room hello");
+				Assert.True(Frames(() => table.lines.Any(x => x.msg == "room hello")));
+				s.ChatNotice("Big win|en_US Gros gain|fr_FR");
+				Assert.True(Frames(() => GameNotificationBoard.messageslevel.Count == 1));
+				Assert.Equal("Big win", GameNotificationBoard.messageslevel[0].Key);
+
+				bob.Leave();
+				Assert.True(Frames(() => !HallInfo.instance.onlineListSort.ContainsKey(bob.a.uid)));
+				Assert.Equal(n2, r2.onlineNum);
+				Assert.True(HallInfo.instance.onlineListSort.ContainsKey(ann.uid));
 			}
 			finally { s.Stop(); FrameLoop.Reset(); }
 		}
 	
 		// The table connection from the login and the server settings: the room key goes out once connected (after
-		// GAME_SOCKET_CONNET), the answer reaches OnReceive on the frame loop with its head, and a broken link
-		// enters the same table again. (BlackJackGameDataSocketHandler routes OnReceive once BJGameSceneManager exists.)
+		// GAME_SOCKET_CONNET), the answer reaches the table's handler for its code through BlackJackGameDataSocketHandler
+		// (BJGameSceneManager.handleInGame takes the golds), and a broken link enters the same table again.
 		[Fact]
-		public void GameSocketSendsTheRoomKeyAndHandsOnEachMessage()
+		public void GameSocketSendsTheRoomKeyAndRoutesTheAnswer()
 		{
 			FrameLoop.Reset();
 			Server s = Server.Start();
@@ -206,17 +292,20 @@ namespace Games.Tests
 				UserData.handleServerXML(http.GetStringAsync(Configs.HttpServerUrl + UserData.param).Result);
 				RoomData.selectRoom(2);
 				BlackJackSocketHandler socket = new GameObject("Socket").AddComponent<BlackJackSocketHandler>();
-				List<Hashtable> entered = new List<Hashtable>();
-				socket.OnReceive += (head, body) => { if (head == BJServerMsgHead.RECEIVE_IN_GAME) entered.Add((Hashtable)MiniJSON.jsonDecode(body)); };
+				UnityEngine.Object.Instantiate(Resources.Load("Tests/BJTable")); // the table as the host builds it (BlackjackTests), less its seats
+				FrameLoop.Step(1);
+				Account me = s.ByUid(HallInfo.instance.player.uid);
+				me.golds = 123456;
 				socket.autoSendPkey();
-				Assert.True(FrameLoop.RunUntil(() => entered.Count == 1, 100));
-				Assert.Equal(new object[] { 0.0, (double)s.Accounts[0].uid, "room3" }, new[] { entered[0]["result"], entered[0]["uid"], entered[0]["roomid"] });
+				Assert.True(Frames(() => HallInfo.instance.player.golds == 123456));
 				Assert.Equal(1, connects);
+				lock (s.Sync) Assert.Equal("room3", s.GameClients.Single().roomid);
 
+				me.golds = 654321;
 				socket.testBreak();
-				Assert.True(FrameLoop.RunUntil(() => entered.Count == 2, 300));
-				Assert.Equal("room3", entered[1]["roomid"]);
+				Assert.True(Frames(() => HallInfo.instance.player.golds == 654321));
 				Assert.Equal(2, connects);
+				lock (s.Sync) Assert.Equal("room3", s.GameClients.Single().roomid);
 				socket.disconnect();
 			}
 			finally { API.RemoveListener(ComEvent.GAME_SOCKET_CONNET, connected); s.Stop(); FrameLoop.Reset(); }

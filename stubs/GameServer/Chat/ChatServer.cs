@@ -1,7 +1,7 @@
 // Stand-in for the game's chat server: a TCP server on 127.0.0.1 (ChatPort). Frames both ways, little-endian:
 // u16 type | u16 result (0x0800: body zlib-compressed) | u32 length | body, the body one AMF3 object.
 // Login (1) is answered by 1 then the online list (6); chat (2) and status (7) go to the other players;
-// notices (20) come from ChatNotice; ping (0) is read and left unanswered.
+// notices (20) come from ChatNotice; ping (0) is counted and left unanswered.
 using System;
 using System.Buffers.Binary;
 using System.Collections;
@@ -18,8 +18,8 @@ namespace GameServer
 {
     public partial class Server
     {
-        /// <summary>A chat connection: its player once logged in, and the status (NChatInfo) it last pushed.</summary>
-        public class ChatClient { public TcpClient tcp; public Account account; public ASObject info; }
+        /// <summary>A chat connection: its player once logged in, the status (NChatInfo) it last pushed, the pings it sent.</summary>
+        public class ChatClient { public TcpClient tcp; public Account account; public ASObject info; public int pings; }
 
         public readonly List<ChatClient> ChatClients = new List<ChatClient>();
         TcpListener chatListener;
@@ -109,6 +109,7 @@ namespace GameServer
                 ChatSend(me, 6, 0, new ASObject { { "list", new ArrayList(ChatClients.Take(60).Select(c => c.info).ToList()) } });
             }
             else if (me.account == null || !ChatClients.Contains(me)) return;
+            else if (type == 0) me.pings++;
             else if (type == 7)
             {
                 body["uid"] = me.account.uid;
