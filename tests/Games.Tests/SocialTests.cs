@@ -105,11 +105,11 @@ namespace Games.Tests
             return go;
         }
 
-        /// <summary>The player's chat connection as the game keeps it ("Socket" and its "hall_socket"), once the online list is in.</summary>
+        /// <summary>The player's chat connection as the game keeps it (the "hall_socket" view, named "Socket" once awake), once the online list is in.</summary>
         static ChatDataHandler Chat()
         {
-            Object.DontDestroyOnLoad(Go("hall_socket(Clone)", null, typeof(ByteSocketHanler)));
-            GameObject socket = Go("Socket", null, typeof(ChatDataHandler), typeof(BlackJackSocketHandler));
+            GameObject socket = (GameObject)Object.Instantiate(Resources.Load("hall_socket"));
+            socket.name = "Socket";
             Object.DontDestroyOnLoad(socket);
             Until(() => socket.GetComponent<ChatDataHandler>().connected == 2);
             return socket.GetComponent<ChatDataHandler>();
