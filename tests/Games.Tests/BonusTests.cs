@@ -25,8 +25,9 @@ namespace Games.Tests
         TimeSpan shift;
         readonly GameObject canvas;
         static readonly IDictionary requests = (IDictionary)typeof(BGHttpRequest).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        static readonly FieldInfo lastId = typeof(BGHttpRequest).GetField("lastId", BindingFlags.NonPublic | BindingFlags.Static);
 
-        /// <summary>A returning player in the hall (Tests/Hall, and SCGUI/HallPanel where the sign-in panel opens), its start-up settled.</summary>
+        /// <summary>A returning player in the hall (Tests/Hall, and SCGUI/HallPanel where the sign-in panel opens), its start-up's requests answered.</summary>
         public BonusTests()
         {
             FrameLoop.Reset();
@@ -41,10 +42,11 @@ namespace Games.Tests
             Reread();
             Global.goToHall();
             FrameLoop.Step(1);
+            int first = (int)lastId.GetValue(null);
             canvas = (GameObject)Object.Instantiate(Resources.Load("Tests/Hall"));
             canvas.name = "Canvas";
             new GameObject("HallPanel").AddComponent<RectTransform>().transform.SetParent(new GameObject("SCGUI").transform);
-            Assert.True(Until(() => requests.Count == 0 && Time.time > 0.5f));
+            Assert.True(Until(() => Time.time > 0.5f && !requests.Keys.Cast<int>().Any(id => id > first)));
         }
 
         public void Dispose()
