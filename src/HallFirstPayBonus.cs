@@ -44,6 +44,7 @@ public class HallFirstPayBonus : MonoBehaviour {
     {
         if (target != null)
         {
+            HallSceneManager.intance.OpenOtherDialog(HallSceneManager.HallDialog.active);    // the next queued pop-up, as Thanksgiving.Close does
             Destroy(target.gameObject);
         }
     }

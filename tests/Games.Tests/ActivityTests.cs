@@ -54,6 +54,7 @@ namespace Games.Tests
         public void FirstPayBonusShowsItsPrizeAndIsClaimedOnceAfterTheFirstPayment()
         {
             long golds = HallInfo.instance.player.golds;
+            new GameObject("HallManager").AddComponent<HallSceneManager>().enabled = false;    // the hall's pop-up queue, not started
             GameObject panel = View("firstBuyChipGiftPanel");
             FrameLoop.Step();
             Assert.False(panel.transform.Find("panle").gameObject.activeSelf);

@@ -108,7 +108,8 @@ namespace Games.Tests
             GameObject rate = hall.dialoglst[HallSceneManager.HallDialog.rate];
             Assert.False(rate.activeSelf);
             Assert.Equal(server.Configs["mobile_notice"], rate.transform.Find("title").GetComponent<Text>().text);
-            hall.OpenOtherDialog(HallSceneManager.HallDialog.active);
+            Assert.True(Until(() => gift.transform.Find("panle").gameObject.activeSelf));
+            Click(gift.transform.Find("panle/GetBonus").gameObject);    // not paid yet: closes, and the queue moves on
             Assert.True(rate.activeSelf);
             Assert.False(hall.dialoglst.ContainsKey(HallSceneManager.HallDialog.active));
         }
