@@ -8,8 +8,8 @@ using System.Collections;
 public class HallStartRedPackData : MonoBehaviour
 {
 	public static HallStartRedPackData intance = null;
-	float lasttime =0;
-	float totaltime =0;
+	int lasttime =0;
+	int totaltime =0;
 	int nextTime=0;
 	Hashtable MyRedpack;
 	bool isStart=false;

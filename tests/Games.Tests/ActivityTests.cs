@@ -408,7 +408,7 @@ namespace Games.Tests
             HallInfo.instance.systime = (int)s.Systime;
             FieldInfo isStart = typeof(HallStartRedPackData).GetField("isStart", BindingFlags.NonPublic | BindingFlags.Instance);
             HallStartRedPackData red = new GameObject("redpack").AddComponent<HallStartRedPackData>();
-            Assert.True(FrameLoop.RunUntil(() => (bool)isStart.GetValue(red)));
+            Assert.True(FrameLoop.RunUntil(() => (bool)isStart.GetValue(red), 2000, 0.001f));    // small frames: the client's clock hardly moves before the reply
             Assert.True(FrameLoop.RunUntil(() => !(bool)isStart.GetValue(red), 100, 0.05f));
             Assert.True(HallInfo.instance.systime >= Server.Unix(next));
 
