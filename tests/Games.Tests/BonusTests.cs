@@ -158,6 +158,7 @@ namespace Games.Tests
             Pass(1);
             Assert.True(gift.recivePanel.activeSelf);
             Assert.False(gift.doingPanel.activeSelf);
+            Assert.Equal("Collect", gift.recivePanel.transform.Find("Text").GetComponent<Text>().text);
 
             Click(gift.ImageButt);
             Assert.True(Until(() => HallInfo.instance.player.golds == golds + 500));
