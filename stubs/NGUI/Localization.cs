@@ -2,7 +2,8 @@
 // current language; Get(key) gives the text, or the key itself when the language lacks it.
 // A language is the TextAsset Resources/Localization/<language> (e.g. src/Resources/Localization/en_US.txt): one
 // "key = value" a line, blank lines and lines starting with "//" skipped, "\n" in a value a line break. The choice is
-// kept in PlayerPrefs "Language" (en_US until one is made); a language with no file has no texts.
+// kept in PlayerPrefs "Language" (en_US until one is made); with none chosen ("") the texts stay English; a language
+// with no file has no texts.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -35,7 +36,7 @@ public class Localization : MonoBehaviour
     {
         mLanguage = language;
         mDictionary = new Dictionary<string, string>();
-        TextAsset asset = language == "" ? null : Resources.Load<TextAsset>("Localization/" + language);
+        TextAsset asset = Resources.Load<TextAsset>("Localization/" + (language == "" ? "en_US" : language));
         if (asset == null) return;
         foreach (string raw in asset.text.Split('\n'))
         {

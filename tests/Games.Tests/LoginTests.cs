@@ -85,12 +85,13 @@ namespace Games.Tests
             Assert.Equal("zh_TW", LanguageManager.CurrentLanguage);
             Assert.Equal(1, receiver.calls);
 
-            // A first run has no saved language: LangPack falls back to English and the screens still hear of it.
+            // A first run has no saved language: LangPack and the texts fall back to English and the screens still hear of it.
             FrameLoop.Reset();
             Application.SetDataFolder(Path.Combine(Path.GetTempPath(), "login-tests-" + Guid.NewGuid().ToString("N")));
             receiver = Scgui();
             new GameObject("LocaleManager").AddComponent<LocaleManager>();
             Assert.Equal("", Localization.instance.currentLanguage);
+            Assert.Equal("No network connection; please check your network.", Localization.instance.Get("noNetWork"));
             Assert.Equal("Collect", LangPack.getLang("receive"));
             Assert.Equal(1, receiver.calls);
         }
