@@ -74,6 +74,16 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void LangSelectGivesAnEnglishHallSpriteItsLanguageAtlas()
+        {
+            LangPack.defaultLang = LangPack.Lang_en_US;
+            UISlicedSprite sprite = new GameObject("hallSprite").AddComponent<UISlicedSprite>();
+            sprite.gameObject.AddComponent<LangSelect>();
+            FrameLoop.Step();
+            Assert.Equal("hallSceneAtlas_US", sprite.atlas.name);
+        }
+
+        [Fact]
         public void LocaleManagerStartsInTheSavedLanguageAndOnAFirstRunInEnglish()
         {
             PlayerPrefs.SetString("Language", "zh_TW");
