@@ -87,6 +87,7 @@ public class HallPlayerInfoManger : MonoBehaviour {
                                                                "nickname", "setNickname",
                                                                "vip", "setVip",
                                                                "level", "setLevel",
+                                                               "exps", "setLevel",
                                                                "MainTexture", "SetTexture",
                                                                "golds", "setGolds",
                                                                "stones", "setStones"

@@ -124,11 +124,10 @@ namespace Games.Tests
             Player player = HallInfo.instance.player;
             Assert.Equal(new[] { "Header", "LV:1" }, new[] { header.nickname.text, header.levelValue.text });
             player.golds = 1234567;
-            player.level = 3;
-            player.exps = 1000;
+            player.level = 2;
+            player.exps = 1000;                   // level 2 spans 400 to 1600 exp: the bar follows the exps too
             Assert.Equal(NumberUtil.formatLongNumber("1234567", 9), header.goldsValue.text);
-            Assert.Equal("LV:3", header.levelValue.text);
-            player.level = 2;                     // level 2 spans 400 to 1600 exp
+            Assert.Equal("LV:2", header.levelValue.text);
             Assert.Equal(0.5f, header.levelImage.fillAmount, 3);
             header.chipAnim("+500");
             Text rise = header.goldsValue.transform.parent.GetComponentsInChildren<Text>().Single(t => t.text == "+500");
