@@ -114,7 +114,13 @@ namespace Games.Tests
         {
             a.feedback.Add(new[] { "How do I bank?", "Use the bank tab." });
             a.feedback.Add(new[] { "Lost chips", "" });
-            GameObject panel = View("Profabs/FunctionPanel/FPanel-Supports/FPanel-Supports");
+            bool[] layout = { Base.IOS_IPHONE, Base.IOS_IPAD, Base.PC };
+            Base.init();                                  // the phone layout: Android at 1280x720
+            new GameObject("Panel");
+            try { new GameObject("SupportButton").AddComponent<HallsSupportsDr>().SendMessage("OnPress", true); }
+            finally { Base.IOS_IPHONE = layout[0]; Base.IOS_IPAD = layout[1]; Base.PC = layout[2]; }
+            GameObject panel = GameObject.Find("Panel/FPanel-Supports(Clone)");
+            Assert.Equal(new Vector3(FPanelHelper.scrW(), 0, -200), panel.transform.localPosition);
             Transform table = panel.transform.Find("List/Table");
             Func<string[]> rows = () => table.Cast<Transform>().OrderBy(r => -r.localPosition.y).Select(r => r.GetComponent<FPQuestionItemDr>().content).ToArray();
             Assert.True(FrameLoop.RunUntil(() => table.childCount == 4));
