@@ -19,6 +19,8 @@ public class FPBaseInfoDriver : MonoBehaviour
 
 	public EventTriggerListener recodeButt;
 
+	public EventTriggerListener closeButt;
+
 	public RuntimeImage headphoto;
 
 	private GameObject selectButt = null;
@@ -46,6 +48,9 @@ public class FPBaseInfoDriver : MonoBehaviour
 		playInfoButt.onClick += lsitener;
 		bankerButt.onClick += lsitener;
 		recodeButt.onClick += lsitener;
+		editButt.onClick += changeName;
+		photoButt.onClick += changeHead;
+		closeButt.onClick += closeclick;
 	}
 
 	void closeclick (GameObject obj)
@@ -87,6 +92,9 @@ public class FPBaseInfoDriver : MonoBehaviour
 		playInfoButt.onClick -= lsitener;
 		bankerButt.onClick -= lsitener;
 		recodeButt.onClick -= lsitener;
+		editButt.onClick -= changeName;
+		photoButt.onClick -= changeHead;
+		closeButt.onClick -= closeclick;
 	}
 
 	public void GetUserInfo ()

@@ -129,6 +129,8 @@ public class FPEmailManager : MonoBehaviour
 		this.sysButt.onClick += new EventTriggerListener.VoidDelegate(this.emailTypeClick);
 		this.writeEmailbutt.onClick += new EventTriggerListener.VoidDelegate(this.emailTypeClick);
 		this.sendButt.onClick += new EventTriggerListener.VoidDelegate(this.sendEmail);
+		this.closebutt.onClick += new EventTriggerListener.VoidDelegate(this.close);
+		this.selectAllButt.onClick += new EventTriggerListener.VoidDelegate(this.selectAllbuttClick);
 		this.load = FPAlertDialog.showloading(this.readEmailPanel.transform.parent, Vector3.zero);
 		this.load.transform.localPosition = new Vector3(210f, -90f, 0f);
 		HallStartAllPointUrl.StartEmailUrl();
@@ -184,6 +186,14 @@ public class FPEmailManager : MonoBehaviour
 		if (this.sendButt != null)
 		{
 			this.sendButt.onClick -= new EventTriggerListener.VoidDelegate(this.sendEmail);
+		}
+		if (this.closebutt != null)
+		{
+			this.closebutt.onClick -= new EventTriggerListener.VoidDelegate(this.close);
+		}
+		if (this.selectAllButt != null)
+		{
+			this.selectAllButt.onClick -= new EventTriggerListener.VoidDelegate(this.selectAllbuttClick);
 		}
 	}
 

@@ -57,6 +57,7 @@ public class FriendItemPrefab : MonoBehaviour
 	void Awake ()
 	{
 		deletButt.onClick.AddListener (deletlistener);
+		emailButt.onClick.AddListener (Emaillistener);
 	}
 
     void Start()
@@ -69,6 +70,9 @@ public class FriendItemPrefab : MonoBehaviour
 	
 		if (deletButt != null) {
 			deletButt.onClick.RemoveListener (deletlistener);
+		}
+		if (emailButt != null) {
+			emailButt.onClick.RemoveListener (Emaillistener);
 		}
       }
 

@@ -64,6 +64,7 @@ public class HallGradeRankManger : MonoBehaviour
         goldsRankButt.onClick += ranklistener;
         UUIEventListener.Get(allRankButt.gameObject).onClick += ChangeRankTypeClick;
         UUIEventListener.Get(fbRankButt.gameObject).onClick += ChangeRankTypeClick;
+        UUIEventListener.Get(closeButt).onClick += OpenRankClick;
         startData();
     }
 

@@ -109,6 +109,7 @@ public class HallMallManger : MonoBehaviour {
 
 		propButt.onClick += proplistener;
 		myProp.onClick += myProplistener;
+		backButt.onClick += backlistener;
 		// The panel stays hidden until diamondCallback decodes a JSON table from the shop data.
 		panel.SetActive(false);
 
@@ -139,6 +140,9 @@ public class HallMallManger : MonoBehaviour {
 		}
 		if (myProp != null) {
 			myProp.onClick -= myProplistener;
+		}
+		if (backButt != null) {
+			backButt.onClick -= backlistener;
 		}
 
 

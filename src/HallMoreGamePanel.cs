@@ -10,7 +10,7 @@ public class HallMoreGamePanel : MonoBehaviour {
 
 	public GameObject[] games;
 	
-	private string url = "http://www.moregames.example/api/version/more_game?platform=andriod";
+	private string url = Configs.CyradorUrl + "/api/version/more_game?platform=andriod";
 	public static HallMoreGamePanel intance = null;
 	
 	void Awake()

@@ -100,6 +100,8 @@ public class HallPlayerInfoManger : MonoBehaviour {
         FPanelHelper.ButtEnlargeAnim(turnTableButt.gameObject, new Vector3(0.95f, 0.95f, 0.95f), 0.07f);
         headButt.onClick += showPlayerPanel;
         turnTableButt.onClick += turnTableClick;
+        moreGamesButt.onClick += moreGamesButtClick;
+        testLuaBtn.onClick += TestLuaUpdate;
     }
 
     public void turnTableClick(GameObject obj)

@@ -146,6 +146,25 @@ namespace Games.Tests
                 Assert.NotNull(GameObject.Find("Canvas/" + panel + "(Clone)"));
             Assert.True(canvas.transform.Find("HallPanel/setPanel").gameObject.activeSelf);
             Assert.True(canvas.transform.Find("HallPanel/PropPanel").gameObject.activeSelf);
+
+            // More games: the list of the settings' server, each entry's link in its slot.
+            Click(header.moreGamesButt.gameObject);
+            HallMoreGamePanel more = GameObject.Find("Canvas/MoreGamesPrefab(Clone)").GetComponent<HallMoreGamePanel>();
+            Assert.True(Until(() => more.games[1].GetComponent<HallMoreGameItem>().url != ""));
+            Assert.Equal(new[] { "gid=6", "gid=9" }, more.games.Take(2).Select(g => g.GetComponent<HallMoreGameItem>().url.Split('?')[1]));
+            more.games[0].GetComponent<HallMoreGameItem>().butt.onClick.Invoke();
+            Assert.Null(HallMoreGamePanel.intance);
+
+            // The Lua test button calls the main script's OpenTestLuaObj on GameManager (the first scene's GlobalGenerator makes it).
+            GlobalGenerator.onlyone = null;
+            new GameObject("GlobalGenerator").AddComponent<GlobalGenerator>();
+            Assert.True(Until(() => GameObject.Find("GameManager") != null));
+            StringWriter log = new StringWriter();
+            TextWriter stdout = Console.Out;
+            Console.SetOut(log);
+            try { Click(header.testLuaBtn.gameObject); }
+            finally { Console.SetOut(stdout); }
+            Assert.Contains("OpenTestLuaObj: ", log.ToString());
         }
 
         [Fact]
@@ -190,10 +209,21 @@ namespace Games.Tests
             Assert.Equal(new[] { "8", "3", "37.50%" }, new[] { record.roundsText.text, record.winsText.text, record.winRateText.text });
             Click(record.roubutt);
             Assert.Equal("0", record.roundsText.text);
+
+            // Edit opens the rename panel; the photo asks the device to upload a picture to the server.
+            Click(info.editButt.gameObject);
+            Assert.NotNull(GameObject.Find("Canvas/changeNamePanel(Clone)"));
+            Click(info.photoButt.gameObject);
+            object[] upload = (object[])AndroidDevice.calls.Last()[2];
+            Assert.Equal(5, upload[0]);
+            Assert.Contains(Configs.HttpServerUrl + "/mobile/rest.php?ac=uploadavatar&sessionKey=" + UserData.sessionKey, (string)upload[2]);
+
+            // Closing saves the signature.
             values.signStr.text = "Lucky today";
-            SignatureName.intance.Is_SaveSign();
+            Click(info.closeButt.gameObject);
             Assert.True(Until(() => HallInfo.instance.player.sign == "Lucky today"));
             Assert.Equal("Lucky today", me.sign);
+            Assert.True(panel == null);
         }
 
         [Fact]
@@ -277,6 +307,8 @@ namespace Games.Tests
             Assert.Equal("100", ranks.selfRankObj.GetComponent<HallGradeRankPrefab>().goldtxt.text);
             Click(ranks.fbRankButt);              // friends' lotto: only the player, no friends yet
             Assert.True(Until(() => ranks.grid[5].childCount == 1));
+            Click(ranks.closeButt);
+            Assert.True(ranks == null);
         }
 
         [Fact]
@@ -497,7 +529,7 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void TopBarFollowsThePlayerAndPollsMailTheUserCardAndMoreGamesAskTheServer()
+        public void TopBarFollowsThePlayerAndPollsMailAndTheUserCardAsksTheServer()
         {
             Account me = Hall("Topper");
             Base.IOS_IPHONE = Base.IOS_IPAD = false; Base.PC = true;
@@ -515,16 +547,6 @@ namespace Games.Tests
             Assert.True(Until(() => money.text != "" && card.GetComponentInChildren<UITexture>() != null));
             Assert.Equal(NumberUtil.formatLongNumber(me.golds.ToString(), 0), money.text);
             Assert.Equal("Topper", BGTools.FindChild(card.gameObject, "PlayerNameLabel").GetComponent<UILabel>().Text);
-
-            HallMoreGamePanel more = ((GameObject)Object.Instantiate(Resources.Load("MoreGamesPrefab"))).GetComponent<HallMoreGamePanel>();
-            typeof(HallMoreGamePanel).GetField("url", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .SetValue(more, Configs.HttpServerUrl + "/api/version/more_game?platform=andriod");  // the code's address, on the stand-in
-            HallMoreGameItem first = more.games[0].GetComponent<HallMoreGameItem>();
-            Assert.True(Until(() => first.url != ""));
-            Assert.EndsWith("gid=6", first.url);
-            Assert.EndsWith("gid=9", more.games[1].GetComponent<HallMoreGameItem>().url);
-            first.butt.onClick.Invoke();
-            Assert.Null(HallMoreGamePanel.intance);
         }
 
         [Fact]

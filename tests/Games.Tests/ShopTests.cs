@@ -323,6 +323,8 @@ namespace Games.Tests
             Assert.Null(hallPanel.GetComponentInChildren<HallMallInfoPanel>());
             Assert.Equal(290, a.stones);
             Assert.Contains(a.props, x => x.pid == 7);
+            Click(mall.backButt.gameObject);
+            Assert.False(mall.gameObject.activeSelf);
         }
 
         [Fact]

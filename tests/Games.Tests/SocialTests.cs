@@ -205,6 +205,12 @@ namespace Games.Tests
             FriendItemPrefab top = HallFriendManger.intance.friendItemlist[0];
             Assert.Equal(new[] { "F11", "12,000", "LV:1" }, new[] { top.nickname.text, top.chipText.text, top.level.text });
             Assert.Equal("1", top.cardFriends.rank);
+            HallFriendManger.intance.friendItemlist[5].emailButt.onClick.Invoke();  // write to F6: the mailbox opens on its write tab, F6 chosen
+            FPEmailManager box = GameObject.Find("Canvas/HallEmailPanel(Clone)").GetComponent<FPEmailManager>();
+            Until(() => HallWriteEmailToFriend.intance != null && HallWriteEmailToFriend.intance.grid.childCount == 12);
+            Assert.Equal(FPEmailManager.EmailType.WriteEmailType, box.emailType);
+            Assert.Equal("F6", box.sendPlayerName.text);
+            Click(box.closebutt.gameObject);
             top.deletButt.onClick.Invoke();
             Click(GameObject.Find("sureButton"));
             Until(() => HallFriendManger.intance.friendItemlist.Count == 11);
@@ -345,6 +351,10 @@ namespace Games.Tests
             Assert.Equal(new[] { "hi there", "Bob" }, new[] { box.emailMsg.text, box.collectPlayerName.text });
             Assert.Equal("", mail.fpEmail.title);
             Assert.Equal(0, HallInfo.instance.pointInfo.emailFriPointNum);
+            Click(box.selectAllButt.gameObject);    // select all marks the tab's rows, a second click unmarks them
+            Assert.Equal(new[] { "True", "Cancel" }, new[] { mail.showSelectItem.activeSelf.ToString(), box.selectAllButt.GetComponentInChildren<Text>().text });
+            Click(box.selectAllButt.gameObject);
+            Assert.False(mail.showSelectItem.activeSelf);
 
             // Its chips are claimed once: a second claim asks nothing of the server.
             long before = p.golds;
@@ -382,6 +392,8 @@ namespace Games.Tests
             box.inputMsg.text = "see you";
             Click(box.sendButt.gameObject);
             Until(() => server.Mails.Any(m => m.toid == bob.uid && m.ps == "see you"));
+            Click(box.closebutt.gameObject);
+            Assert.True(panel == null);
         }
 
         [Fact]
