@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using System.Linq.Expressions;
 
 namespace SLua
 {
@@ -14,12 +12,7 @@ namespace SLua
 	{
 		public static int checkDelegate<T>(IntPtr l, int p, out T ua) where T : Delegate
 		{
-			return LuaObject.checkDelegate(l, p, out ua, f =>
-			{
-				ParameterExpression[] ps = typeof(T).GetMethod("Invoke").GetParameters().Select(x => Expression.Parameter(x.ParameterType)).ToArray();
-				Expression args = Expression.NewArrayInit(typeof(object), ps.Select(x => Expression.Convert(x, typeof(object))));
-				return Expression.Lambda<T>(Expression.Call(Expression.Constant(f), typeof(LuaFunction).GetMethod("call"), args), ps).Compile();
-			});
+			return LuaObject.checkDelegate(l, p, out ua, f => (T)LuaObject.makeDelegate(typeof(T), f));
 		}
 	}
 }

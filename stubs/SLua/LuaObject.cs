@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using KeraLua;
@@ -18,15 +19,16 @@ namespace SLua
 		const int Reg = (int)LuaRegistry.Index;
 		// Unity value types cross as Lua tables whose metatable is named after the type.
 		static readonly string[] valueTypes = { "Vector2", "Vector3", "Vector4", "Quaternion", "Color" };
-		// The native side holds only function pointers: keep every delegate handed to Lua alive.
-		static readonly Dictionary<MethodInfo, KeraLua.LuaFunction> kept = new Dictionary<MethodInfo, KeraLua.LuaFunction>();
+		// The native side holds only function pointers: keep every delegate handed to Lua alive (by method and target:
+		// the reflected members' functions share their methods).
+		static readonly Dictionary<(MethodInfo, object), KeraLua.LuaFunction> kept = new Dictionary<(MethodInfo, object), KeraLua.LuaFunction>();
 
 		static Lua L(IntPtr l) { return Lua.FromIntPtr(l); }
 
 		internal static void pushFunction(Lua l, LuaCSFunction f)
 		{
 			KeraLua.LuaFunction k;
-			if (!kept.TryGetValue(f.Method, out k)) kept[f.Method] = k = new KeraLua.LuaFunction(f.Invoke);
+			if (!kept.TryGetValue((f.Method, f.Target), out k)) kept[(f.Method, f.Target)] = k = new KeraLua.LuaFunction(f.Invoke);
 			l.PushCFunction(k);
 		}
 
@@ -72,10 +74,15 @@ namespace SLua
 		// A method: "Name_s" is static (on the type table, no self), any other is called on an instance.
 		public static void addMember(IntPtr l, LuaCSFunction f)
 		{
-			Lua s = L(l);
 			string n = f.Method.Name;
 			bool st = n.EndsWith("_s");
-			s.PushString(st ? n.Substring(0, n.Length - 2) : n);
+			addMethod(l, st ? n.Substring(0, n.Length - 2) : n, st, f);
+		}
+
+		static void addMethod(IntPtr l, string name, bool st, LuaCSFunction f)
+		{
+			Lua s = L(l);
+			s.PushString(name);
 			pushWrapped(s, f);
 			s.RawSet(st ? -3 : -5);
 		}
@@ -197,7 +204,7 @@ namespace SLua
 			{
 				case LuaType.Boolean: return l.ToBoolean(p);
 				case LuaType.String: return l.ToString(p, false);
-				case LuaType.Function: return function(l, p);
+				case LuaType.Function: return u.IsSubclassOf(typeof(MulticastDelegate)) ? makeDelegate(u, function(l, p)) : function(l, p);
 				case LuaType.UserData: getObj(l, p, out o); return o;
 				case LuaType.Number:
 					object n = l.IsInteger(p) ? (object)l.ToInteger(p) : l.ToNumber(p);
@@ -238,6 +245,15 @@ namespace SLua
 			l.PushCopy(p); l.PushInteger(id); l.RawSet(-3);
 			l.Pop(1);
 			return st.funcs[id] = new LuaFunction(st, id);
+		}
+
+		// The t delegate that calls Lua function f with its arguments: one per function, so that -= removes what += added.
+		public static Delegate makeDelegate(Type t, LuaFunction f)
+		{
+			if (t.IsInstanceOfType(f.d)) return f.d;
+			ParameterExpression[] ps = t.GetMethod("Invoke").GetParameters().Select(x => Expression.Parameter(x.ParameterType)).ToArray();
+			Expression args = Expression.NewArrayInit(typeof(object), ps.Select(x => Expression.Convert(x, typeof(object))));
+			return f.d = Expression.Lambda(t, Expression.Call(Expression.Constant(f), typeof(LuaFunction).GetMethod("call"), args), ps).Compile();
 		}
 
 		public static object checkSelf(IntPtr l)
@@ -285,7 +301,7 @@ namespace SLua
 			s.SetTop(top);
 			if (op < 0) throw new ArgumentException("delegate expects a function or {\"+=\" or \"-=\", function}");
 			LuaFunction f = o as LuaFunction;
-			ua = f == null ? (T)o : f.d as T ?? (T)(f.d = make(f));
+			ua = f == null ? (T)o : make(f);
 			return op;
 		}
 
@@ -339,6 +355,129 @@ namespace SLua
 			else if (s.NewMetaTable("slua_object")) { pushFunction(s, gc); s.SetField(-2, "__gc"); s.PushBoolean(true); s.SetField(-2, "__slua"); }
 			s.SetMetaTable(-2);
 			s.Remove(-2);
+		}
+
+		// The generator's part: SLua writes a Lua_* binding for each class marked [CustomLuaClass]. For a marked type of the
+		// assembly that has none (and for the public types nested in it), the same registration is made from its public
+		// members by reflection, once per type: constructors, methods (the first overload whose parameters matchType takes),
+		// fields and properties, events ({"+=", f} / {"-=", f}) and enum values.
+		static readonly Dictionary<Type, Action<IntPtr>> reflected = new Dictionary<Type, Action<IntPtr>>();
+		static readonly object none = new object(); // what a void member answers: (true) alone
+		const BindingFlags Members = BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+
+		public static IEnumerable<Action<IntPtr>> reflectedBindings(Assembly a)
+		{
+			HashSet<string> bound = new HashSet<string>(a.GetTypes().Where(t => t.Name.StartsWith("Lua_")).Select(t => t.Name));
+			Func<Type, IEnumerable<Type>> withNested = null;
+			withNested = t => new[] { t }.Concat(t.GetNestedTypes().Where(n => !n.IsSubclassOf(typeof(Delegate))).SelectMany(withNested));
+			return a.GetTypes().Where(t => t.IsDefined(typeof(CustomLuaClassAttribute), false) && !t.IsGenericTypeDefinition)
+				.Where(t => !bound.Contains("Lua_" + t.FullName.Replace('.', '_').Replace('+', '_'))).SelectMany(withNested).Distinct()
+				.Select(t => reflected.TryGetValue(t, out Action<IntPtr> r) ? r : reflected[t] = reflect(t)).ToList();
+		}
+
+		static Action<IntPtr> reflect(Type t)
+		{
+			string name = t.FullName.Replace('+', '.');
+			if (t.IsEnum)
+				return l => { getEnumTable(l, name); foreach (string n in Enum.GetNames(t)) addMember(l, Convert.ToInt32(Enum.Parse(t, n)), n); L(l).Pop(1); };
+			List<Action<IntPtr>> adds = new List<Action<IntPtr>>();
+			foreach (var g in t.GetMethods(Members).Where(m => !m.IsSpecialName && !m.ContainsGenericParameters).GroupBy(m => (m.Name, m.IsStatic)))
+			{
+				MethodBase[] ms = g.ToArray();
+				LuaCSFunction f = fn(l => invoke(l, ms, g.Key.IsStatic ? 1 : 2, g.Key.IsStatic ? null : checkSelf(l)));
+				adds.Add(l => addMethod(l, g.Key.Name, g.Key.IsStatic, f));
+			}
+			foreach (FieldInfo f in t.GetFields(Members))
+				adds.Add(member(f.Name, f.IsStatic, f.FieldType, o => f.GetValue(o), f.IsLiteral || f.IsInitOnly ? null : (o, v) => f.SetValue(o, v)));
+			foreach (PropertyInfo p in t.GetProperties(Members).Where(p => p.GetIndexParameters().Length == 0))
+			{
+				MethodInfo get = p.GetGetMethod(), set = p.GetSetMethod();
+				adds.Add(member(p.Name, (get ?? set).IsStatic, p.PropertyType, get == null ? null : o => get.Invoke(o, null), set == null ? null : (o, v) => set.Invoke(o, new[] { v })));
+			}
+			foreach (EventInfo e in t.GetEvents(Members))
+			{
+				bool st = e.AddMethod.IsStatic;
+				LuaCSFunction set = fn(l =>
+				{
+					object o = st ? null : checkSelf(l);
+					int op = checkDelegate(l, 2, out Delegate d, f => makeDelegate(e.EventHandlerType, f));
+					if (op == 1) e.AddEventHandler(o, d); else if (op == 2) e.RemoveEventHandler(o, d);
+					return none;
+				});
+				adds.Add(l => addMember(l, e.Name, null, set, !st));
+			}
+			ConstructorInfo[] cs = t.IsAbstract ? new ConstructorInfo[0] : t.GetConstructors();
+			LuaCSFunction con = cs.Length == 0 && !t.IsValueType ? null : fn(l => t.IsValueType && L(l).GetTop() == 1 ? Activator.CreateInstance(t) : invoke(l, cs, 2, null));
+			return l => { getTypeTable(l, name); foreach (Action<IntPtr> add in adds) add(l); createTypeMetatable(l, con, t); };
+		}
+
+		// A field or property as a {get, set} pair; the value to set is at 2, an instance member's self at 1.
+		static Action<IntPtr> member(string name, bool st, Type type, Func<object, object> get, Action<object, object> set)
+		{
+			LuaCSFunction g = get == null ? null : fn(l => get(st ? null : checkSelf(l)));
+			LuaCSFunction s = set == null ? null : fn(l => { set(st ? null : checkSelf(l), toObject(L(l), 2, type)); return none; });
+			return l => addMember(l, name, g, s, !st);
+		}
+
+		// A reflected member as a binding function: (true, result), (true) for a void one, or (false, message).
+		static LuaCSFunction fn(Func<IntPtr, object> body)
+		{
+			return l =>
+			{
+				try
+				{
+					object r = body(l);
+					pushValue(l, true);
+					if (r == none) return 1;
+					pushValue(l, r);
+					return 2;
+				}
+				catch (Exception e) { return error(l, e is TargetInvocationException ? e.InnerException : e); }
+			};
+		}
+
+		// Calls the first of ms that the Lua values from p on match, as a generated binding's overloads are tried.
+		static object invoke(IntPtr l, MethodBase[] ms, int p, object self)
+		{
+			foreach (MethodBase m in ms)
+			{
+				object[] a = args(l, p, m);
+				if (a == null) continue;
+				if (m is ConstructorInfo) return ((ConstructorInfo)m).Invoke(a);
+				object r = m.Invoke(self, a);
+				return ((MethodInfo)m).ReturnType == typeof(void) ? none : r;
+			}
+			throw new ArgumentException("No matched override function to call");
+		}
+
+		// m's arguments from the Lua values at p to the top, or null where they don't match: a missing optional one takes
+		// its default, and the values past the others fill a params array.
+		static object[] args(IntPtr l, int p, MethodBase m)
+		{
+			ParameterInfo[] ps = m.GetParameters();
+			int n = ps.Length, top = L(l).GetTop(), given = Math.Max(0, top - p + 1);
+			Type rest = n > 0 && ps[n - 1].IsDefined(typeof(ParamArrayAttribute)) ? ps[n - 1].ParameterType.GetElementType() : null;
+			Type[] ts = new Type[given];
+			for (int i = 0; i < given; i++)
+			{
+				ts[i] = rest != null && i >= n - 1 ? rest : i < n ? ps[i].ParameterType : null;
+				if (ts[i] == null) return null;
+			}
+			if (!matchType(l, top, p, ts)) return null;
+			object[] a = new object[n];
+			for (int i = 0; i < n; i++)
+			{
+				if (rest != null && i == n - 1)
+				{
+					Array r = Array.CreateInstance(rest, Math.Max(0, given - i));
+					for (int j = 0; j < r.Length; j++) r.SetValue(toObject(L(l), p + i + j, rest), j);
+					a[i] = r;
+				}
+				else if (i < given) a[i] = toObject(L(l), p + i, ts[i]);
+				else if (ps[i].HasDefaultValue) a[i] = Type.Missing;
+				else return null;
+			}
+			return a;
 		}
 
 		public static int error(IntPtr l, Exception e) { return error(l, e.Message); }

@@ -249,6 +249,18 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void LuaClassifiesAHandAndPicksATrackThroughMarkedClassesWithoutABinding()
+		{
+			object[] r = (object[])LuaState.main.doString(@"
+				local hand = PokerUtil.classifyPokers({'17', '27', '1K', '37'})
+				local desc = RouletteTools.PickTrack(RouletteType.European, BallType.B18, 1, 1100, 1600)
+				return hand.Rtype, hand.Rcardlist[3].Sname, desc.WheelSpeed, desc.Track.WinZone, RouletteTools.CurrentTrackDesc == desc,
+					TrackListStore(RouletteType.European, BallType.B18):GetTrack(1).WheelSpeed, select(2, pcall(FPanelData.isMyFriend, true))");
+			Assert.Equal(new object[] { (double)CardType.CT_THREEOFKIND, "37", (double)WheelSpeed.FAST, (double)RouletteTools.CurrentTrackDesc.Track.WinZone,
+				true, (double)WheelSpeed.SLOW, "No matched override function to call" }, r);
+		}
+
+		[Fact]
 		public void BroadcastReachesCSharpAndLuaListenersWithItsArguments()
 		{
 			List<string> heard = new List<string>();
