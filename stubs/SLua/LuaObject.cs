@@ -317,7 +317,12 @@ namespace SLua
 			else if (o is string) s.PushString((string)o);
 			else if (o is LuaVar) ((LuaVar)o).push(s);
 			else if (o is Enum || o is int || o is long || o is short || o is byte || o is sbyte || o is uint || o is ushort || o is ulong) s.PushInteger(Convert.ToInt64(o));
-			else if (o is float || o is double || o is decimal) s.PushNumber(Convert.ToDouble(o));
+			else if (o is float || o is double || o is decimal)
+			{
+				// A whole number crosses as a Lua integer (2, not 2.0).
+				double d = Convert.ToDouble(o);
+				if (d % 1 == 0 && Math.Abs(d) < 9e18) s.PushInteger((long)d); else s.PushNumber(d);
+			}
 			else if (o is Array && !(o is byte[]))
 			{
 				Array a = (Array)o;

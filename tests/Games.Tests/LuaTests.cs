@@ -274,11 +274,11 @@ namespace Games.Tests
 			Cyrador.Event.API.AddListener("E", none);
 			LuaState.main.doString("API.AddListener('E', function(...) got = (got or '') .. '[' .. table.concat({...}, ',') .. ']' end)");
 			API.Broadcast("E", "x", 2, "z");
-			LuaState.main.doString("API.Broadcast('E', 'lua')");
+			LuaState.main.doString("API.Broadcast('E', 'lua', 2)");
 			Cyrador.Event.API.RemoveListener("E", none);
 			API.Broadcast("E");
-			Assert.Equal(new[] { "1:x", "2:x,2", "4:x,2,z,True", "0", "1:lua", "2:lua,", "4:lua,,,True", "0", "1:", "2:,", "4:,,,True" }, heard);
-			Assert.Equal("[x,2,z][lua][]", LuaState.main["got"]);
+			Assert.Equal(new[] { "1:x", "2:x,2", "4:x,2,z,True", "0", "1:lua", "2:lua,2", "4:lua,2,,True", "0", "1:", "2:,", "4:,,,True" }, heard);
+			Assert.Equal("[x,2,z][lua,2][]", LuaState.main["got"]);
 			Assert.Equal(Cyrador.Event.ComEvent.GAME_SOCKET_CONNET, ComEvent.GAME_SOCKET_CONNET);
 			foreach (Delegate d in new Delegate[] { one, two, four }) API.RemoveListener("E", d);
 		}
