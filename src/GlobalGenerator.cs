@@ -152,6 +152,8 @@ public class GlobalGenerator : MonoBehaviour
             GameObject gameMgr = sc.LoadPrefab(gameObj);
             ingameMgr = GameObject.Instantiate(gameMgr);
             ingameMgr.name = gameObj;
+            // The Lua game lives for the whole run, as this bootstrap does.
+            DontDestroyOnLoad(ingameMgr);
         }
     }
 

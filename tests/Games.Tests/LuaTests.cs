@@ -286,6 +286,11 @@ namespace Games.Tests
 		[Fact]
 		public void LuaHelperAndActivityDriveTheLuaGame()
 		{
+			// The Lua game outlives the login scene: a hall row's script runs in it.
+			LuaState game = LuaState.main;
+			Global.goToHall();
+			FrameLoop.Step();
+			Assert.Same(game, LuaState.main);
 			Directory.CreateDirectory(Path.Combine(data, "res/hall"));
 			File.WriteAllText(Path.Combine(data, "res/hall/item.lua"), "function ItemName(n) return 'item ' .. n end");
 			GameObject item = new GameObject("item");

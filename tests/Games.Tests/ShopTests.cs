@@ -26,10 +26,10 @@ namespace Games.Tests
             FrameLoop.Reset();
             requests.Clear(); // replies that an earlier test's reset dropped
             AndroidDevice.calls.Clear();
-            Global.goToHall();
-            FrameLoop.Step();
             UnityPlayer.LoadFirstScene(data);
             Assert.True(FrameLoop.RunUntil(() => GameObject.Find("GameManager") != null));
+            Global.goToHall();
+            FrameLoop.Step();
             Configs.UsePort(s.Port);
             LangPack.defaultLang = "en_US";
             HttpClient http = new HttpClient();
