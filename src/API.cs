@@ -61,7 +61,12 @@ public static partial class API
             else if (l is Action<object>) ((Action<object>)l)(arg(0));
             else if (l is Action<object, object>) ((Action<object, object>)l)(arg(0), arg(1));
             else if (l is Action<object, object, object, object>) ((Action<object, object, object, object>)l)(arg(0), arg(1), arg(2), arg(3));
-            else ((LuaFunction)l).call(args);
+            else
+            {
+                // A Lua listener whose state has closed (the Lua game started anew) leaves the bus.
+                try { ((LuaFunction)l).call(args); }
+                catch (ObjectDisposedException) { list.Remove(l); }
+            }
         }
     }
 }

@@ -1,9 +1,10 @@
 // The game's delayed calls (from their callers): a call runs once, some frames or seconds of the frame loop after it
 // was added, unless removed first or its owner is destroyed by then. Calls due in the same frame run in the order
-// added. A kept "FrameDelayCall" object runs them each frame.
+// added. A kept "FrameDelayCall" object runs them each frame. Lua reaches it too (the main script's update check).
 using System.Collections.Generic;
 using UnityEngine;
 
+[SLua.CustomLuaClass]
 public static class FrameDelayCall
 {
     public delegate void DelayCall();

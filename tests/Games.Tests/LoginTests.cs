@@ -39,7 +39,6 @@ namespace Games.Tests
             server.Stop();
             AndroidDevice.storePays = false;
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            API.RemoveListener("ComEvent::STARTCHECKLUAUPDATE", (Action)FPanelHelper.ToCheckAutoLogin);
         }
 
         class LocalizeReceiver : MonoBehaviour
@@ -237,8 +236,10 @@ namespace Games.Tests
         [Fact]
         public void VersionCheckThenGuestLoginFillsTheBarAndMovesToTheHall()
         {
-            // Lua's update check (STARTCHECKLUAUPDATE) ends in FPanelHelper.ToCheckAutoLogin.
-            API.AddListener("ComEvent::STARTCHECKLUAUPDATE", FPanelHelper.ToCheckAutoLogin);
+            // The Lua game, whose update check (STARTCHECKLUAUPDATE) ends in FPanelHelper.ToCheckAutoLogin; no login screen yet at its start.
+            new GameObject("GlobalGenerator").AddComponent<GlobalGenerator>();
+            Assert.True(FrameLoop.RunUntil(() => LuaState.main != null));
+            FrameLoop.Step();
             server.LatestVersion = "2.0";
             LoginSceneManager m = Scene();
             Assert.Equal(-200, ButtonsY(m));
@@ -277,6 +278,24 @@ namespace Games.Tests
             m.SharePlatform("facebook");
             Assert.True(FrameLoop.RunUntil(() => Alert() != null));
             Assert.StartsWith("You already got today's share reward", Alert().text);
+        }
+
+        [Fact]
+        public void LuasUpdateCheckShowsTheLoginButtonsOnAFirstLaunchAndLogsInByTheSavedTypeOnTheNext()
+        {
+            // The first scene: the bootstrap (the Lua game, unpacked on this first launch) beside the login screen.
+            new GameObject("GlobalGenerator").AddComponent<GlobalGenerator>();
+            LoginSceneManager m = Scene();
+            Assert.True(FrameLoop.RunUntil(() => ButtonsY(m) == 100));
+            m.GuestHttpLogin();
+            Assert.True(FrameLoop.RunUntil(() => GameObject.Find("Canvas") == null));
+            // The next launch: the main script runs at once, before the login screen starts, and its check answers after it.
+            FrameLoop.Reset();
+            new GameObject("GlobalGenerator").AddComponent<GlobalGenerator>();
+            Scene();
+            Assert.True(FrameLoop.RunUntil(() => GameObject.Find("Canvas") == null));
+            Assert.Equal(UserData.LoginType.GUEST, UserData.loginType);
+            Assert.Single(server.Accounts);
         }
 
         static Text Alert()
