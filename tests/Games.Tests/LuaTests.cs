@@ -249,6 +249,18 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void LuaClassifiesAHandAndPicksATrackThroughMarkedClassesWithoutABinding()
+		{
+			object[] r = (object[])LuaState.main.doString(@"
+				local hand = PokerUtil.classifyPokers({'17', '27', '1K', '37'})
+				local desc = RouletteTools.PickTrack(RouletteType.European, BallType.B18, 1, 1100, 1600)
+				return hand.Rtype, hand.Rcardlist[3].Sname, desc.WheelSpeed, desc.Track.WinZone, RouletteTools.CurrentTrackDesc == desc,
+					TrackListStore(RouletteType.European, BallType.B18):GetTrack(1).WheelSpeed, select(2, pcall(FPanelData.isMyFriend, true))");
+			Assert.Equal(new object[] { (double)CardType.CT_THREEOFKIND, "37", (double)WheelSpeed.FAST, (double)RouletteTools.CurrentTrackDesc.Track.WinZone,
+				true, (double)WheelSpeed.SLOW, "No matched override function to call" }, r);
+		}
+
+		[Fact]
 		public void BroadcastReachesCSharpAndLuaListenersWithItsArguments()
 		{
 			List<string> heard = new List<string>();
@@ -262,11 +274,11 @@ namespace Games.Tests
 			Cyrador.Event.API.AddListener("E", none);
 			LuaState.main.doString("API.AddListener('E', function(...) got = (got or '') .. '[' .. table.concat({...}, ',') .. ']' end)");
 			API.Broadcast("E", "x", 2, "z");
-			LuaState.main.doString("API.Broadcast('E', 'lua')");
+			LuaState.main.doString("API.Broadcast('E', 'lua', 2)");
 			Cyrador.Event.API.RemoveListener("E", none);
 			API.Broadcast("E");
-			Assert.Equal(new[] { "1:x", "2:x,2", "4:x,2,z,True", "0", "1:lua", "2:lua,", "4:lua,,,True", "0", "1:", "2:,", "4:,,,True" }, heard);
-			Assert.Equal("[x,2,z][lua][]", LuaState.main["got"]);
+			Assert.Equal(new[] { "1:x", "2:x,2", "4:x,2,z,True", "0", "1:lua", "2:lua,2", "4:lua,2,,True", "0", "1:", "2:,", "4:,,,True" }, heard);
+			Assert.Equal("[x,2,z][lua,2][]", LuaState.main["got"]);
 			Assert.Equal(Cyrador.Event.ComEvent.GAME_SOCKET_CONNET, ComEvent.GAME_SOCKET_CONNET);
 			foreach (Delegate d in new Delegate[] { one, two, four }) API.RemoveListener("E", d);
 		}
@@ -274,6 +286,11 @@ namespace Games.Tests
 		[Fact]
 		public void LuaHelperAndActivityDriveTheLuaGame()
 		{
+			// The Lua game outlives the login scene: a hall row's script runs in it.
+			LuaState game = LuaState.main;
+			Global.goToHall();
+			FrameLoop.Step();
+			Assert.Same(game, LuaState.main);
 			Directory.CreateDirectory(Path.Combine(data, "res/hall"));
 			File.WriteAllText(Path.Combine(data, "res/hall/item.lua"), "function ItemName(n) return 'item ' .. n end");
 			GameObject item = new GameObject("item");
