@@ -26,11 +26,13 @@ public class BJGameSceneManager : MonoBehaviour
 	void Awake() { intance = this; }
 	void OnDestroy() { if (intance == this) intance = null; }
 
-	/// <summary>The table's messages that came while the scene was loading were dropped: the server sends the table again.</summary>
+	/// <summary>Arriving with no room chosen (the old hall's quick start): the quick-join room for the player's golds, and its key.</summary>
 	void Start()
 	{
-		if (BlackJackSocketHandler.onlyone != null && BlackJackSocketHandler.onlyone.isConnected)
-			BJGameSelfManager.send(BlackJackMessageHead.OGID_ROOMSVR_SENDSERVERSTATUSREADY, null);
+		int room = HallInfo.instance.currentRoomInfo != null ? 0 : TabelInfoScript.canQuickEnter("10");
+		if (room < 1 || room > 4) return;
+		RoomData.selectRoom(room - 1);
+		BlackJackSocketHandler.onlyone.autoSendPkey();
 	}
 
 	static Hashtable json(string body) { return (Hashtable)MiniJSON.jsonDecode(body) ?? new Hashtable(); }
@@ -55,11 +57,12 @@ public class BJGameSceneManager : MonoBehaviour
 		if (isSelf(pos)) HallInfo.instance.player.golds = golds;
 	}
 
-	/// <summary>Leaves the table for the hall; the game connection stays for the next table.</summary>
+	/// <summary>Leaves the table (and its room, as QuitButtonScript.QuitGame does) for the hall; the game connection stays for the next table.</summary>
 	public void QuitGame()
 	{
 		if (BlackJackSocketHandler.onlyone != null) BlackJackSocketHandler.onlyone.SendExitRoom();
 		is_EnterBastRoom = false;
+		RoomData.selectRoom(-1);
 		BJPlayerManager.instance.reset();
 		Global.goToHall();
 	}

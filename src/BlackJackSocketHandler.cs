@@ -9,7 +9,7 @@ using UnityEngine;
 /// <summary>
 /// The game-table connection, on the "Socket" object: connects to a game server of RoomData.roomServices,
 /// sends the room key of the chosen room (once connected) and the table's requests, and raises
-/// OnReceive(head, body) on the frame thread for each message (frame: see BJServerMsgHead).
+/// OnReceive(head, body) on the frame thread for each message (frame: see BJServerMsgHead), kept until a listener exists.
 /// An unplanned drop at a table reconnects and enters the same table again; disconnect() does not.
 /// </summary>
 public class BlackJackSocketHandler : MonoBehaviour, BGISocket
@@ -30,6 +30,7 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
 	void LateUpdate()
 	{
 		if (bgSocket != null) bgSocket.onUpdate(Time.deltaTime);
+		if (OnReceive == null) return;
 		KeyValuePair<int, string>[] msgs;
 		lock (received) { msgs = received.ToArray(); received.Clear(); }
 		foreach (KeyValuePair<int, string> m in msgs)

@@ -77,8 +77,8 @@ namespace Games.Tests
 
         void Enter(int room)
         {
-            BuildTable();
             RoomData.selectRoom(room);
+            BuildTable();
             GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>().autoSendPkey();
             Assert.True(Wait(() => HallInfo.instance.player.pos > 0 && BJGameSceneManager.intance.betButton.isActived));
         }
@@ -134,6 +134,35 @@ namespace Games.Tests
             Assert.Null(Seat(3).player);
             Assert.False(Seat(3).head.gameObject.activeSelf);
             Assert.Equal(2500, BJGameBetController.intance.betValue);
+        }
+
+        // The hall sends a bust-banker room's key before the table loads: the refusal (10 golds) waits for the table, which
+        // shows it and goes back to the hall. There the old quick start goes to the table with no room chosen: the table
+        // takes the quick-join room for the player's golds (50,000: the third) and sends its key.
+        [Fact]
+        public void RefusedEntryWaitsForTheTableAndQuickStartSeatsThePlayer()
+        {
+            s.Now = DateTime.Today.AddHours(21).AddSeconds(5);
+            lock (s.Sync) Me.golds = 10;
+            Socket();
+            HallInfo.instance.currentRoomInfo = new RoomInfo { roomidx = 7 };
+            BlackJackSocketHandler.onlyone.autoSendBastPkey(7);
+            Global.goToGame();
+            Assert.True(Wait(() => { lock (s.Sync) return s.GameClients.Any(c => c.account != null); }));
+            Thread.Sleep(100);
+            FrameLoop.Step(5);
+            BuildTable();
+            Assert.True(Wait(() => Global.isInHall() && table == null));
+            Assert.Equal(LangPack.getLang("bastGoldlow"), GameIPHONEMessageShowBoard.gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().textLabel.text);
+
+            lock (s.Sync) Me.golds = 50000;
+            new GameObject("QuickStart").AddComponent<QuickStartButtonScript>().SendMessage("OnClick");
+            FrameLoop.Step(1);
+            Assert.True(Global.isInGame());
+            BuildTable();
+            Assert.True(Wait(() => HallInfo.instance.player.pos > 0 && BJGameSceneManager.intance.betButton.isActived));
+            Assert.Equal(2, HallInfo.instance.currentRoomInfo.roomidx);
+            lock (s.Sync) Assert.Equal("room3", s.Tables.Single().roomid);
         }
 
         [Fact]
@@ -232,8 +261,8 @@ namespace Games.Tests
         {
             s.Now = DateTime.Today.AddHours(21).AddSeconds(5);
             lock (s.Sync) Me.golds = 200000;
-            BuildTable();
             HallInfo.instance.currentRoomInfo = new RoomInfo { roomidx = 7 };
+            BuildTable();
             BlackJackSocketHandler.onlyone.autoSendBastPkey(7);
             Assert.True(Wait(() => BJGameSceneManager.intance.is_EnterBastRoom && BJGameSceneManager.intance.betButton.isActived));
             Text time = GameObject.Find("Canvas/bastTime/time").GetComponent<Text>();

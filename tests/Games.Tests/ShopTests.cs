@@ -413,6 +413,7 @@ namespace Games.Tests
             Global.goToGame();
             FrameLoop.Step();
             Scene();
+            RoomData.selectRoom(0);
             new GameObject("table").AddComponent<BJGameSceneManager>();
             BJPlayerManager seats = new GameObject("seats").AddComponent<BJPlayerManager>();
             for (int i = 0; i < 6; i++)

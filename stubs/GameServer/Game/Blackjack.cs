@@ -18,7 +18,7 @@ namespace GameServer
             public const int Exit = 12290, Reenter = 12297, ChangeTable = 12309, Dealer = 12310, StandUp = 12311, Players = 12313, State = 12314, Msg = 12315,
                 Boss = 12369, RoomInfo = 12370, Kick = 12372, Bet = 12374, Result = 12377, Exp = 12380, Prop = 12381, Friend = 12384, GiveCard = 12387,
                 Start = 12388, SwitchSeat = 12389, Safe = 12390, Double = 12391, Stop = 12392, Split = 12393, NewCard = 12395, Options = 12396,
-                Away = 12402, DismissAll = 12405, BastOver = 12406, Crazy = 12408, CrazyAward = 12409, Duel = 12410, Ready = 12816, Pvp = 12818;
+                Away = 12402, DismissAll = 12405, BastOver = 12406, Crazy = 12408, CrazyAward = 12409, Duel = 12410, Pvp = 12818;
         }
 
         /// <summary>Seconds of each phase; the hand ends early once every player has acted.</summary>
@@ -97,7 +97,6 @@ namespace GameServer
             GameRoutes[Head.StandUp] = (c, b) => StandUp(c);
             GameRoutes[Head.ChangeTable] = (c, b) => { Table t = TableOf(c); if (t != null && !Busy(t, c)) { Leave(c); Join(c, c.roomid, t.tableid + 1); } };
             GameRoutes[Head.Exit] = (c, b) => Leave(c);
-            GameRoutes[Head.Ready] = (c, b) => { Table t = TableOf(c); if (t != null) Snapshot(c, t); };
             GameRoutes[Head.Pvp] = (c, b) => Duel(c);
             GameRoutes[Head.Friend] = (c, b) => Friend(c, b.GetProperty("username").GetString());
             GameRoutes[Head.Prop] = (c, b) => { Table t = TableOf(c); if (t != null) t.All(Head.Prop, new { from = t.Pos(c), to = b.GetProperty("to").GetInt32(), item = b.GetProperty("item").GetInt32() }); };
