@@ -52,6 +52,7 @@ public class BJUserInfoPanel : MonoBehaviour, BGIRequestResult {
         if (string.IsNullOrEmpty(responeStr)) return;
 
         Hashtable hs = MiniJSON.jsonDecode(responeStr) as Hashtable;
+        info = hs;
         // Written through the static insance, which is the newest panel, not necessarily this one.
         insance._nickname = UnityEngine.WWW.UnEscapeURL(hs["nickname"].ToString());
         insance._uid = int.Parse(hs["uid"].ToString());

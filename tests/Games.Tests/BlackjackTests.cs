@@ -343,7 +343,7 @@ namespace Games.Tests
         }
 
         // A tap on a seat's head opens that player's profile (golds past 2^31 too); a prop thrown from it flies to the seat;
-        // a friend request from the table prompts, and OK makes both friends.
+        // its befriend asks him over the table and notes him from the profile; his answer makes both friends.
         [Fact]
         public void ProfilePopUpAndAPropThrown()
         {
@@ -362,9 +362,9 @@ namespace Games.Tests
             Assert.True(Wait(() => GameObject.Find("GameItemAnimation(Clone)") != null));
             Assert.Equal(BJGameConfigs.getSeatPos(1) - new Vector3(0, 0, 20), GameObject.Find("GameItemAnimation(Clone)").GetComponent<TweenPosition>().to);
 
+            GameObject.Find("BJUserInfoPanel(Clone)/befriend").SendMessage("OnClick");
+            Assert.True(FPanelData.isMyFriend(bob.a.username));
             bob.Send(BlackJackMessageHead.GLID_BACCARAT_FRIEND, new { username = UserData.username });
-            Assert.True(Wait(() => GameBeFriendMessageBox.insance != null));
-            GameBeFriendMessageBox.insance.okButtonHelper.SendMessage("OnClick");
             Assert.True(Wait(() => { lock (s.Sync) return Me.friends.Contains(bob.a.uid) && bob.a.friends.Contains(Me.uid); }));
         }
 
