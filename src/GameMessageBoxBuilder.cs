@@ -31,8 +31,8 @@ public static  class GameMessageBoxBuilder{
 	public static  void show(GameObject panel, string msgText,GameMessageBox.ShowDone callBack)
 	{
 		// This overload closes the previous box through OnClick, so its callback still runs.
-		if (GameMessageBoxBuilder.currentIsShow&&currentMessageBox != null&&currentMessageBox.GetComponent<GameMessageBox>() != null) {
-			currentMessageBox.GetComponent<GameMessageBox>().OnClick();
+		if (GameMessageBoxBuilder.currentIsShow&&currentMessageBox != null&&currentMessageBox.GetComponentInChildren<GameMessageBox>() != null) {
+			currentMessageBox.GetComponentInChildren<GameMessageBox>().OnClick();
 		}
 		currentIsShow = true;
 		GameObject msgBox = Object.Instantiate(gameMessageBoxPerfab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;

@@ -161,6 +161,14 @@ namespace Games.Tests
             FrameLoop.Step();
             Assert.True(box == null);
             Assert.Equal(2, done);
+
+            // A second box closes the first, which runs its callback.
+            GameMessageBoxBuilder.show(panel, "Your turn", () => done++);
+            box = panel.transform.GetChild(0).gameObject;
+            GameMessageBoxBuilder.show(panel, "Bet placed", () => done++);
+            FrameLoop.Step();
+            Assert.True(box == null);
+            Assert.Equal(3, done);
         }
 
         [Fact]
