@@ -254,6 +254,7 @@ public class BJGameSceneManager : MonoBehaviour
 			seat(pos).payChips(L(p, "win"));
 			setGolds(pos, L(p, "golds"));
 			if (!isSelf(pos)) continue;
+			if (L(p, "win") > 0) BJGameFeedData.sendFirstWinFeed();
 			BJGameSelfManager.instance.record++;
 			toast(LangPack.getLang("win_chip") + (L(p, "win") >= 0 ? "+" : "") + NumberUtil.formatAddDou(L(p, "win").ToString()));
 		}

@@ -83,7 +83,8 @@ public static partial class UserData
 
     /// <summary>
     /// Takes the server settings (the XML at param): the clock, the player, the rooms of each game, the chat and game
-    /// servers, the hall's timers and offers, and the rank lists.
+    /// servers, the hall's timers and offers, and the rank lists. The login is then complete (its type is known): the
+    /// first-login feed goes out.
     /// </summary>
     public static void handleServerXML(string data)
     {
@@ -111,6 +112,7 @@ public static partial class UserData
             (game == "9" ? hall.baccRoomlist : game == "21" ? hall.rouRoomlist : hall.roomlist).Add(room);
         }
         readRanks(x);
+        BJGameFeedData.sendFirstLoginFeed();
     }
 
     /// <summary>The rank lists of FPanelData, by its field names, and the player's own winnings.</summary>

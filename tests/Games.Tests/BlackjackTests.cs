@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -19,11 +20,13 @@ namespace Games.Tests
     public class BlackjackTests : IDisposable
     {
         readonly Server s;
+        readonly string data = Path.Combine(Path.GetTempPath(), "bj-" + Guid.NewGuid().ToString("N"));
         GameObject table;
 
         public BlackjackTests()
         {
             FrameLoop.Reset();
+            Application.SetDataFolder(data);
             s = Server.Start();
             s.ResultSeconds = 0.2;
             Configs.UsePort(s.Port);
@@ -35,7 +38,7 @@ namespace Games.Tests
 
         static readonly IDictionary requests = (IDictionary)typeof(BGHttpRequest).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         /// <summary>HTTP requests still out (avatars, profiles) are answered first, so none is left for the next test.</summary>
-        public void Dispose() { FrameLoop.RunUntil(() => requests.Count == 0); s.Stop(); FrameLoop.Reset(); }
+        public void Dispose() { FrameLoop.RunUntil(() => requests.Count == 0); s.Stop(); FrameLoop.Reset(); Directory.Delete(data, true); }
 
         Account Me { get { return s.ByUid(HallInfo.instance.player.uid); } }
         static BJGamePlayer Seat(int pos) { return BJPlayerManager.instance.seat(pos); }
@@ -193,6 +196,8 @@ namespace Games.Tests
         [Fact]
         public void ARoundWithInsuranceSplitDoubleHitAndStand()
         {
+            UserData.loginType = UserData.LoginType.QQ;
+            AndroidDevice.calls.Clear();
             Enter(0);
             lock (s.Sync) Me.exps = 390;
             Stack(C(0, 8), C(1, 8), C(2, 1), C(0, 3), C(0, 2), C(0, 9), C(0, 5), C(0, 6));
@@ -222,6 +227,7 @@ namespace Games.Tests
             Assert.Equal(52050, Me.golds);
             Assert.Equal("52,050", Mine.head.goldLabel.text);
             Assert.Equal(1, BJGameSelfManager.instance.record);
+            Assert.Equal(LangPack.getLang("FEED_WIN_FIRST_content"), ((Hashtable)MiniJSON.jsonDecode((string)AndroidDevice.calls.Select(c => (object[])c[2]).Single(c => (int)c[0] == 11)[2]))["description"]);
             Assert.Equal(410, HallInfo.instance.player.exps);
             Assert.Equal(2, HallInfo.instance.player.level);
             Assert.Equal("2000", GameObject.Find("Canvas/leveling/UpGradePanel(Clone)/up/gold").GetComponent<Text>().text);

@@ -176,19 +176,18 @@ namespace Games.Tests
         public void FirstLoginFeedGoesOutOncePerDeviceThroughTheSignedInPlatform()
         {
             LangPack.defaultLang = "en_US";
-            HallInfo.instance.player.nickname = "Ann";
-            Func<int, Hashtable[]> sent = cmd => AndroidDevice.calls.Where(c => c[1].Equals("unityCall") && ((object[])c[2])[0].Equals(cmd))
-                .Select(c => (Hashtable)MiniJSON.jsonDecode((string)((object[])c[2])[2])).ToArray();
-            UserData.loginType = UserData.LoginType.FACEBOOK;
-            BJGameFeedData.sendFirstLoginFeed();
-            BJGameFeedData.sendFirstLoginFeed();
-            Hashtable feed = sent(ExternalInterface.CMDID_UNITY_AND_IOS_FACEBOOK_SEND_FEED).Single();
-            Assert.Equal("AnnI am playing Blackjack!", feed["name"]);
+            for (int i = 0; i < 2; i++)
+            {
+                FrameLoop.Reset();
+                Scene();
+                FacebookPlugin.login();
+                Assert.True(FrameLoop.RunUntil(() => GameObject.Find("Canvas") == null));
+            }
+            Hashtable feed = AndroidDevice.calls.Where(c => c[1].Equals("unityCall") && ((object[])c[2])[0].Equals(ExternalInterface.CMDID_UNITY_AND_IOS_FACEBOOK_SEND_FEED))
+                .Select(c => (Hashtable)MiniJSON.jsonDecode((string)((object[])c[2])[2])).Single();
+            Assert.Equal(HallInfo.instance.player.nickname + "I am playing Blackjack!", feed["name"]);
             Assert.Equal(Configs.CdnServer + "/images/feed/" + (int)FeedNO.FEED_FIRST_LOGIN + ".1.png", feed["picture"]);
 
-            UserData.loginType = UserData.LoginType.QQ;
-            BJGameFeedData.sendFirstWinFeed();
-            Assert.Equal("Relax and come win a fortune with me!", sent(ExternalInterface.CMDID_UNITY_AND_IOS_QQ_INVITE).Single()["description"]);
             UserData.loginType = UserData.LoginType.GUEST;
             int calls = AndroidDevice.calls.Count;
             GardeVio.Social.FeedRequest.seedFeed(FeedNO.FEED_BANKER);
