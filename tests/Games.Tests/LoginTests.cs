@@ -488,7 +488,7 @@ namespace Games.Tests
             Assert.Equal("Collect", LangPack.getLang("receive"));
             Assert.Equal("en_US", I2.Loc.LanguageManager.CurrentLanguage);
             int calls = screen.calls;
-            butt.GetComponent<Button>().onClick.Invoke();
+            Click(butt);
             Assert.Equal("zh_TW", Localization.instance.currentLanguage);
             Assert.Equal("領取", LangPack.getLang("receive"));
             Assert.Equal("zh_TW", I2.Loc.LanguageManager.CurrentLanguage);

@@ -1,5 +1,6 @@
 // Stand-in for UGUI (UnityEngine.UI) and its canvas types: the components hold their values (text, colour, sprite,
-// fill, value...), Button.onClick is a UnityEvent that a host invokes; nothing is laid out on screen or drawn.
+// fill, value...), Button.onClick is a UnityEvent that a host invokes or a pointer click on the Button runs; nothing
+// is laid out on screen or drawn.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -68,10 +69,11 @@ namespace UnityEngine.UI
 
     public class Selectable : UIBehaviour { }
 
-    public class Button : Selectable
+    public class Button : Selectable, IPointerClickHandler
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public virtual void OnPointerClick(PointerEventData eventData) { onClick.Invoke(); }
     }
 
     public class InputField : Selectable
