@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -19,11 +20,13 @@ namespace Games.Tests
     public class BlackjackTests : IDisposable
     {
         readonly Server s;
+        readonly string data = Path.Combine(Path.GetTempPath(), "bj-" + Guid.NewGuid().ToString("N"));
         GameObject table;
 
         public BlackjackTests()
         {
             FrameLoop.Reset();
+            Application.SetDataFolder(data);
             s = Server.Start();
             s.ResultSeconds = 0.2;
             Configs.UsePort(s.Port);
@@ -35,7 +38,7 @@ namespace Games.Tests
 
         static readonly IDictionary requests = (IDictionary)typeof(BGHttpRequest).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         /// <summary>HTTP requests still out (avatars, profiles) are answered first, so none is left for the next test.</summary>
-        public void Dispose() { FrameLoop.RunUntil(() => requests.Count == 0); s.Stop(); FrameLoop.Reset(); }
+        public void Dispose() { FrameLoop.RunUntil(() => requests.Count == 0); s.Stop(); FrameLoop.Reset(); Directory.Delete(data, true); }
 
         Account Me { get { return s.ByUid(HallInfo.instance.player.uid); } }
         static BJGamePlayer Seat(int pos) { return BJPlayerManager.instance.seat(pos); }
@@ -77,8 +80,8 @@ namespace Games.Tests
 
         void Enter(int room)
         {
-            BuildTable();
             RoomData.selectRoom(room);
+            BuildTable();
             GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>().autoSendPkey();
             Assert.True(Wait(() => HallInfo.instance.player.pos > 0 && BJGameSceneManager.intance.betButton.isActived));
         }
@@ -136,6 +139,35 @@ namespace Games.Tests
             Assert.Equal(2500, BJGameBetController.intance.betValue);
         }
 
+        // The hall sends a bust-banker room's key before the table loads: the refusal (10 golds) waits for the table, which
+        // shows it and goes back to the hall. There the old quick start goes to the table with no room chosen: the table
+        // takes the quick-join room for the player's golds (50,000: the third) and sends its key.
+        [Fact]
+        public void RefusedEntryWaitsForTheTableAndQuickStartSeatsThePlayer()
+        {
+            s.Now = DateTime.Today.AddHours(21).AddSeconds(5);
+            lock (s.Sync) Me.golds = 10;
+            Socket();
+            HallInfo.instance.currentRoomInfo = new RoomInfo { roomidx = 7 };
+            BlackJackSocketHandler.onlyone.autoSendBastPkey(7);
+            Global.goToGame();
+            Assert.True(Wait(() => { lock (s.Sync) return s.GameClients.Any(c => c.account != null); }));
+            Thread.Sleep(100);
+            FrameLoop.Step(5);
+            BuildTable();
+            Assert.True(Wait(() => Global.isInHall() && table == null));
+            Assert.Equal(LangPack.getLang("bastGoldlow"), GameIPHONEMessageShowBoard.gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().textLabel.text);
+
+            lock (s.Sync) Me.golds = 50000;
+            new GameObject("QuickStart").AddComponent<QuickStartButtonScript>().SendMessage("OnClick");
+            FrameLoop.Step(1);
+            Assert.True(Global.isInGame());
+            BuildTable();
+            Assert.True(Wait(() => HallInfo.instance.player.pos > 0 && BJGameSceneManager.intance.betButton.isActived));
+            Assert.Equal(2, HallInfo.instance.currentRoomInfo.roomidx);
+            lock (s.Sync) Assert.Equal("room3", s.Tables.Single().roomid);
+        }
+
         [Fact]
         public void BetFliesChipsAndRepeatBetIsRefusedWhenShort()
         {
@@ -164,6 +196,8 @@ namespace Games.Tests
         [Fact]
         public void ARoundWithInsuranceSplitDoubleHitAndStand()
         {
+            UserData.loginType = UserData.LoginType.QQ;
+            AndroidDevice.calls.Clear();
             Enter(0);
             lock (s.Sync) Me.exps = 390;
             Stack(C(0, 8), C(1, 8), C(2, 1), C(0, 3), C(0, 2), C(0, 9), C(0, 5), C(0, 6));
@@ -193,6 +227,7 @@ namespace Games.Tests
             Assert.Equal(52050, Me.golds);
             Assert.Equal("52,050", Mine.head.goldLabel.text);
             Assert.Equal(1, BJGameSelfManager.instance.record);
+            Assert.Equal(LangPack.getLang("FEED_WIN_FIRST_content"), ((Hashtable)MiniJSON.jsonDecode((string)AndroidDevice.calls.Select(c => (object[])c[2]).Single(c => (int)c[0] == 11)[2]))["description"]);
             Assert.Equal(410, HallInfo.instance.player.exps);
             Assert.Equal(2, HallInfo.instance.player.level);
             Assert.Equal("2000", GameObject.Find("Canvas/leveling/UpGradePanel(Clone)/up/gold").GetComponent<Text>().text);
@@ -232,8 +267,8 @@ namespace Games.Tests
         {
             s.Now = DateTime.Today.AddHours(21).AddSeconds(5);
             lock (s.Sync) Me.golds = 200000;
-            BuildTable();
             HallInfo.instance.currentRoomInfo = new RoomInfo { roomidx = 7 };
+            BuildTable();
             BlackJackSocketHandler.onlyone.autoSendBastPkey(7);
             Assert.True(Wait(() => BJGameSceneManager.intance.is_EnterBastRoom && BJGameSceneManager.intance.betButton.isActived));
             Text time = GameObject.Find("Canvas/bastTime/time").GetComponent<Text>();
@@ -314,7 +349,7 @@ namespace Games.Tests
         }
 
         // A tap on a seat's head opens that player's profile (golds past 2^31 too); a prop thrown from it flies to the seat;
-        // a friend request from the table prompts, and OK makes both friends.
+        // its befriend asks him over the table and notes him from the profile; his answer makes both friends.
         [Fact]
         public void ProfilePopUpAndAPropThrown()
         {
@@ -333,9 +368,9 @@ namespace Games.Tests
             Assert.True(Wait(() => GameObject.Find("GameItemAnimation(Clone)") != null));
             Assert.Equal(BJGameConfigs.getSeatPos(1) - new Vector3(0, 0, 20), GameObject.Find("GameItemAnimation(Clone)").GetComponent<TweenPosition>().to);
 
+            GameObject.Find("BJUserInfoPanel(Clone)/befriend").SendMessage("OnClick");
+            Assert.True(FPanelData.isMyFriend(bob.a.username));
             bob.Send(BlackJackMessageHead.GLID_BACCARAT_FRIEND, new { username = UserData.username });
-            Assert.True(Wait(() => GameBeFriendMessageBox.insance != null));
-            GameBeFriendMessageBox.insance.okButtonHelper.SendMessage("OnClick");
             Assert.True(Wait(() => { lock (s.Sync) return Me.friends.Contains(bob.a.uid) && bob.a.friends.Contains(Me.uid); }));
         }
 
