@@ -111,7 +111,7 @@ namespace GameServer
                     new { ac_id = 4, type = 1, title = "Likes ranking", button = "Go", time = week, content = "The most liked players of the day win chips, gems and cards.", img = Url + "/activity/img.php?id=4" },
                     new { ac_id = 1, type = 2, title = "First payment", button = "Recharge", time = week, content = "Your first payment brings 100,000 chips, 50 gems and VIP.", img = Url + "/activity/img.php?id=1" } } };
             });
-            Route("/activity/img.php", r => Png(200, 100, 200, (byte)(40 * r.Long("id")), 60));
+            Route("/activity/img.php", r => UnityEngine.Png.Plain(200, 100, 200, (byte)(40 * r.Long("id")), 60));
             Route("/activity/union/index.php", r => "<html><body><h1>World cup (" + r["locale"] + ")</h1></body></html>");
             Route("/mobile/feedback.php?list", r => A(r).feedback.Select(f => new { ask = f[0], answer = f[1] }).Reverse().ToList());    // newest first
             Route("/mobile/feedback.php?ask", r => {

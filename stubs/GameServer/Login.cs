@@ -62,7 +62,7 @@ namespace GameServer
                 if (a.avatar != null) return a.avatar;
                 byte[] c = Convert.FromHexString(Md5(a.username).Substring(0, 6));
                 int size = r["type"] == "large" ? 128 : 64;
-                return Png(size, size, c[0], c[1], c[2]);
+                return UnityEngine.Png.Plain(size, size, c[0], c[1], c[2]);
             });
             // A name of 1 to 10 (Chinese characters count 2) that nobody else has.
             Route("/mobile/rest.php?rename", r => {

@@ -165,29 +165,5 @@ namespace GameServer
             return d;
         }
 
-        /// <summary>A w x h PNG of one colour (avatars).</summary>
-        public static byte[] Png(int w, int h, byte red, byte green, byte blue)
-        {
-            MemoryStream raw = new MemoryStream();
-            for (int y = 0; y < h; y++) { raw.WriteByte(0); for (int x = 0; x < w; x++) raw.Write(new[] { red, green, blue }); }
-            MemoryStream z = new MemoryStream();
-            using (ZLibStream zs = new ZLibStream(z, CompressionLevel.Fastest, true)) raw.WriteTo(zs);
-            MemoryStream png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
-            void Chunk(string t, byte[] d)
-            {
-                byte[] td = new byte[4 + d.Length];
-                Encoding.ASCII.GetBytes(t).CopyTo(td, 0);
-                d.CopyTo(td, 4);
-                uint crc = 0xFFFFFFFF;
-                foreach (byte b in td) { crc ^= b; for (int k = 0; k < 8; k++) crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1)); }
-                png.Write(Be((uint)d.Length)); png.Write(td); png.Write(Be(~crc));
-            }
-            byte[] ihdr = new byte[13];
-            Be((uint)w).CopyTo(ihdr, 0); Be((uint)h).CopyTo(ihdr, 4); ihdr[8] = 8; ihdr[9] = 2;
-            Chunk("IHDR", ihdr); Chunk("IDAT", z.ToArray()); Chunk("IEND", new byte[0]);
-            return png.ToArray();
-        }
-        static byte[] Be(uint v) { return new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v }; }
     }
 }

@@ -1,14 +1,16 @@
 // Stand-in for Unity's Android bridge (AndroidJavaClass/Object) and the game's native Android side, as a plain device:
 // the package answers its name and SHA-1; the current activity notes each call (AndroidDevice.calls) and answers
 // unityCall(cmd, cmdid, data) on a later frame, as UnitySendMessage("_EXTERN_AGENT", "androidCallBack",
-// {"cmdid":..,"data":..}), for the commands that expect an answer (AndroidDevice.Answer); the store answers unpaid.
+// {"cmdid":..,"data":..}), for the commands that expect an answer (AndroidDevice.Answer, Upload); the store answers unpaid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -38,22 +40,51 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The game's native side on the device: sign-in, store, locale; everything else it only notes.</summary>
+    /// <summary>The game's native side on the device: sign-in, store, locale, photo upload; everything else it only notes.</summary>
     public static class AndroidDevice
     {
         /// <summary>Every call on a Java object: class, method, arguments.</summary>
         public static readonly List<object[]> calls = new List<object[]>();
         /// <summary>Whether the store takes payments; only a test's own call sets it (then pay answers status "0").</summary>
         public static bool storePays;
+        static readonly HttpClient http = new HttpClient();
 
         internal static void Call(string className, string method, object[] args)
         {
             calls.Add(new object[] { className, method, args });
+            if (method == "unityCall" && Convert.ToInt32(args[0]) == 5) { Upload(args[1], args[2] as string); return; }
             string answer = method == "unityCall" ? Answer(Convert.ToInt32(args[0]), args[2] as string) : null;
             if (answer == null) return;
-            string reply = JsonSerializer.Serialize(new Dictionary<string, object> { { "cmdid", args[1] }, { "data", answer } });
-            FrameLoop.Post(() => Send("androidCallBack", reply));
+            Reply(args[1], answer);
             if (storePays && (Convert.ToInt32(args[0]) == 7 || Convert.ToInt32(args[0]) == 150)) FrameLoop.Post(() => Send("PayNotificationCallBack", answer));
+        }
+
+        static void Reply(object cmdid, string answer)
+        {
+            string reply = JsonSerializer.Serialize(new Dictionary<string, object> { { "cmdid", cmdid }, { "data", answer } });
+            FrameLoop.Post(() => Send("androidCallBack", reply));
+        }
+
+        /// <summary>
+        /// Photo upload (5): the picture the player picks, a small plain PNG, is POSTed as the body to the data's
+        /// uploadurl on a worker thread; the answer is the server's status, or "-1" when the upload fails.
+        /// </summary>
+        static void Upload(object cmdid, string data)
+        {
+            byte[] picture = Png.Plain(64, 64, 90, 140, 200);
+            Task.Run(async () =>
+            {
+                string status;
+                try
+                {
+                    string url = JsonDocument.Parse(data).RootElement.GetProperty("uploadurl").GetString();
+                    HttpResponseMessage r = await http.PostAsync(url, new ByteArrayContent(picture));
+                    r.EnsureSuccessStatusCode();
+                    status = JsonDocument.Parse(await r.Content.ReadAsStringAsync()).RootElement.GetProperty("status").ToString();
+                }
+                catch (Exception) { status = "-1"; }
+                Reply(cmdid, JsonSerializer.Serialize(new Dictionary<string, string> { { "status", status } }));
+            });
         }
 
         static void Send(string method, string data)

@@ -210,13 +210,9 @@ namespace Games.Tests
             Click(record.roubutt);
             Assert.Equal("0", record.roundsText.text);
 
-            // Edit opens the rename panel; the photo asks the device to upload a picture to the server.
+            // Edit opens the rename panel.
             Click(info.editButt.gameObject);
             Assert.NotNull(GameObject.Find("Canvas/changeNamePanel(Clone)"));
-            Click(info.photoButt.gameObject);
-            object[] upload = (object[])AndroidDevice.calls.Last()[2];
-            Assert.Equal(5, upload[0]);
-            Assert.Contains(Configs.HttpServerUrl + "/mobile/rest.php?ac=uploadavatar&sessionKey=" + UserData.sessionKey, (string)upload[2]);
 
             // Closing saves the signature.
             values.signStr.text = "Lucky today";
@@ -224,6 +220,32 @@ namespace Games.Tests
             Assert.True(Until(() => HallInfo.instance.player.sign == "Lucky today"));
             Assert.Equal("Lucky today", me.sign);
             Assert.True(panel == null);
+        }
+
+        [Fact]
+        public void ProfilePhotoUploadsThePlayersPictureAndReloadsTheAvatarAndAFailedUploadSaysSo()
+        {
+            Account me = Hall("Photo");
+            Begin(me);
+            Click(HallPlayerInfoManger.intance.headButt.gameObject);
+            FPBaseInfoDriver info = GameObject.Find("Canvas/PlayerInfoPanel(Clone)").GetComponent<FPBaseInfoDriver>();
+            List<object> resets = new List<object>();
+            API.AddListener2("ComEvent::RESET_PLAYERINFO", o => resets.Add(o));
+            Assert.True(Until(() => info.headphoto.imageUrl != null));
+            string shown = info.headphoto.imageUrl;
+
+            // The device uploads the picked picture: the server serves it as the player's avatar, and the profile asks again.
+            Click(info.photoButt.gameObject);
+            Assert.True(Until(() => resets.Contains("headImage")));
+            Assert.Equal(me.avatar, new HttpClient().GetByteArrayAsync(Configs.HttpServerAvatarUrl + me.username).Result);
+            Assert.True(new Texture2D(2, 2).LoadImage(me.avatar));
+            Assert.True(Until(() => info.headphoto.imageUrl != shown));
+
+            // With the server gone the upload fails, and the player is told.
+            server.Stop();
+            Click(info.photoButt.gameObject);
+            Assert.True(Until(() => GameObject.Find("Canvas").transform.Cast<Transform>().Any(c => c.name.StartsWith("FP_AlertDialog_")
+                && c.Find("title").GetComponent<Text>().text == LangPack.getLang("upload_photo_fail", string.Empty))));
         }
 
         [Fact]
