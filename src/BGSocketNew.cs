@@ -76,6 +76,7 @@ public class BGSocketNew
         socket = new Socket(IPaddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
         socket.NoDelay = true;
         zerotimes = 0;
+        timeoutEvent.Reset();
         try
         {
             Debuger.Log("-----start connect server-----" + host + ":" + port);
