@@ -7,7 +7,7 @@ using DG.Tweening;
 public class BJChipController : MonoBehaviour {
 	
 	/************************property************************/
-	private readonly GameObject parentPanel;
+	public GameObject parentPanel;
 	private bool isSelf;
 	
 	ArrayList chipsList = new ArrayList();
