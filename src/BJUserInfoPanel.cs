@@ -44,8 +44,9 @@ public class BJUserInfoPanel : MonoBehaviour, BGIRequestResult {
         Debug.Log(responeStr + ";;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;;");
         // Runs before any early return, so the loading indicator goes away whatever the response.
         DeleteLoad();
-        // Tag 0 responses are dropped after the loading indicator is removed.
-        if (requestTag == 0) {
+        // Only the profile reply (tag 1) is read below; others are dropped after the loading
+        // indicator is removed.
+        if (requestTag != 1) {
             return;
         }
 
