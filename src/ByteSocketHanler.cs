@@ -174,7 +174,7 @@ public class ByteSocketHanler:MonoBehaviour,BGISocket
         {
             roomServiceInfo = (RoomServiceInfo)RoomData.chatServices[roomServiceIndex];
             roomServiceIndex++;
-            roomServiceIndex=RoomData.chatServices.Count;
+            roomServiceIndex%=RoomData.chatServices.Count;
         }
         bgSocket.connect(roomServiceInfo.ipAddress, roomServiceInfo.port);
         Debuger.LogError("chat connect to:" + roomServiceInfo.ipAddress + ":" + roomServiceInfo.port);
