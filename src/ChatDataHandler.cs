@@ -62,6 +62,9 @@ public class ChatDataHandler : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
+				// Later instances only refresh OnlinePlayer in Awake and do nothing here.
+				if (onlyone != this)
+						return;
 				// Connects 4 seconds after Start, and only if the socket is not already connected.
 				if (!socket.isConnected) {            
 						StartCoroutine (delayConnect ()); 
