@@ -18,6 +18,8 @@ public class Clock : MonoBehaviour {
     public Action complete;
     //是否计时
     public static bool isCountingDown = false;
+    //本实例是否计时
+    private bool countingDown = false;
     //倒计时时间
     private float ctime;
 
@@ -76,6 +78,7 @@ public class Clock : MonoBehaviour {
     private void startCountDown()
     {
         isCountingDown = true;
+        countingDown = true;
         // The number follows unscaled real time, while the fill advances by scaled Time.deltaTime.
         ctime = Time.realtimeSinceStartup + currentCountDownTime;
         StartCoroutine("DoCountdown");
@@ -83,6 +86,7 @@ public class Clock : MonoBehaviour {
     public void stopCountDown()
     {
         isCountingDown = false;
+        countingDown = false;
         ctime = 0;
         StopCoroutine("DoCountdown");
     }
@@ -101,9 +105,9 @@ public class Clock : MonoBehaviour {
         currentNum = -1;
         while (currentCountDownTime>0)
         {
-            // If the shared flag is cleared without stopping this coroutine, the loop exits and
+            // If this clock's flag is cleared without stopping this coroutine, the loop exits and
             // complete still runs.
-            if (isCountingDown==false)
+            if (countingDown==false)
             {
                 break;
             }
