@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using System.Xml;
 using UnityEngine;
 
@@ -83,8 +85,8 @@ public class CyradorPdParticleSystem : MonoBehaviour
     private bool oldLoopSet = false;
     private bool oldLoop;
     /// <summary>
-    /// Empty until the first Update with a source; that first frame only records the name because
-    /// OnEnable has already initialised.
+    /// Name of the source last read by Initialize; empty while none has been read, so a source
+    /// assigned later is picked up and initialised in Update.
     /// </summary>
     private string oldSourceName = String.Empty;
     private float loopCounter = 0;
@@ -171,7 +173,17 @@ public class CyradorPdParticleSystem : MonoBehaviour
 		// Parse must run before allocation because the array lengths come from maxParticles. With
 		// no source it returns early and the fields keep their last values, which gives 0
 		// particles on the first run.
-		Parse();
+		CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+		try
+		{
+			Parse();
+		}
+		finally
+		{
+			Thread.CurrentThread.CurrentCulture = culture;
+		}
+		oldSourceName = (source != null) ? source.name : String.Empty;
 
 	    uParticles = new ParticleSystem.Particle[mMaxNumParticles];
 		iParticles = new CyradorPdParticle[mMaxNumParticles];
@@ -214,6 +226,9 @@ public class CyradorPdParticleSystem : MonoBehaviour
             else
             {
                 oldSourceName = source.name;
+                Initialize();
+                Restart();
+                return;
             }
         }
 
@@ -309,7 +324,7 @@ public class CyradorPdParticleSystem : MonoBehaviour
             }
             else
             {
-                uParticles[idx].position = new Vector3(iparicle.x, iparicle.y, 0f);
+                uParticles[idx].position = new Vector3(iparicle.x, mFlipVertical ? -iparicle.y : iparicle.y, 0f);
                 uParticles[idx].rotation = iparicle.rotation;
                 uParticles[idx].color = iparicle.color;
                 // scale is a fraction of textureWidth, so startSize 64 on width 64 gives scale 1
@@ -325,8 +340,9 @@ public class CyradorPdParticleSystem : MonoBehaviour
 	void UpdateParticle( CyradorPdParticle particle, float passedTime )
 	{
 		// On expiry, gravity returns after the reset, so the slot is drawn hidden this frame;
-		// radial falls through and is simulated in the same frame. New values are seeded only for
-		// endless emitters.
+		// radial falls through and is simulated in the same frame once re-seeded. New values are
+		// seeded only for endless emitters; otherwise totalTime 0 keeps the spent slot expired and
+		// hidden until Restart.
 		if (particle.currentTime >= particle.totalTime)
 		{
 			switch (mEmitterType)
@@ -338,12 +354,21 @@ public class CyradorPdParticleSystem : MonoBehaviour
                 {
                     InitParticle(particle);
                 }
+                else
+                {
+                    particle.totalTime = 0f;
+                }
 				return;
 			case EMITTER_TYPE_RADIAL:
 				particle.Reset();
                 if (mDuration <= 0)
                 {
                     InitParticle(particle);
+                }
+                else
+                {
+                    particle.totalTime = 0f;
+                    return;
                 }
 				break;
 			}
@@ -405,11 +430,6 @@ public class CyradorPdParticleSystem : MonoBehaviour
 
             break;
 		}
-
-        if (mFlipVertical)
-        {
-            particle.y *= -1;
-        }
 
         particle.scale += (particle.scaleDelta * passedTime);
         particle.rotation += (particle.rotationDelta * passedTime);
