@@ -16,8 +16,8 @@ public class DownloadGameResources : MonoBehaviour
     public static DownloadGameResources intance = null;
     void Awake()
     {
-        // The latest instance takes the static, and OnDestroy removes the listener through the
-        // same static.
+        // The latest instance takes the static, and OnDestroy removes this instance's own
+        // listener.
         intance = this;
         Cyrador.Event.API.AddListener(Cyrador.Event.ComEvent.GAME_SOCKET_CONNET, intance.GAME_SOCKET_CONNET);
     }
@@ -26,7 +26,7 @@ public class DownloadGameResources : MonoBehaviour
     }
     void OnDestroy()
     {
-        Cyrador.Event.API.RemoveListener(Cyrador.Event.ComEvent.GAME_SOCKET_CONNET, intance.GAME_SOCKET_CONNET);
+        Cyrador.Event.API.RemoveListener(Cyrador.Event.ComEvent.GAME_SOCKET_CONNET, this.GAME_SOCKET_CONNET);
     }
     public void OnBaccRoomClick() {
             GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>().baccSendPkey();
