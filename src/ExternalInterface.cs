@@ -90,7 +90,7 @@ public class ExternalInterface : MonoBehaviour
             Debug.Log("foundCmd");
             System.Delegate temp = cmdTable[cmdid];
             ExternalInterfaceCallback exter_delegate = temp as ExternalInterfaceCallback;
-            exter_delegate(data);
+            if (exter_delegate != null) exter_delegate(data);
 			cmdTable.Remove(cmdid);
         }
 	}
