@@ -6,8 +6,8 @@ using UnityEngine.UI;
 /// </summary>
 public class FPAlertDialog : MonoBehaviour {
 	/// <summary>
-	/// Shared counter that gives unique names in showDialog, showloading and showloading2.
-	/// showDialog_1 does not advance it.
+	/// Shared counter that gives unique names in showDialog, showDialog_1, showloading and
+	/// showloading2.
 	/// </summary>
 	public static int id = 0;
 	/// <summary>
@@ -93,6 +93,7 @@ public class FPAlertDialog : MonoBehaviour {
 	
 	public static GameObject showDialog_1 (GameObject target,EventTriggerListener.VoidDelegate sureFunction,EventTriggerListener.VoidDelegate cancleFunction, AlertStyle alertStyle,string msg)
 	{
+		id++;
 		Transform canvasRoot = null;
 		if (GameObject.Find ("Canvas") != null) {
 			canvasRoot = GameObject.Find("Canvas").transform;
@@ -105,7 +106,7 @@ public class FPAlertDialog : MonoBehaviour {
 		}
 		GameObject dialogObj = Instantiate (Resources.Load("FP_AlertDialog")) as GameObject;
 		dialogObj.transform.SetParent(canvasRoot);
-		dialogObj.transform.name = "dialogObj";
+		dialogObj.transform.name = "dialogObj_" + id;
 		dialogObj.transform.localPosition =new Vector3(0,0,-2f);
 		dialogObj.transform.localScale = Vector3.one;
 		dialogObj.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
