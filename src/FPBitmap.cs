@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class FPBitmap : MonoBehaviour , BGIRequestResult
 {
@@ -13,6 +14,7 @@ public class FPBitmap : MonoBehaviour , BGIRequestResult
 	private bool isManualScale = false;
 	private int urlId = -1;
 	public bool isReplace = false;
+	private List<Object> createdAssets = new List<Object> ();
 
 	void BGIRequestResult.requestSuccessed(string responeStr, int requestTag){}
 	void BGIRequestResult.requestFail(int requestTag){}
@@ -39,6 +41,8 @@ public class FPBitmap : MonoBehaviour , BGIRequestResult
 
 		Texture2D twoTex = cutTexture (texure as Texture2D);	
 		mTexture.material.mainTexture = twoTex;
+		createdAssets.Add (mTexture.material);
+		createdAssets.Add (twoTex);
 		// Once MyPostion, MyRotate or MyScale is set, it overrides this transform's value for
 		// every later download. The flags are never cleared.
 		if (isManualPostion) {
@@ -213,6 +217,10 @@ public class FPBitmap : MonoBehaviour , BGIRequestResult
 	/// Cancels a pending download so no callback arrives for a destroyed component.
 	/// </summary>
 	void OnDestroy(){
+		foreach (Object asset in createdAssets) {
+			Destroy (asset);
+		}
+		createdAssets.Clear ();
 		if (urlId != -1) {
 			BGHttpRequest.cancelRequest (urlId);
 			urlId = -1;
