@@ -7,7 +7,7 @@ public class FPEmail :DependencyObject{
 	
 	public string toid {
 		get{
-			return (string)GET("toid",0);
+			return (string)GET("toid","0");
 		}
 		
 		set{
@@ -20,7 +20,7 @@ public class FPEmail :DependencyObject{
     /// </summary>
     public string pid {
         get {
-			return (string)GET("pid",0);
+			return (string)GET("pid","0");
         }
 
         set {
@@ -50,7 +50,7 @@ public class FPEmail :DependencyObject{
 
     public string fromid {
         get {
-			return (string)GET("fromid",0);
+			return (string)GET("fromid","0");
         }
 
         set {
@@ -60,7 +60,7 @@ public class FPEmail :DependencyObject{
 
     public string gender {
         get {
-			return (string)GET("gender",'f');
+			return (string)GET("gender","f");
         }
 
         set {
@@ -73,7 +73,7 @@ public class FPEmail :DependencyObject{
     /// </summary>
     public string golds {
         get {
-			return (string)GET("golds",0);
+			return (string)GET("golds","0");
         }
 
         set {
@@ -83,7 +83,7 @@ public class FPEmail :DependencyObject{
 
     public string stones {
         get {
-			return (string)GET("stones",0);
+			return (string)GET("stones","0");
         }
 
         set {
@@ -93,7 +93,7 @@ public class FPEmail :DependencyObject{
 
     public string sendtime {
         get {
-			return (string)GET("sendtime",0);
+			return (string)GET("sendtime","0");
         }
 
         set {
@@ -103,7 +103,7 @@ public class FPEmail :DependencyObject{
 
     public string readtime {
         get {
-			return (string)GET("readtime",0);
+			return (string)GET("readtime","0");
         }
 
         set {
@@ -113,7 +113,7 @@ public class FPEmail :DependencyObject{
 
     public string dateline {
         get {
-			return (string)GET("dateline",0);
+			return (string)GET("dateline","0");
         }
 
         set {
@@ -123,7 +123,7 @@ public class FPEmail :DependencyObject{
 
     public string state {
         get {
-			return (string)GET("state",0);
+			return (string)GET("state","0");
         }
 
         set {

@@ -59,7 +59,7 @@ namespace Games.Tests
         [Fact]
         public void ObjectUtilsFillsTypedItemsFromJsonObjects()
         {
-            // FPEmail getters throw while unset, so the map must be built without reading them.
+            // FPPayItem getters throw while unset, so the map must be built without reading them.
             ArrayList mails = (ArrayList)MiniJSON.jsonDecode("[{\"pid\":5,\"fromid\":\"0\",\"golds\":1000,\"title\":\"hi\"}]");
             ArrayList list = ObjectUtils.replaceArrayItems(mails, typeof(FPEmail), ObjectUtils.getMapList(new FPEmail()));
             FPEmail mail = (FPEmail)list[0];
