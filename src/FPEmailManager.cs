@@ -59,6 +59,7 @@ public class FPEmailManager : MonoBehaviour
 	private GameObject load;
 	private int handlerid;
 	private string selectFriUid = string.Empty;
+	private FPEmailItemDriver pendingDeleteItem;
 	private string _email_num = string.Empty;
 
 	private string email_num
@@ -654,14 +655,14 @@ public class FPEmailManager : MonoBehaviour
 		long num = Convert.ToInt64(selectItem.fpEmail.golds);
 		long num2 = Convert.ToInt64(selectItem.fpEmail.stones);
 		// If a reward is still attached, the player is warned first. Confirming calls collectgolds
-		// and then deletes in the same step.
+		// and deletes once its reply arrives.
 		if (num > 0L || num2 > 0L || !string.IsNullOrEmpty(selectItem.fpEmail.props))
 		{
 			string message = Localization.instance.Get("email_tip1");
 			FPAlertDialog.showDialog(base.gameObject, delegate(GameObject a)
 			{
 				this.collectgolds(null);
-				this.deleEmailItem(selectItem);
+				this.pendingDeleteItem = selectItem;
 			}, FPAlertDialog.AlertStyle.Warnning, message, false);
 		}
 		else
@@ -902,6 +903,7 @@ public class FPEmailManager : MonoBehaviour
 	public void collectgolds(GameObject obj)
 	{
 		SoundsManager.Tap();
+		this.pendingDeleteItem = null;
 		FPEmailItemDriver fPEmailItemDriver = null;
 		if (this.emailType == FPEmailManager.EmailType.friEmailType)
 		{
@@ -932,6 +934,8 @@ public class FPEmailManager : MonoBehaviour
 
 	private void getGoldcallback(object data)
 	{
+		FPEmailItemDriver deleteItem = this.pendingDeleteItem;
+		this.pendingDeleteItem = null;
 		if (data == null)
 		{
 			return;
@@ -992,6 +996,10 @@ public class FPEmailManager : MonoBehaviour
 		{
 			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, LangPack.getLang("getonce", string.Empty), true);
 		}
+		if (deleteItem != null)
+		{
+			this.deleEmailItem(deleteItem);
+		}
 	}
 
 	private void RefashReceiveData()
@@ -1008,12 +1016,14 @@ public class FPEmailManager : MonoBehaviour
 		{
 			fPEmailItemDriver = this.selectSysItem;
 		}
-		// Assumes an item is selected on the current friend or system tab, since it is only
-		// reached after collecting from one.
-		fPEmailItemDriver.hot.enabled = false;
-		fPEmailItemDriver.fpEmail.golds = "0";
-		fPEmailItemDriver.fpEmail.stones = "0";
-		fPEmailItemDriver.fpEmail.props = null;
+		// The selected item may be gone if it was deleted before the reply arrived.
+		if (fPEmailItemDriver != null)
+		{
+			fPEmailItemDriver.hot.enabled = false;
+			fPEmailItemDriver.fpEmail.golds = "0";
+			fPEmailItemDriver.fpEmail.stones = "0";
+			fPEmailItemDriver.fpEmail.props = null;
+		}
 		this.chipPrize.text = "0";
 		if (HallMallManger.intance != null)
 		{
