@@ -42,6 +42,7 @@ public class FPEmailReadDriver : MonoBehaviour ,BGIRequestResult {
 	}
 	
 	void BGIRequestResult.requestFail(int requestTag) {
+		DeleteLoad();
 		// Only a failed body fetch is logged; the other tags fail silently.
 		if(requestTag == FPEmailContent) {
 			Debuger.log("FPEmail get content  fail!" + fpEmail.pid);
@@ -130,13 +131,13 @@ public class FPEmailReadDriver : MonoBehaviour ,BGIRequestResult {
 		// Reply titles keep the text from the colon on, after the localized "response" prefix. For
 		// example, "Reply:Hi" has its colon at 5, so ":Hi" is kept. "Reply" uses the last colon;
 		// the other two markers use the first.
-		if (fpEmail.title.Contains("回复")){
+		if (fpEmail.title.Contains("回复") && fpEmail.title.Contains(":")){
 			titleIndex = fpEmail.title.IndexOf(":");
 			sendTitle = Localization.instance.Get("response") + fpEmail.title.Substring(titleIndex,fpEmail.title.Length - titleIndex);
-		}else if (fpEmail.title.Contains("Reply")){
+		}else if (fpEmail.title.Contains("Reply") && fpEmail.title.Contains(":")){
 			titleIndex = fpEmail.title.LastIndexOf(":");
 			sendTitle = Localization.instance.Get("response") + fpEmail.title.Substring(titleIndex,fpEmail.title.Length - titleIndex);
-		}else if (fpEmail.title.Contains("回復")){
+		}else if (fpEmail.title.Contains("回復") && fpEmail.title.Contains(":")){
 			titleIndex = fpEmail.title.IndexOf(":");
 			sendTitle = Localization.instance.Get("response") + fpEmail.title.Substring(titleIndex,fpEmail.title.Length - titleIndex);
 		}else{
