@@ -55,7 +55,7 @@ public class FPInboxDriver : MonoBehaviour {
 		if (FPanelData.EmailList == null){
 			return;
 			}
-		if (InboxList.active){
+		if (!InboxList.active){
 			InboxList.SetActive(true);
 			}
 		LookEmailObj.SetActive(false);
