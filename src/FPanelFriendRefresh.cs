@@ -278,8 +278,14 @@ public class FPanelFriendRefresh : MonoBehaviour {
 				// during foreach.
 				this.prefabsList.Remove(obj);
 				GameObject.DestroyImmediate(obj);
+				int built = Math.Min(flagpage*Maxlen, toataLen);
+				if(tempList != null && built <= tempList.Count)	CopyFriendList(built-1, built);
 				break;
 			}
+		}
+		if(tempList != null) {
+			toataLen = tempList.Count;
+			toatalPages = (toataLen-1) / Maxlen + 1;
 		}
 		//位置下移。
 		FrameDelayCall.Add(()=>{
