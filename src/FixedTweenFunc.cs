@@ -58,6 +58,7 @@ public class FixedTweenFunc : MonoBehaviour {
             fixedTwnFunc.enabled = true;
             fixedTwnFunc.onFixUpdata = onFixedUpdate;
             fixedTwnFunc.mDuration = duration;
+            fixedTwnFunc.mDelta = 0;
             fixedTwnFunc.mStartFixedAnim = true;
         }
         return fixedTwnFunc;
