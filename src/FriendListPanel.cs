@@ -78,6 +78,7 @@ public class FriendListPanel : MonoBehaviour {
 		firstY = h/2;
 		// Advances by whole rows only. For example, 40 / 30 rounds to 1.
 		startIndex += Mathf.RoundToInt(moveSpeed/itemH);
+		if(startIndex < 0) startIndex = 0;
 
 
 		if(Mathf.Abs(moveSpeed) >= 1){
@@ -111,6 +112,7 @@ public class FriendListPanel : MonoBehaviour {
 	public void reposition () {
 		for (int i = startIndex + maxVisibleItemNum - 1; i >= startIndex; i--) {
 			if(i >= infos.size && (i-startIndex <items.size)){
+				removes.Add(items[i-startIndex]);
 				items.RemoveAt(i-startIndex);
 			}else if(i < infos.size && (i-startIndex >= items.size)){
 				FriendInfoitem item = createItem();
@@ -131,7 +133,7 @@ public class FriendListPanel : MonoBehaviour {
 			}
 		}
 		for(int i=0;i<removes.size;i++){
-			Destroy(removes[i]);
+			Destroy(removes[i].gameObject);
 		}
 		removes.Clear();
 	}
@@ -162,6 +164,7 @@ public class FriendListPanel : MonoBehaviour {
 		if(smoothMotion){
 			idealYaw = (int)idealYaw;
 			yaw = (int)Mathf.Lerp (yaw, idealYaw, Time.deltaTime * smoothOrbitSpeed);
+			if(yaw == save) yaw = idealYaw;
 		}else{
 			yaw = idealYaw;
 		}
