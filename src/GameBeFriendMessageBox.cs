@@ -139,11 +139,11 @@ public class GameBeFriendMessageBox : MonoBehaviour, BGIRequestResult
 	 */
 	private static GameBeFriendMessageBox createGameBeFriendMessageBox()
 	{
-		// Only one box exists at a time. A second call returns the open box, and the caller then
-		// overwrites its fields.
+		// Only one box exists at a time. A second call closes the open box and builds a new one,
+		// so the new lookup runs in Start.
 		if (insance != null)
 		{
-			return insance;
+			insance.OnPress(true);
 		}
 		// The prefab is loaded once and cached for later boxes.
 		if (gameBeFriendMessageBox == null)
