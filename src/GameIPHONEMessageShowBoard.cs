@@ -12,6 +12,7 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
 
     public ShowDone showDone;
     public Text textLabel;
+    private bool messageShowing = false;
 
     public GameIPHONEMessageShowBoard()
     {
@@ -22,7 +23,10 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
         messageArray.Add(messageStr);
         if (gameIPHONEMessageShowBoard != null)
         {
-            gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().getMessageShow();
+            if (!gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().messageShowing)
+            {
+                gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().getMessageShow();
+            }
         }
         else
         {
@@ -50,8 +54,11 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
         messageArray.Add(messageStr);
         if (gameIPHONEMessageShowBoard != null)
         {
-            gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().getMessageShow();
-            gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().initDelegate(callback);
+            if (!gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().messageShowing)
+            {
+                gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().getMessageShow();
+            }
+            gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().showDone += callback;
         }
         else
         {
@@ -94,6 +101,7 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
     {
         if (messageArray.Count == 0)
         {
+            messageShowing = false;
             if (gameIPHONEMessageShowBoard != null)
             {
                 SC_Tween.DOLocalMoveY(gameIPHONEMessageShowBoard.transform, 400f, 1f).OnComplete(
@@ -114,6 +122,7 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
             }
 
             messageArray.RemoveAt(0);
+            messageShowing = true;
             FrameDelayCall.AddTime(() =>
             {
                 textShowDone();
@@ -128,6 +137,11 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
 
     public void MoveOutDone()
     {
+        if (messageShowing && gameIPHONEMessageShowBoard != null)
+        {
+            SC_Tween.DOLocalMoveY(gameIPHONEMessageShowBoard.transform, 20f, 0.5f);
+            return;
+        }
         if (gameIPHONEMessageShowBoard != null)
         {
             Destroy(gameIPHONEMessageShowBoard);
