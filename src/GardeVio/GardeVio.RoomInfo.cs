@@ -10,11 +10,11 @@ namespace GardeVio
         /// <summary>
         /// 牌桌号 32-0
         /// </summary>
-        public string tableid { get { return (string)GET("tableid", default(int)); } set { SET("tableid", value); } }
+        public string tableid { get { return (string)GET("tableid", default(string)); } set { SET("tableid", value); } }
 
         public string sorttableid
         {
-            get { return (string)GET("sorttableid", default(int)); }
+            get { return (string)GET("sorttableid", default(string)); }
             set
             {
                 // Stores the value with its second and third characters swapped, e.g. "1234" is
@@ -36,7 +36,7 @@ namespace GardeVio
         /// <summary>
         /// 小盲注值 10
         /// </summary>
-        public long smallBlind { get { return (long)GET("smallBlind", default(int)); } set { SET("smallBlind", value); } }
+        public long smallBlind { get { return (long)GET("smallBlind", 0L); } set { SET("smallBlind", value); } }
 
         /// <summary>
         /// 最小携带金额 440
