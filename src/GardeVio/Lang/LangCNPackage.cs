@@ -526,7 +526,7 @@ namespace GardeVio.Lang
             },
             {
                 "fan_reward",
-                "恭喜您,{您成功获得{0}粉丝奖励!"
+                "恭喜您,您成功获得{0}粉丝奖励!"
             },
             {
                 "become_fan",
