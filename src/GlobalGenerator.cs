@@ -72,8 +72,10 @@ public class GlobalGenerator : MonoBehaviour
         Debug.Log(filename);
 
         byte[] bytes = null;
-        // This jar:file URL reads the file inside the Android package's assets folder.
-        string sourcepath = "jar:file://" + Application.dataPath + "!/assets/" + sorucefilename;
+        // This URL reads the file from the platform's streaming assets folder.
+        string sourcepath = Application.streamingAssetsPath + "/" + sorucefilename;
+        if (!sourcepath.Contains("://"))
+            sourcepath = "file://" + sourcepath;
         Debug.Log("文件路径为：" + sourcepath);
         log += "asset path is: " + sourcepath;
         WWW www = new WWW(sourcepath);

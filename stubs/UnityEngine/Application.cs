@@ -25,6 +25,7 @@ namespace UnityEngine
         }
         public static string persistentDataPath { get { return s_Data; } }
         public static string dataPath { get { return s_Package ?? Path.Combine(AppContext.BaseDirectory, "game.apk"); } }
+        public static string streamingAssetsPath { get { return "jar:file://" + dataPath + "!/assets"; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isPlaying { get { return true; } }
         public static NetworkReachability internetReachability
