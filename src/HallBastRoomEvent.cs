@@ -147,9 +147,10 @@ public class HallBastRoomEvent : MonoBehaviour {
             changeButtColor(SelectBastRoom.gameObject, false);
         }
         changeButtColor(obj, true);
-        // obj must hold a HallBastRoomInfo whose roomInfo was set by roomInfo(); otherwise the
-        // reads below get a null roomInfo.
+        // obj must hold a HallBastRoomInfo. The texts below are updated only once roomInfo() has
+        // set its roomInfo.
         SelectBastRoom = obj.GetComponent<HallBastRoomInfo>();
+        if (SelectBastRoom.roomInfo == null) { return; }
         //更新UI
         enterText.text = Localization.instance.Get("bastEnterMinGold") + NumberUtil.formatAddDou(SelectBastRoom.roomInfo.minGoldValue);
         bankerText.text = Localization.instance.Get("bastBossGold") + NumberUtil.formatLongNumber(SelectBastRoom.roomInfo.bossGoldValue, 0);
