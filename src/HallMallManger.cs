@@ -256,6 +256,9 @@ public class HallMallManger : MonoBehaviour {
 		Debug.LogError ("myDiamondListUrl----"+Configs.HttpServerUrl + "/main/purpose.php");
 		BGHttpRequest.simpleRequest(MyDiamondCallback,BGHttpRequest.RequestType.TEXT, url, false,false);
 		// This spinner stays up until MyDiamondCallback gets non-null data.
+		if(load!=null){
+			DestroyImmediate(load);
+		}
 		load = FPAlertDialog.showloading (myPropGrid.parent,Vector3.zero);
 	}
 	
