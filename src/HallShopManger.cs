@@ -449,6 +449,11 @@ public class HallShopManger : MonoBehaviour
         FPanelData.shopExchangeChipListStr = tempdata;
         // This endpoint returns a top-level JSON array rather than an object.
         ArrayList ary = MiniJSON.jsonDecode(tempdata) as ArrayList;
+        if (ary == null)
+        {
+            FPanelData.shopExchangeChipListStr = null;
+            return;
+        }
         int count = ary.Count;
         if (FPanelData.ExchangeChipItems != null)
         {
@@ -525,9 +530,16 @@ public class HallShopManger : MonoBehaviour
         }
         FPanelData.PayPalChipsItems.Clear();
         FPanelData.PayPalStonesItems.Clear();
+        FPanelData.iPayChipsItems.Clear();
+        FPanelData.iPayStonesItems.Clear();
         string tempdata = data.ToString();
         FPanelData.shopIpayAddPaypalListStr = tempdata;
         Hashtable ht1 = MiniJSON.jsonDecode(tempdata) as Hashtable;
+        if (ht1 == null)
+        {
+            FPanelData.shopIpayAddPaypalListStr = null;
+            return;
+        }
         Hashtable Paypalmes = ht1["pt_paypal"] as Hashtable;
         Hashtable Ipaymes = ht1["pt_iapppay"] as Hashtable;
         // The "pt_iapppay" block goes to shopPaypallistData, which fills the iPay lists. A missing
