@@ -77,7 +77,7 @@ public class HallStartBastData : MonoBehaviour
 		else 
 		{
 			_timeState = TimeState.endTime;
-			RequireBastTimeUrl();
+			Invoke("RequireBastTimeUrl", 1);
 
 		}
 
