@@ -103,6 +103,10 @@ public class Hall_TopLottoValue : MonoBehaviour, BGIRequestResult
 		{
 		   todaysum = totalSum;
 		}
+		if (Hall_ToplottoItemRefesh.intance != null)
+		{
+		    Hall_ToplottoItemRefesh.intance.refreshList();
+		}
 	}
 
 	public void DeleteLoad()

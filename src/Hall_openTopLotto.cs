@@ -41,8 +41,8 @@ public class Hall_openTopLotto : MonoBehaviour {
 		switch (buttons)
 		{ 
 		case ButtonController.OpenedButton:
-			// Lotto data is fetched after 30 frames, the list refreshed after 1 frame and the
-			// options shown after 6 frames.
+			// Lotto data is fetched after 30 frames (its reply refreshes the list), the list
+			// refreshed after 1 frame and the options shown after 6 frames.
 			FrameDelayCall.Add(new FrameDelayCall.DelayCall (Hall_TopLottoValue.intance.getListData),30,this);
 			FrameDelayCall.Add(new FrameDelayCall.DelayCall (Hall_ToplottoItemRefesh.intance.refreshList),1,this);
 			
