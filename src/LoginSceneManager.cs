@@ -111,6 +111,9 @@ public class LoginSceneManager : MonoBehaviour, BGIRequestResult
             catch (Exception e)
             {
                 Debug.LogWarning(e.ToString());
+                loadingVisible = false;
+                showloginTypeButt();
+                return;
             }
             loadingStep = 0.05f;
             CyradorStat.setPoint("PlayProgress", "SuccessGetParam", "登录游戏");
