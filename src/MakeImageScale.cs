@@ -181,6 +181,12 @@ public class MakeImageScale : MonoBehaviour {
                 {
                     scale.y = scale.y / scale.x * MaxSize.x;
                     scale.x = MaxSize.x;
+
+                    if (SetCollider == true && GetComponent<BoxCollider>() != null)
+                    {
+                        scale.x = scale.x / transform.localScale.x;
+                        scale.y = scale.y / transform.localScale.y;
+                    }
                 }
                 break;
         }
