@@ -107,6 +107,10 @@ public class OnLinePlayerScript : MonoBehaviour{
 			}
 		}
 		modify = true;
+		if(Befirend){
+			Befirend = false;
+			OnLineFriendInit();
+		}
 		print("onlinecount:::"+count);
 		// Marks the current CoverFlow desk as centred. This happens only when CoverFlow exists,
 		// currentIndex is set and desks is non-empty.
