@@ -39,8 +39,12 @@ public class QuitButtonScript : MonoBehaviour {
 	 */
 	public static void QuitGame()
 	{
-		// Needs a "Socket" object carrying a BlackJackSocketHandler.
-		GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>().disconnect();
+		// Needs a "Socket" object; its BlackJackSocketHandler may be absent.
+		BlackJackSocketHandler handler = GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>();
+		if (handler != null)
+		{
+			handler.disconnect();
+		}
 		BlackJackSocketHandler.onlyone = null;
 		RoomData.selectRoom(-1);
 		RoomData.selectBaccRoom (-1);
