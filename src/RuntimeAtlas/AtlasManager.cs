@@ -15,7 +15,7 @@ namespace RuntimeAtlas
         {
             
             Color[] PixelData = sourceTex.GetPixels(0, 0, sourceTex.width, sourceTex.height);
-            Texture2D target = new Texture2D(h, w);
+            Texture2D target = new Texture2D(w, h);
             for (int a = 0; a < h * w; a++)
             {
                 // Row and column come from the linear index, so PixelData[a] reads the source as
@@ -105,6 +105,7 @@ namespace RuntimeAtlas
                 if (!meta.atlas.urlSort.ContainsKey(url))
                 {
                     meta.atlas.urlSort.Add(url, meta);
+                    meta.urls.Add(url);
                 }
                 spriteMeta = meta;
             }
@@ -140,7 +141,9 @@ namespace RuntimeAtlas
             // LoadImage replaces the 0x0 size with the image's own size.
             Texture2D t = new Texture2D(0,0, TextureFormat.RGB24, false, false);
             t.LoadImage(data);
-            return Add(t,md5, sceneName, url, false);
+            Sprite result = Add(t,md5, sceneName, url, false);
+            UnityEngine.Object.Destroy(t);
+            return result;
         }
 
         public static Sprite GetByUrl(string sceneName, string url)
@@ -197,6 +200,10 @@ namespace RuntimeAtlas
                     allsprites.Remove(meta);
                     // This removal runs before meta.Dispose, which nulls sprite.
                     spriteToMeta.Remove(sprite);
+                    for (int i = 0; i < meta.urls.Count; ++i)
+                    {
+                        meta.atlas.urlSort.Remove(meta.urls[i]);
+                    }
                     // An atlas with no sprites left is dropped. A scene with no atlases left is
                     // removed, so the next Add for that scene starts over with a fresh atlas.
                     if (meta.atlas.sprites.Count == 0)
@@ -223,12 +230,13 @@ namespace RuntimeAtlas
             public Sprite sprite;
             public int viewnum = 0;
             public string md5str; 
+            public ListView<string> urls = new ListView<string>();
             public SpriteMeta(AtlasMeta atlas, Rect rect, string scene, string url = null)
             {
                 this.atlas = atlas;
                 this.rect = rect;
                 this.scene = scene;
-                if (url != null) atlas.urlSort[url] = this;
+                if (url != null) { atlas.urlSort[url] = this; urls.Add(url); }
                 // Pivot is the sprite centre.
                 sprite = Sprite.Create(atlas.atlas, rect, AtlasManager.pi);
             }
@@ -236,6 +244,7 @@ namespace RuntimeAtlas
             {
                 atlas = null;
                 scene = null;
+                UnityEngine.Object.Destroy(sprite);
                 sprite = null;
             }
         }
@@ -270,6 +279,7 @@ namespace RuntimeAtlas
             public void Dispose()
             {
                 packer = null;
+                UnityEngine.Object.Destroy(atlas);
                 atlas = null;
                 sprites = null;
                 urlSort = null;
