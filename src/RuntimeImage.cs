@@ -69,6 +69,7 @@ public class RuntimeImage : Image
 
     public void Clear()
     {
+        nowSign++;
         _url = null;
         if (sprite != null)
         {
