@@ -18,6 +18,7 @@ public class ShowUI_style : MonoBehaviour {
 	public static Stack<GameObject> stackObj=new Stack<GameObject>();
 	//按钮监听
 	public static Stack<BoxCollider>stackBoxCollider=new Stack<BoxCollider>();
+	private static Stack<bool> stackHasBox=new Stack<bool>();
 	public static float showUiTime=0.5f;
 	public static float CloseUiTime=0.3f;
 	public static float deleteObjTime= 0.3f;
@@ -34,6 +35,7 @@ public class ShowUI_style : MonoBehaviour {
 	{
 		// The style is pushed for every panel, including none, which creates nothing.
 		stackStyle.Push(type);
+		stackHasBox.Push(box!=null);
 		if(box!=null)
 		{
 			// The opening button is disabled and dimmed until the matching CloseUI re-enables it.
@@ -75,7 +77,7 @@ public class ShowUI_style : MonoBehaviour {
 		{
 			mUI_state=UI_State.none;
 		}
-		if(stackBoxCollider.Count>0)
+		if(stackHasBox.Count>0&&stackHasBox.Pop()&&stackBoxCollider.Count>0)
 		{
 			OpenLightOfButt(stackBoxCollider.Peek());
 			stackBoxCollider.Pop();
@@ -92,8 +94,9 @@ public class ShowUI_style : MonoBehaviour {
 				if(stackObj.Count>0)
 				{
 					// Destruction waits deleteObjTime so the reverse tween can play. The object is
-					// read from stackObj when the delay fires, not at close time.
-					FrameDelayCall.AddTime(()=>{GameObject.Destroy(stackObj.Peek()); stackObj.Pop();},deleteObjTime);
+					// taken from stackObj at close time.
+					GameObject obj=stackObj.Pop();
+					FrameDelayCall.AddTime(()=>{GameObject.Destroy(obj);},deleteObjTime);
 				}
 				stackPos.Pop();
 			}
@@ -104,7 +107,8 @@ public class ShowUI_style : MonoBehaviour {
 				stackScale.Peek().Toggle();
 				if(stackObj.Count>0)
 				{
-					FrameDelayCall.AddTime(()=>{GameObject.Destroy(stackObj.Peek()); stackObj.Pop();},deleteObjTime);
+					GameObject obj=stackObj.Pop();
+					FrameDelayCall.AddTime(()=>{GameObject.Destroy(obj);},deleteObjTime);
 				}
 				stackScale.Pop();
 			}	
@@ -115,7 +119,8 @@ public class ShowUI_style : MonoBehaviour {
 				stackPos.Peek().Toggle();
 				if(stackObj.Count>0)
 				{
-					FrameDelayCall.AddTime(()=>{GameObject.Destroy(stackObj.Peek()); stackObj.Pop();},deleteObjTime);
+					GameObject obj=stackObj.Pop();
+					FrameDelayCall.AddTime(()=>{GameObject.Destroy(obj);},deleteObjTime);
 				}
 				stackPos.Pop();
 			}			  
@@ -126,7 +131,8 @@ public class ShowUI_style : MonoBehaviour {
 				stackPos.Peek().Toggle();
 				if(stackObj.Count>0)
 				{
-					FrameDelayCall.AddTime(()=>{GameObject.Destroy(stackObj.Peek()); stackObj.Pop();},deleteObjTime);
+					GameObject obj=stackObj.Pop();
+					FrameDelayCall.AddTime(()=>{GameObject.Destroy(obj);},deleteObjTime);
 				}
 				stackPos.Pop();
 			}			
@@ -140,7 +146,8 @@ public class ShowUI_style : MonoBehaviour {
 				if(stackObj.Count>0)
 				{
 					// The 0.5 s delay matches the 0.5 s easeInOut tweens.
-					FrameDelayCall.AddTime(()=>{GameObject.Destroy(stackObj.Peek()); stackObj.Pop();},0.5f);
+					GameObject obj=stackObj.Pop();
+					FrameDelayCall.AddTime(()=>{GameObject.Destroy(obj);},0.5f);
 				}
 				stackPos.Pop();
 				stackScale.Pop();
