@@ -98,6 +98,10 @@ items.Add(this);
 		items.Remove(this);
 	}
 	
+	void OnDestroy(){
+		Destory();
+	}
+	
 	/// <summary>
 	/// Disables the collider of rows scrolled outside the visible band so hidden rows cannot be
 	/// tapped. On iPad or PC with clipRange.w 300, a row stays active while its summed y is between
