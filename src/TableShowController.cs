@@ -68,7 +68,7 @@ public class TableShowController : MonoBehaviour
             // reflect.active doubles as the visible flag. Below 0.01 every part is hidden. When
             // the alpha rises again, isCenter is re-applied with the stored value so the heads and
             // button match the table's position.
-            if (value <= 0.01F && reflect.active)
+            if (value <= 0.01F)
             {
 
                 reflect.active = false;
