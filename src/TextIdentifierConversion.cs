@@ -23,7 +23,7 @@ public class TextIdentifierConversion : MonoBehaviour {
 
 		if (str.Contains ("[")) {
 			// Only the first "[" and "]" are found; without "]" eindex stays 0, the difference is
-			// negative, and the branch below runs.
+			// negative, and the branch below is skipped.
 			int sindex = str.IndexOf ("[");
 			Debug.LogError ("Sindex--" + sindex);
 			int eindex = 0;
@@ -34,11 +34,11 @@ public class TextIdentifierConversion : MonoBehaviour {
 
 
 
-			if (eindex - sindex <= 9) {
+			if (eindex > sindex && eindex - sindex <= 9) {
 
 				Debug.LogError ("(Eindex - Sindex)--" + (eindex - sindex) );
 
-				str.Remove (sindex, 5);
+				str = str.Remove (eindex, 1).Insert (eindex, str_2).Remove (sindex, 1).Insert (sindex, str_1);
 
 				Debug.LogError ("str--" + str);
 
@@ -46,9 +46,9 @@ public class TextIdentifierConversion : MonoBehaviour {
 
 
 			if (str.Contains ("[-]")) {
-				str.Replace ("[-]", str_3);
-			} else {
-				str.Insert (str.Length, str_3);
+				str = str.Replace ("[-]", str_3);
+			} else if (str.Contains (str_1)) {
+				str = str.Insert (str.Length, str_3);
 			}
 
 		}
