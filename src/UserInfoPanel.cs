@@ -34,6 +34,9 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult {
 	#endregion
 	void BGIRequestResult.requestSuccessed(string responeStr,int requestTag){
 		print("########"+responeStr);
+		if(requestTag != 1){
+			return;
+		}
 		// Every key read below must be present and numeric where parsed. A missing key or
 		// non-numeric text throws and leaves the remaining labels unset.
 		Hashtable hash = MiniJSON.jsonDecode(responeStr) as Hashtable;
