@@ -94,6 +94,7 @@ public class newcoverflow : MonoBehaviour {
 	
 		
 				
+		currentIndex = -1;
 		moveSlider(0);
 
 		
