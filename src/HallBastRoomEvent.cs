@@ -273,7 +273,7 @@ public class HallBastRoomEvent : MonoBehaviour {
             bastCountDownTip.text = LangPack.getLang("BJRoomResult9", string.Empty);
             bastCountDownTip.transform.localPosition = new Vector3(0, -100, 0);
             // Its reply calls startValue again with the new open and close times.
-            RequireBastTimeUrl();
+            Invoke("RequireBastTimeUrl", 1);
         }
     }
     void countdown() {
