@@ -234,7 +234,7 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult {
 		
 	}
 	/// <summary>
-	/// An already open popup is reused, and only its fields are overwritten.
+	/// An already open popup is closed and a new one built, so its lookup runs in Start.
 	/// </summary>
 	public static void newUserInfo(int uid, long nowGolds = 0){
 		createPanel();
@@ -255,7 +255,7 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult {
 	}
 	private static UserInfoPanel createPanel(){
 		if(insance != null){
-			return insance;
+			insance.OnPress(true);
 		}
 		if(userinfopanelres == null){
 			userinfopanelres = Resources.Load("UserInfo") as GameObject;
