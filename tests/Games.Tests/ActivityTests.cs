@@ -223,6 +223,13 @@ namespace Games.Tests
                 Assert.Equal(new[] { (int)c[0], c[1], c[2] }, new[] { Mathf.RoundToInt(px.r * 255), Mathf.RoundToInt(px.g * 255), Mathf.RoundToInt(px.b * 255) });
                 Assert.Equal(new Vector3(-150, 0, -1), avatar.transform.localPosition);
             }
+
+            // Opened again after a new win: the list shows the fresh ranking.
+            s.NewAccount("guest", "lotto-4", "Eve").lotto = 90000;
+            open.SendMessage("OnClick");
+            Assert.True(FrameLoop.RunUntil(() => grid.transform.childCount == 5, 300));
+            Assert.Equal("Eve", grid.transform.GetChild(0).Find("nickname").GetComponent<UISysFontLabel>().Text);
+            Assert.Equal("260000", list.Sumcahnges.Text);
         }
 
         [Fact]

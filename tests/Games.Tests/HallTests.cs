@@ -617,6 +617,15 @@ namespace Games.Tests
             // The first download is already cached by its url: the second image takes it at once.
             second.Download(url, "HallTests");
             Assert.Same(first.sprite, second.sprite);
+            // A picture asked for and left before it came does not replace the one shown since.
+            RuntimeImage third = new GameObject("third").AddComponent<RuntimeImage>();
+            first.Download(Configs.HttpServerAvatarUrl + me.username, "HallTests");
+            first.Download(url, "HallTests");
+            third.Download(Configs.HttpServerAvatarUrl + me.username, "HallTests");
+            Assert.True(Until(() => third.sprite != null));
+            FrameLoop.Step(5);
+            Assert.Same(second.sprite, first.sprite);
+            third.Clear();
             first.Clear();
             Assert.NotNull(AtlasManager.Get("HallTests"));
             second.Clear();
@@ -649,6 +658,27 @@ namespace Games.Tests
             FrameLoop.Step(1);
             Assert.True(ps.enableEmission);
             Assert.Equal(0f, ps.time);
+
+            // On a comma-decimal locale the file's numbers read the same: emission stops after 1.5 s.
+            System.Globalization.CultureInfo was = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                ps = View("Effects/star").GetComponent<ParticleSystem>();
+                ps.time = 1.6f;
+                FrameLoop.Step(1);
+                Assert.False(ps.enableEmission);
+            }
+            finally { System.Globalization.CultureInfo.CurrentCulture = was; }
+
+            // A source set after the effect is enabled starts it.
+            GameObject fx = new GameObject("fx");
+            ps = fx.AddComponent<ParticleSystem>();
+            CyradorPdParticleSystem designer = fx.AddComponent<CyradorPdParticleSystem>();
+            FrameLoop.Step(1);
+            designer.source = Resources.Load<TextAsset>("Effects/star.pex");
+            FrameLoop.Step(1);
+            Assert.Equal(new[] { 2f, 20f }, new[] { ps.startLifetime, ps.emissionRate });
         }
 
         [Fact]

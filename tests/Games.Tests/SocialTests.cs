@@ -315,6 +315,8 @@ namespace Games.Tests
             BlackJackSocketHandler.onlyone.autoSendPkey();
             Until(() => { lock (server.Sync) return server.GameClients.Count(c => c.roomid == "room1") == 2; });
             Go("Panel", null);
+            GameBeFriendMessageBox.newGameBeFriendMessageBox(cat.username, 0);   // an earlier prompt still open: the new one replaces it
+            FrameLoop.Step(1);
             GameBeFriendMessageBox.newGameBeFriendMessageBox(bob.username, 0);
             GameBeFriendMessageBox box = GameBeFriendMessageBox.insance;
             Until(() => box.nameLabel.GetComponent<UISysFontLabel>().Text == "Bob" && box.GetComponentInChildren<UITexture>() != null);
@@ -458,12 +460,23 @@ namespace Games.Tests
             form.transform.Find("submit").gameObject.SendMessage("OnClick");
             Until(() => server.Mails.Any(m => m.toid == cat.uid && m.title == "Chips" && m.golds == 1000000));
 
+            // A title with a reply word but no colon shows as it is.
+            read.gameObject.SetActive(true);
+            mail.title = "Reply soon";
+            read.fpEmail = mail;
+            Until(() => text("EmailTitle") == "Reply soon");
+
             // Delete: the server forgets the mail and the read view closes.
             read.gameObject.SetActive(true);
             read.fpEmail = mail;
             read.transform.Find("delete").gameObject.SendMessage("OnClick");
             Until(() => !read.gameObject.activeSelf);
             Assert.DoesNotContain(server.Mails, m => m.toid == me.uid && m.fromid == bob.uid);
+
+            // Opening the deleted mail again: its body fails to load and the loading cover goes.
+            read.gameObject.SetActive(true);
+            read.fpEmail = mail;
+            Until(() => GameObject.Find("Load(login)(Clone)") == null);
         }
 
         // ---- Chat ----

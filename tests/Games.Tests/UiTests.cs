@@ -51,6 +51,13 @@ namespace Games.Tests
             Assert.True(dialog == null);
             Assert.Equal(1, cancel);
             Assert.Equal(1, sure);
+
+            GameObject first = FPAlertDialog.showDialog_1(null, null, null, FPAlertDialog.AlertStyle.Message, "Leave the table?");
+            dialog = FPAlertDialog.showDialog_1(null, g => sure++, null, FPAlertDialog.AlertStyle.Message, "Buy chips?");
+            Assert.Equal("Buy chips?", TextOf(dialog, "title"));
+            Click(BGTools.FindChild(dialog, "sureButton"));
+            Assert.True(dialog == null && first != null);
+            Assert.Equal(2, sure);
         }
 
         [Fact]
@@ -351,6 +358,23 @@ namespace Games.Tests
             Assert.Equal(20f, board.transform.localPosition.y);
             Assert.True(FrameLoop.RunUntil(() => board == null, 200));
             Assert.Null(GameIPHONEMessageShowBoard.gameIPHONEMessageShowBoard);
+
+            // Messages show in turn, each callback runs, and one arriving as the board slides away stays.
+            int done = 0;
+            GameIPHONEMessageShowBoard.showBoard("first", () => done++);
+            GameIPHONEMessageShowBoard.showBoard("second", () => done++);
+            board = GameIPHONEMessageShowBoard.gameIPHONEMessageShowBoard;
+            text = board.GetComponent<GameIPHONEMessageShowBoard>().textLabel;
+            Assert.Equal("first", text.text);
+            FrameLoop.Step(110);
+            Assert.Equal("second", text.text);
+            FrameLoop.Step(110);
+            GameIPHONEMessageShowBoard.showBoard("third");
+            FrameLoop.Step(60);
+            Assert.True(board != null);
+            Assert.Equal("third", text.text);
+            Assert.True(FrameLoop.RunUntil(() => board == null, 300));
+            Assert.Equal(2, done);
         }
     }
 }
