@@ -34,6 +34,9 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult {
 	#endregion
 	void BGIRequestResult.requestSuccessed(string responeStr,int requestTag){
 		print("########"+responeStr);
+		if(requestTag != 1){
+			return;
+		}
 		// Every key read below must be present and numeric where parsed. A missing key or
 		// non-numeric text throws and leaves the remaining labels unset.
 		Hashtable hash = MiniJSON.jsonDecode(responeStr) as Hashtable;
@@ -231,7 +234,7 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult {
 		
 	}
 	/// <summary>
-	/// An already open popup is reused, and only its fields are overwritten.
+	/// An already open popup is closed and a new one built, so its lookup runs in Start.
 	/// </summary>
 	public static void newUserInfo(int uid, long nowGolds = 0){
 		createPanel();
@@ -252,7 +255,7 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult {
 	}
 	private static UserInfoPanel createPanel(){
 		if(insance != null){
-			return insance;
+			insance.OnPress(true);
 		}
 		if(userinfopanelres == null){
 			userinfopanelres = Resources.Load("UserInfo") as GameObject;
