@@ -284,18 +284,16 @@ public class Ball : MonoBehaviour
                     base.transform.Rotate(0f, 57.29578f * this.m_Track.Track.LastWheelSpeed * (num - endKey.Time + startKey.Time), 0f);
                 }
 
-                Vector3 finalmodelpos = modelBallPos;
                 fpsNum++;
                 // Translate works in local space after the Rotate, so the track position is
                 // carried round by the spin angle. Swapping the two would place the ball
                 // unrotated.
-                base.transform.Translate(finalmodelpos);
+                base.transform.Translate(modelBallPos);
 
                 // The track's own rotation is applied after the translation, so it orients the
                 // ball without moving it.
                 base.transform.rotation *= this.m_Track.Track.ApproximateBallRotation(num);
 
-                Vector3 position = base.transform.position;
                 RouMusicManager.instance.CheckAudioState(m_Track.StartBallPoint, modelBallPos, num, m_Track.Track);
             }
             else
@@ -318,7 +316,6 @@ public class Ball : MonoBehaviour
                 {
                     num6 = (float)this.AcceleratedBallPath;
                 }
-                float x2 = -(float)(num5 * this.DefaultSpeed + num6);
                 base.transform.Rotate(0f, -(float)(num5 * this.DefaultSpeed + num6), 0f);
                 base.transform.Translate(this.m_Track.StartBallPoint);
                 // This is requested every frame. The manager turns the first LOOP_WOOD request
@@ -345,8 +342,7 @@ public class Ball : MonoBehaviour
             // m_DropTime rather than m_LoopTime.
             Vector3 vector = new Vector3(0f, -num7, 0f);
             base.transform.Rotate(vector);
-            Vector3 vector2 = new Vector3(2.1f, 7.2f, 0f);
-            Vector3 translation = vector2;
+            Vector3 translation = new Vector3(2.1f, 7.2f, 0f);
             base.transform.Translate(translation);
             RouMusicManager.instance.SetAudioState(BallSoundType.LOOP_WOOD);
         }
@@ -407,7 +403,6 @@ public class Ball : MonoBehaviour
 		this.m_Track = _Track;
 		this.m_CurrTime = _BeginTime;
         base.transform.rotation = Quaternion.identity;
-        Vector3 dir = Vector3.zero;
     }
 
     public void OnReset()
@@ -538,8 +533,7 @@ void FixedUpdate() {
         // This ratio is 1 at the start speed and 0 at DefaultSpeed, so volume runs from
         // m_StartVolume up to 1. Halfway gives 0.975.
         float num = !Mathf.Approximately(this.m_SpeedUpStartValue, this.DefaultSpeed) ? (this.CurrentSpeed - this.DefaultSpeed) / (this.m_SpeedUpStartValue - this.DefaultSpeed) : 1f;
-        float num2 = this.m_StartVolume + num * (1f - this.m_StartVolume);
-        this.m_SpinBallVolume = num2;
+        this.m_SpinBallVolume = this.m_StartVolume + num * (1f - this.m_StartVolume);
         if (num >= 1f)
         {
             this.m_SpinBallVolume = this.m_StartVolume;
