@@ -202,22 +202,22 @@ public class Ball : MonoBehaviour
         // normalizes to zero and gives 90.
         Vector2 v = new Vector2(_V.x, _V.z);
         v.Normalize();
-        float num = 57.29578f * Mathf.Asin(v.y);
-        float num2 = 57.29578f * Mathf.Acos((float)v.x);
-        if ((float)num < 0f)
+        float asinAngle = 57.29578f * Mathf.Asin(v.y);
+        float angle = 57.29578f * Mathf.Acos((float)v.x);
+        if ((float)asinAngle < 0f)
         {
-            num2 = 360f - num2;
+            angle = 360f - angle;
         }
-        return (float)Mathf.Repeat((float)num2, (float)360f);
+        return (float)Mathf.Repeat((float)angle, (float)360f);
     }
 
     private float GetAngle(Vector3 _A, Vector3 _B)
     {
-        float num = this.GetAngle(_A);
-        float num2 = this.GetAngle(_B);
+        float angleA = this.GetAngle(_A);
+        float angleB = this.GetAngle(_B);
         // This is the signed difference wrapped to [0, 360). For example, A at 10 and B at 350
         // give 20.
-        return (float)Mathf.Repeat((float)(num - num2), (float)360f);
+        return (float)Mathf.Repeat((float)(angleA - angleB), (float)360f);
     }
 
     private float GetDistance()
@@ -248,31 +248,31 @@ public class Ball : MonoBehaviour
     {
         // A negative value means the ball is still spinning before its track starts. Zero or more
         // is the time into the track.
-        float num = _Time - this.m_DropTime;
+        float trackTime = _Time - this.m_DropTime;
         if (this.m_Track != null)
         {
-            if ((double)num >= 0.0)
+            if ((double)trackTime >= 0.0)
             {
                 if (aNum == 0)
                 {
                     aNum = 1;
                 }
-                m_TrackBallVelocity = m_Track.Track.ApproximateBallVelocity(num);
-                Vector3 modelBallPos = m_Track.Track.ApproximateBallPosition(num);
+                m_TrackBallVelocity = m_Track.Track.ApproximateBallVelocity(trackTime);
+                Vector3 modelBallPos = m_Track.Track.ApproximateBallPosition(trackTime);
                 base.transform.position = Vector3.zero;
                 base.transform.rotation = Quaternion.identity;
                 // At the drop, the base angle is the total angle the ball has spun so far. Track
                 // playback then starts exactly where the spin left off.
-                float num2 = (float)(this.m_DropTime - this.m_LoopTime);
-                float num3 = (float)Mathf.Max(0f, num2 - this.m_SpeedUpTime);
-                float x = -(float)(num3 * this.DefaultSpeed + this.AcceleratedBallPath);
+                float spinTime = (float)(this.m_DropTime - this.m_LoopTime);
+                float steadyTime = (float)Mathf.Max(0f, spinTime - this.m_SpeedUpTime);
+                float baseAngle = -(float)(steadyTime * this.DefaultSpeed + this.AcceleratedBallPath);
 
                 // The spin runs as a negative yaw, and every branch below keeps that sign.
-                base.transform.Rotate(0f, x, 0f);
+                base.transform.Rotate(0f, baseAngle, 0f);
 
                 // Once the track animation is complete, the ball stays in its pocket and turns
                 // with the wheel at LastWheelSpeed (rad/s, converted to degrees).
-                if (this.m_Track.Track.IsCompleteBallAnim(num))
+                if (this.m_Track.Track.IsCompleteBallAnim(trackTime))
                 {
                     if (aNum == 1)
                     {
@@ -281,7 +281,7 @@ public class Ball : MonoBehaviour
 
                     Track.WheelAnimKey endKey = this.m_Track.Track.WheelKeys[(int)this.m_Track.Track.TrackEdit.EndKey];
                     Track.WheelAnimKey startKey = this.m_Track.Track.WheelKeys[(int)this.m_Track.Track.TrackEdit.StartKey];
-                    base.transform.Rotate(0f, 57.29578f * this.m_Track.Track.LastWheelSpeed * (num - endKey.Time + startKey.Time), 0f);
+                    base.transform.Rotate(0f, 57.29578f * this.m_Track.Track.LastWheelSpeed * (trackTime - endKey.Time + startKey.Time), 0f);
                 }
 
                 fpsNum++;
@@ -292,31 +292,31 @@ public class Ball : MonoBehaviour
 
                 // The track's own rotation is applied after the translation, so it orients the
                 // ball without moving it.
-                base.transform.rotation *= this.m_Track.Track.ApproximateBallRotation(num);
+                base.transform.rotation *= this.m_Track.Track.ApproximateBallRotation(trackTime);
 
-                RouMusicManager.instance.CheckAudioState(m_Track.StartBallPoint, modelBallPos, num, m_Track.Track);
+                RouMusicManager.instance.CheckAudioState(m_Track.StartBallPoint, modelBallPos, trackTime, m_Track.Track);
             }
             else
             {
                 this.CurrentSpeed = this.DefaultSpeed;
                 base.transform.position = Vector3.zero;
                 base.transform.rotation = Quaternion.identity;
-                float num4 = _Time - this.m_LoopTime;
-                float num5 = (float)Mathf.Max(0f, num4 - this.m_SpeedUpTime);
-                float num6 = 0f;
+                float elapsed = _Time - this.m_LoopTime;
+                float steadyTime = (float)Mathf.Max(0f, elapsed - this.m_SpeedUpTime);
+                float spinAngle = 0f;
                 // Inside the slowdown window, the path follows the kinematic formula and
-                // CurrentSpeed falls linearly. At num4 == m_SpeedUpTime both branches give
+                // CurrentSpeed falls linearly. At elapsed == m_SpeedUpTime both branches give
                 // AcceleratedBallPath, so there is no jump.
-                if (num4 < this.m_SpeedUpTime)
+                if (elapsed < this.m_SpeedUpTime)
                 {
-                    num6 = (float)(this.m_SpeedUpStartValue * num4 + this.SpeedDownAcceleration * num4 * num4 / 2f);
-                    this.CurrentSpeed = (float)(this.m_SpeedUpStartValue + num4 * this.SpeedDownAcceleration);
+                    spinAngle = (float)(this.m_SpeedUpStartValue * elapsed + this.SpeedDownAcceleration * elapsed * elapsed / 2f);
+                    this.CurrentSpeed = (float)(this.m_SpeedUpStartValue + elapsed * this.SpeedDownAcceleration);
                 }
                 else
                 {
-                    num6 = (float)this.AcceleratedBallPath;
+                    spinAngle = (float)this.AcceleratedBallPath;
                 }
-                base.transform.Rotate(0f, -(float)(num5 * this.DefaultSpeed + num6), 0f);
+                base.transform.Rotate(0f, -(float)(steadyTime * this.DefaultSpeed + spinAngle), 0f);
                 base.transform.Translate(this.m_Track.StartBallPoint);
                 // This is requested every frame. The manager turns the first LOOP_WOOD request
                 // into LAUNCH.
@@ -328,20 +328,20 @@ public class Ball : MonoBehaviour
             base.transform.position = Vector3.zero;
             base.transform.rotation = Quaternion.identity;
             this.CurrentSpeed = this.DefaultSpeed;
-            float num7 = 0f;
-            if (num < this.m_SpeedUpTime)
+            float spinAngle = 0f;
+            if (trackTime < this.m_SpeedUpTime)
             {
-                num7 = (float)(this.m_SpeedUpStartValue * num + this.SpeedDownAcceleration * num * num / 2f);
-                this.CurrentSpeed = (float)(this.m_SpeedUpStartValue + num * this.SpeedDownAcceleration);
+                spinAngle = (float)(this.m_SpeedUpStartValue * trackTime + this.SpeedDownAcceleration * trackTime * trackTime / 2f);
+                this.CurrentSpeed = (float)(this.m_SpeedUpStartValue + trackTime * this.SpeedDownAcceleration);
             }
             else
             {
-                num7 = (float)((num - this.m_SpeedUpTime) * this.DefaultSpeed + this.AcceleratedBallPath);
+                spinAngle = (float)((trackTime - this.m_SpeedUpTime) * this.DefaultSpeed + this.AcceleratedBallPath);
             }
             // With no track, the ball circles at a fixed offset, and time is measured from
             // m_DropTime rather than m_LoopTime.
-            Vector3 vector = new Vector3(0f, -num7, 0f);
-            base.transform.Rotate(vector);
+            Vector3 eulers = new Vector3(0f, -spinAngle, 0f);
+            base.transform.Rotate(eulers);
             Vector3 translation = new Vector3(2.1f, 7.2f, 0f);
             base.transform.Translate(translation);
             RouMusicManager.instance.SetAudioState(BallSoundType.LOOP_WOOD);
@@ -350,9 +350,9 @@ public class Ball : MonoBehaviour
         // not mirrored.
         if (RouletteTools._TrackReverse)
         {
-            Vector3 position2 = base.transform.position;
-            position2.z = -position2.z;
-            base.transform.position = position2;
+            Vector3 position = base.transform.position;
+            position.z = -position.z;
+            base.transform.position = position;
         }
 
     }
@@ -372,24 +372,24 @@ public class Ball : MonoBehaviour
         this.m_SpeedUpTime = _SpeedUpTime;
         if (this.m_Track == null && this.m_Play)
         {
-            float num = (float)(this.m_CurrTime - this.m_DropTime);
+            float elapsed = (float)(this.m_CurrTime - this.m_DropTime);
             if (_Track != null)
             {
-                float num2 = RouletteTools.CurrentTrackDesc.WheelStartSpeed * Mathf.Rad2Deg + this.DefaultSpeed;
-                float num3 = Mathf.Max(0f, num - this.m_SpeedUpTime);
-                float num4 = Mathf.Max(0f, this.m_SpeedUpTime - num);
+                float relativeSpeed = RouletteTools.CurrentTrackDesc.WheelStartSpeed * Mathf.Rad2Deg + this.DefaultSpeed;
+                float steadyTime = Mathf.Max(0f, elapsed - this.m_SpeedUpTime);
+                float slowdownLeft = Mathf.Max(0f, this.m_SpeedUpTime - elapsed);
                 // This is the angle still to travel until the ball, relative to the wheel, reaches
                 // _Angle. Repeat keeps it in (_Angle, _Angle + 360], so the wait is never
                 // negative.
-                float num5 = (float)(_Angle + 360f - Mathf.Repeat((float)(num3 * num2 + this.RelativeAcceleratedPath), (float)360f));
-                this.m_DropTime = (float)(_BeginTime + num5 / num2 + num4);
+                float angleLeft = (float)(_Angle + 360f - Mathf.Repeat((float)(steadyTime * relativeSpeed + this.RelativeAcceleratedPath), (float)360f));
+                this.m_DropTime = (float)(_BeginTime + angleLeft / relativeSpeed + slowdownLeft);
                 // The loop start is backdated by the time already spun, so the spin angle
                 // continues without a jump.
-                this.m_LoopTime = (float)(_BeginTime - num);
+                this.m_LoopTime = (float)(_BeginTime - elapsed);
             }
             else
             {
-                this.m_DropTime = (float)(_BeginTime - num);
+                this.m_DropTime = (float)(_BeginTime - elapsed);
             }
         }
         else
@@ -466,8 +466,8 @@ public class Ball : MonoBehaviour
 
     private void SetRandomClip(AudioClip[] _Clips)
     {
-        int num = UnityEngine.Random.Range(0, _Clips.Length);
-        base.GetComponent<AudioSource>().clip = _Clips[num];
+        int index = UnityEngine.Random.Range(0, _Clips.Length);
+        base.GetComponent<AudioSource>().clip = _Clips[index];
     }
 
 
@@ -509,10 +509,10 @@ void FixedUpdate() {
         float minBalLDistance = this.GetMinBalLDistance();
         float maxBallDistance = this.GetMaxBallDistance();
         float distance = (float)this.GetDistance();
-        float num4 = (maxBallDistance - distance) / (maxBallDistance - minBalLDistance);
-        num4 = Mathf.Clamp01(num4);
+        float closeness = (maxBallDistance - distance) / (maxBallDistance - minBalLDistance);
+        closeness = Mathf.Clamp01(closeness);
         this.m_SpinBallVolume -= this.m_VolumeModulationFactor;
-        this.m_SpinBallVolume += this.m_VolumeModulationFactor * (1f - num4);
+        this.m_SpinBallVolume += this.m_VolumeModulationFactor * (1f - closeness);
     }
 
     private void UpdateLowPass()
@@ -525,16 +525,16 @@ void FixedUpdate() {
 
     private void UpdatePitch()
     {
-        float num = (CurrentSpeed - DefaultSpeed) / DefaultSpeed;
+        float speedOffset = (CurrentSpeed - DefaultSpeed) / DefaultSpeed;
     }
 
     private void UpdateSpeedUpBallVolume()
     {
         // This ratio is 1 at the start speed and 0 at DefaultSpeed, so volume runs from
         // m_StartVolume up to 1. Halfway gives 0.975.
-        float num = !Mathf.Approximately(this.m_SpeedUpStartValue, this.DefaultSpeed) ? (this.CurrentSpeed - this.DefaultSpeed) / (this.m_SpeedUpStartValue - this.DefaultSpeed) : 1f;
-        this.m_SpinBallVolume = this.m_StartVolume + num * (1f - this.m_StartVolume);
-        if (num >= 1f)
+        float speedRatio = !Mathf.Approximately(this.m_SpeedUpStartValue, this.DefaultSpeed) ? (this.CurrentSpeed - this.DefaultSpeed) / (this.m_SpeedUpStartValue - this.DefaultSpeed) : 1f;
+        this.m_SpinBallVolume = this.m_StartVolume + speedRatio * (1f - this.m_StartVolume);
+        if (speedRatio >= 1f)
         {
             this.m_SpinBallVolume = this.m_StartVolume;
         }
@@ -549,11 +549,11 @@ void FixedUpdate() {
         Vector3 from = new Vector3((float)this.m_TrackBallVelocity.x, 0f, (float)this.m_TrackBallVelocity.z);
         // This computes ω = |v|·|r|·sinθ / |r|², in degrees per second, with the sign taken from
         // the sine. The ball must be off the axis, or the division by |r| fails.
-        float num = Mathf.Sin((float)(0.01745329f * this.GetAngle(position, from)));
-        Vector3 b = new Vector3(0f, from.magnitude * position.magnitude * num, 0f);
-        Vector3 vector = (b / position.magnitude / position.magnitude);
-        float num2 = Mathf.Sign((float)vector.y);
-        this.m_BallWorldAngularVelocity = num2 * vector.magnitude * Mathf.Rad2Deg;
+        float sin = Mathf.Sin((float)(0.01745329f * this.GetAngle(position, from)));
+        Vector3 cross = new Vector3(0f, from.magnitude * position.magnitude * sin, 0f);
+        Vector3 angularVelocity = (cross / position.magnitude / position.magnitude);
+        float sign = Mathf.Sign((float)angularVelocity.y);
+        this.m_BallWorldAngularVelocity = sign * angularVelocity.magnitude * Mathf.Rad2Deg;
     }
 
     public void ValidateView()
@@ -649,40 +649,40 @@ public class RouMusicManager : MonoBehaviour
         {
             this.m_BallStrikeDot = new AudioClip[data.length()];
         }
-        int py = 0;
+        int index = 0;
         foreach (SLua.LuaTable.TablePair data_item in data)
         {
             if (type == 1)
             {
                 // Clips are stored in table iteration order. A value that is not an AudioClip
                 // makes the cast throw.
-                this.m_BallLaunch[py] = (AudioClip)data_item.value;
+                this.m_BallLaunch[index] = (AudioClip)data_item.value;
             }
             else if (type == 2)
             {
-                this.m_BallLoopPlastic[py] = (AudioClip)data_item.value;
+                this.m_BallLoopPlastic[index] = (AudioClip)data_item.value;
             }
             else if (type == 3)
             {
-                this.m_BallLoopWood[py] = (AudioClip)data_item.value;
+                this.m_BallLoopWood[index] = (AudioClip)data_item.value;
             }
             else if (type == 4)
             {
-                this.m_BallStrike1[py] = (AudioClip)data_item.value;
+                this.m_BallStrike1[index] = (AudioClip)data_item.value;
             }
             else if (type == 5)
             {
-                this.m_BallStrike2[py] = (AudioClip)data_item.value;
+                this.m_BallStrike2[index] = (AudioClip)data_item.value;
             }
             else if (type == 6)
             {
-                this.m_BallStrike3[py] = (AudioClip)data_item.value;
+                this.m_BallStrike3[index] = (AudioClip)data_item.value;
             }
             else if (type == 7)
             {
-                this.m_BallStrikeDot[py] = (AudioClip)data_item.value;
+                this.m_BallStrikeDot[index] = (AudioClip)data_item.value;
             }
-            py++;
+            index++;
         }
     }
     public float DefaultSpeed
@@ -696,8 +696,8 @@ public class RouMusicManager : MonoBehaviour
     public void CheckAudioState(Vector3 _StartBallPos, Vector3 _CurPos,float _DelataTime,Track _Track)
     {
         // Sampling 0.1 s ahead cues each sound before the matching frame of the animation.
-        float push000 = -0.1f;
-        float volume = _Track.ApproximateBallVolume(_DelataTime - push000);
+        float latency = -0.1f;
+        float volume = _Track.ApproximateBallVolume(_DelataTime - latency);
         // A negative track volume leaves the current sound untouched.
         if(volume >= 0) {
             if (volume > soundVol)
@@ -708,7 +708,7 @@ public class RouMusicManager : MonoBehaviour
             // soundVol 0.45 and track volume 0.8, the cap gives 0.45, and a wood loop then plays
             // at 0.2025.
             cAudio.volume = volume;
-            switch (_Track.GetBallSound(_DelataTime -push000)) {
+            switch (_Track.GetBallSound(_DelataTime -latency)) {
 		case BallSoundType.NONE:
                     cAudio.clip = null;
                     // This stops playback without changing AudioState, and restores the base
@@ -851,16 +851,16 @@ private void FixPlastincLoopVolume()
     if (this.AudioState == BallSoundType.LOOP_PLASTIC)
     {
         // This subtracts 1 rad/s expressed in degrees. Deviations under 90 deg/s count as zero.
-        float num = this.m_BallWorldAngularVelocity - 57.29578f;
+        float deviation = this.m_BallWorldAngularVelocity - 57.29578f;
 
-        if (Mathf.Abs(num) < 90f)
+        if (Mathf.Abs(deviation) < 90f)
         {
-            num = 0f;
+            deviation = 0f;
         }
         // Volume scales with the deviation over (438 - 1.7). For example, a velocity of 300 gives
         // 242.7 / 436.3 ≈ 0.556 of the original.
-        float num2 = Mathf.Clamp01(Mathf.Abs(num) / (this.DefaultSpeed - RouMusicManager.WheelStartSpeed));
-        cAudio.volume = this.m_OriginPlasticLoopVolume * num2;
+        float volumeFactor = Mathf.Clamp01(Mathf.Abs(deviation) / (this.DefaultSpeed - RouMusicManager.WheelStartSpeed));
+        cAudio.volume = this.m_OriginPlasticLoopVolume * volumeFactor;
     }
 
 }
