@@ -203,12 +203,12 @@ public class Ball : MonoBehaviour
         Vector2 v = new Vector2(_V.x, _V.z);
         v.Normalize();
         float asinAngle = 57.29578f * Mathf.Asin(v.y);
-        float angle = 57.29578f * Mathf.Acos((float)v.x);
-        if ((float)asinAngle < 0f)
+        float angle = 57.29578f * Mathf.Acos(v.x);
+        if (asinAngle < 0f)
         {
             angle = 360f - angle;
         }
-        return (float)Mathf.Repeat((float)angle, (float)360f);
+        return Mathf.Repeat(angle, 360f);
     }
 
     private float GetAngle(Vector3 _A, Vector3 _B)
@@ -217,31 +217,31 @@ public class Ball : MonoBehaviour
         float angleB = this.GetAngle(_B);
         // This is the signed difference wrapped to [0, 360). For example, A at 10 and B at 350
         // give 20.
-        return (float)Mathf.Repeat((float)(angleA - angleB), (float)360f);
+        return Mathf.Repeat(angleA - angleB, 360f);
     }
 
     private float GetDistance()
     {
         Vector3 zero = Vector3.zero;
         zero.y = 0f;
-        return (float)zero.magnitude;
+        return zero.magnitude;
     }
 
     private float GetDistanceToCenter()
     {
         Vector3 zero = Vector3.zero;
         zero.y = 0f;
-        return (float)zero.magnitude;
+        return zero.magnitude;
     }
 
     private float GetMaxBallDistance()
     {
-        return (float)(this.GetDistanceToCenter() + 1.75f);
+        return this.GetDistanceToCenter() + 1.75f;
     }
 
     private float GetMinBalLDistance()
     {
-        return (float)(this.GetDistanceToCenter() - 1.75f);
+        return this.GetDistanceToCenter() - 1.75f;
     }
 
     private void InnerSample(float _Time)
@@ -251,7 +251,7 @@ public class Ball : MonoBehaviour
         float trackTime = _Time - this.m_DropTime;
         if (this.m_Track != null)
         {
-            if ((double)trackTime >= 0.0)
+            if (trackTime >= 0f)
             {
                 if (aNum == 0)
                 {
@@ -263,9 +263,9 @@ public class Ball : MonoBehaviour
                 base.transform.rotation = Quaternion.identity;
                 // At the drop, the base angle is the total angle the ball has spun so far. Track
                 // playback then starts exactly where the spin left off.
-                float spinTime = (float)(this.m_DropTime - this.m_LoopTime);
-                float steadyTime = (float)Mathf.Max(0f, spinTime - this.m_SpeedUpTime);
-                float baseAngle = -(float)(steadyTime * this.DefaultSpeed + this.AcceleratedBallPath);
+                float spinTime = this.m_DropTime - this.m_LoopTime;
+                float steadyTime = Mathf.Max(0f, spinTime - this.m_SpeedUpTime);
+                float baseAngle = -(steadyTime * this.DefaultSpeed + this.AcceleratedBallPath);
 
                 // The spin runs as a negative yaw, and every branch below keeps that sign.
                 base.transform.Rotate(0f, baseAngle, 0f);
@@ -279,8 +279,8 @@ public class Ball : MonoBehaviour
                         aNum = 2;
                     }
 
-                    Track.WheelAnimKey endKey = this.m_Track.Track.WheelKeys[(int)this.m_Track.Track.TrackEdit.EndKey];
-                    Track.WheelAnimKey startKey = this.m_Track.Track.WheelKeys[(int)this.m_Track.Track.TrackEdit.StartKey];
+                    Track.WheelAnimKey endKey = this.m_Track.Track.WheelKeys[this.m_Track.Track.TrackEdit.EndKey];
+                    Track.WheelAnimKey startKey = this.m_Track.Track.WheelKeys[this.m_Track.Track.TrackEdit.StartKey];
                     base.transform.Rotate(0f, 57.29578f * this.m_Track.Track.LastWheelSpeed * (trackTime - endKey.Time + startKey.Time), 0f);
                 }
 
@@ -302,21 +302,21 @@ public class Ball : MonoBehaviour
                 base.transform.position = Vector3.zero;
                 base.transform.rotation = Quaternion.identity;
                 float elapsed = _Time - this.m_LoopTime;
-                float steadyTime = (float)Mathf.Max(0f, elapsed - this.m_SpeedUpTime);
+                float steadyTime = Mathf.Max(0f, elapsed - this.m_SpeedUpTime);
                 float spinAngle = 0f;
                 // Inside the slowdown window, the path follows the kinematic formula and
                 // CurrentSpeed falls linearly. At elapsed == m_SpeedUpTime both branches give
                 // AcceleratedBallPath, so there is no jump.
                 if (elapsed < this.m_SpeedUpTime)
                 {
-                    spinAngle = (float)(this.m_SpeedUpStartValue * elapsed + this.SpeedDownAcceleration * elapsed * elapsed / 2f);
-                    this.CurrentSpeed = (float)(this.m_SpeedUpStartValue + elapsed * this.SpeedDownAcceleration);
+                    spinAngle = this.m_SpeedUpStartValue * elapsed + this.SpeedDownAcceleration * elapsed * elapsed / 2f;
+                    this.CurrentSpeed = this.m_SpeedUpStartValue + elapsed * this.SpeedDownAcceleration;
                 }
                 else
                 {
-                    spinAngle = (float)this.AcceleratedBallPath;
+                    spinAngle = this.AcceleratedBallPath;
                 }
-                base.transform.Rotate(0f, -(float)(steadyTime * this.DefaultSpeed + spinAngle), 0f);
+                base.transform.Rotate(0f, -(steadyTime * this.DefaultSpeed + spinAngle), 0f);
                 base.transform.Translate(this.m_Track.StartBallPoint);
                 // This is requested every frame. The manager turns the first LOOP_WOOD request
                 // into LAUNCH.
@@ -331,12 +331,12 @@ public class Ball : MonoBehaviour
             float spinAngle = 0f;
             if (trackTime < this.m_SpeedUpTime)
             {
-                spinAngle = (float)(this.m_SpeedUpStartValue * trackTime + this.SpeedDownAcceleration * trackTime * trackTime / 2f);
-                this.CurrentSpeed = (float)(this.m_SpeedUpStartValue + trackTime * this.SpeedDownAcceleration);
+                spinAngle = this.m_SpeedUpStartValue * trackTime + this.SpeedDownAcceleration * trackTime * trackTime / 2f;
+                this.CurrentSpeed = this.m_SpeedUpStartValue + trackTime * this.SpeedDownAcceleration;
             }
             else
             {
-                spinAngle = (float)((trackTime - this.m_SpeedUpTime) * this.DefaultSpeed + this.AcceleratedBallPath);
+                spinAngle = (trackTime - this.m_SpeedUpTime) * this.DefaultSpeed + this.AcceleratedBallPath;
             }
             // With no track, the ball circles at a fixed offset, and time is measured from
             // m_DropTime rather than m_LoopTime.
@@ -372,7 +372,7 @@ public class Ball : MonoBehaviour
         this.m_SpeedUpTime = _SpeedUpTime;
         if (this.m_Track == null && this.m_Play)
         {
-            float elapsed = (float)(this.m_CurrTime - this.m_DropTime);
+            float elapsed = this.m_CurrTime - this.m_DropTime;
             if (_Track != null)
             {
                 float relativeSpeed = RouletteTools.CurrentTrackDesc.WheelStartSpeed * Mathf.Rad2Deg + this.DefaultSpeed;
@@ -381,15 +381,15 @@ public class Ball : MonoBehaviour
                 // This is the angle still to travel until the ball, relative to the wheel, reaches
                 // _Angle. Repeat keeps it in (_Angle, _Angle + 360], so the wait is never
                 // negative.
-                float angleLeft = (float)(_Angle + 360f - Mathf.Repeat((float)(steadyTime * relativeSpeed + this.RelativeAcceleratedPath), (float)360f));
-                this.m_DropTime = (float)(_BeginTime + angleLeft / relativeSpeed + slowdownLeft);
+                float angleLeft = _Angle + 360f - Mathf.Repeat(steadyTime * relativeSpeed + this.RelativeAcceleratedPath, 360f);
+                this.m_DropTime = _BeginTime + angleLeft / relativeSpeed + slowdownLeft;
                 // The loop start is backdated by the time already spun, so the spin angle
                 // continues without a jump.
-                this.m_LoopTime = (float)(_BeginTime - elapsed);
+                this.m_LoopTime = _BeginTime - elapsed;
             }
             else
             {
-                this.m_DropTime = (float)(_BeginTime - elapsed);
+                this.m_DropTime = _BeginTime - elapsed;
             }
         }
         else
@@ -416,7 +416,7 @@ public class Ball : MonoBehaviour
         this.m_SpeedUpTime = 3f;
         this.m_DropTime = 0f;
         this.m_LoopTime = 0f;
-        this.m_Track = (TrackListStore.TrackDesc)null;
+        this.m_Track = null;
         this.m_CurrTime = 0f;
         fpsNum = 0;
         this.totalTime = 17;
@@ -508,7 +508,7 @@ void FixedUpdate() {
     {
         float minBalLDistance = this.GetMinBalLDistance();
         float maxBallDistance = this.GetMaxBallDistance();
-        float distance = (float)this.GetDistance();
+        float distance = this.GetDistance();
         float closeness = (maxBallDistance - distance) / (maxBallDistance - minBalLDistance);
         closeness = Mathf.Clamp01(closeness);
         this.m_SpinBallVolume -= this.m_VolumeModulationFactor;
@@ -519,7 +519,7 @@ void FixedUpdate() {
     {
         float minBalLDistance = this.GetMinBalLDistance();
         float maxBallDistance = this.GetMaxBallDistance();
-        float distance = (float)this.GetDistance();
+        float distance = this.GetDistance();
         Mathf.Clamp01((distance - maxBallDistance) / (maxBallDistance - minBalLDistance));
     }
 
@@ -542,17 +542,17 @@ void FixedUpdate() {
 
     private void UpdateW()
     {
-        Vector3 position = new Vector3((float)base.transform.position.x, 0f, (float)base.transform.position.z);
+        Vector3 position = new Vector3(base.transform.position.x, 0f, base.transform.position.z);
         // Velocity is a finite difference between frames, so Time.deltaTime must be nonzero.
         this.m_TrackBallVelocity = (base.transform.position - this.m_PrevBallWorldPosition) / Time.deltaTime;
         this.m_PrevBallWorldPosition = base.transform.position;
-        Vector3 from = new Vector3((float)this.m_TrackBallVelocity.x, 0f, (float)this.m_TrackBallVelocity.z);
+        Vector3 from = new Vector3(this.m_TrackBallVelocity.x, 0f, this.m_TrackBallVelocity.z);
         // This computes ω = |v|·|r|·sinθ / |r|², in degrees per second, with the sign taken from
         // the sine. The ball must be off the axis, or the division by |r| fails.
-        float sin = Mathf.Sin((float)(0.01745329f * this.GetAngle(position, from)));
+        float sin = Mathf.Sin(0.01745329f * this.GetAngle(position, from));
         Vector3 cross = new Vector3(0f, from.magnitude * position.magnitude * sin, 0f);
         Vector3 angularVelocity = (cross / position.magnitude / position.magnitude);
-        float sign = Mathf.Sign((float)angularVelocity.y);
+        float sign = Mathf.Sign(angularVelocity.y);
         this.m_BallWorldAngularVelocity = sign * angularVelocity.magnitude * Mathf.Rad2Deg;
     }
 
