@@ -473,9 +473,7 @@ public class Track
     {
         bool flag = true;
         long position = _reader.BaseStream.Position;
-        int[] tRACK_VERSION_SUPPORT_SIGNATURE = TRACK_VERSION_SUPPORT_SIGNATURE;
-        int[] array = tRACK_VERSION_SUPPORT_SIGNATURE;
-        foreach (int num in array)
+        foreach (int num in TRACK_VERSION_SUPPORT_SIGNATURE)
         {
             // On any mismatch the stream rewinds to where this track began, so its bytes are read
             // as the unsigned layout.
@@ -590,9 +588,7 @@ public class Track
     public void SaveToFile(BinaryWriter _writer)
     {
         Optimize();
-        int[] tRACK_VERSION_SUPPORT_SIGNATURE = TRACK_VERSION_SUPPORT_SIGNATURE;
-        int[] array = tRACK_VERSION_SUPPORT_SIGNATURE;
-        foreach (int value in array)
+        foreach (int value in TRACK_VERSION_SUPPORT_SIGNATURE)
         {
             _writer.Write(value);
         }
