@@ -91,13 +91,13 @@ public class Track
     {
         get
         {
-            BallAnimKey ballAnimKey = BallKeys[TrackEdit.EndKey];
-            WheelAnimKey wheelAnimKey = WheelKeys[TrackEdit.EndKey];
-            float num = Mathf.Max(ballAnimKey.Time, wheelAnimKey.Time);
-            BallAnimKey ballAnimKey2 = BallKeys[TrackEdit.StartKey];
-            WheelAnimKey wheelAnimKey2 = WheelKeys[TrackEdit.StartKey];
-            float num2 = Mathf.Max(ballAnimKey2.Time, wheelAnimKey2.Time);
-            return Mathf.Max(0f, num - num2);
+            BallAnimKey endBallKey = BallKeys[TrackEdit.EndKey];
+            WheelAnimKey endWheelKey = WheelKeys[TrackEdit.EndKey];
+            float endTime = Mathf.Max(endBallKey.Time, endWheelKey.Time);
+            BallAnimKey startBallKey = BallKeys[TrackEdit.StartKey];
+            WheelAnimKey startWheelKey = WheelKeys[TrackEdit.StartKey];
+            float startTime = Mathf.Max(startBallKey.Time, startWheelKey.Time);
+            return Mathf.Max(0f, endTime - startTime);
         }
     }
 
@@ -144,9 +144,9 @@ public class Track
     {
         get
         {
-            BallAnimKey ballAnimKey = BallKeys[BallKeys.Count - 1];
-            WheelAnimKey wheelAnimKey = WheelKeys[WheelKeys.Count - 1];
-            return Mathf.Max(ballAnimKey.Time, wheelAnimKey.Time);
+            BallAnimKey lastBallKey = BallKeys[BallKeys.Count - 1];
+            WheelAnimKey lastWheelKey = WheelKeys[WheelKeys.Count - 1];
+            return Mathf.Max(lastBallKey.Time, lastWheelKey.Time);
         }
     }
 
@@ -215,25 +215,25 @@ public class Track
             {
                 for (int i = 1; i < BallKeys.Count; i++)
                 {
-                    BallAnimKey ballAnimKey = BallKeys[i - 1];
-                    BallAnimKey ballAnimKey2 = BallKeys[i];
-                    if (ballAnimKey2.Time > _time && _time >= ballAnimKey.Time)
+                    BallAnimKey prevKey = BallKeys[i - 1];
+                    BallAnimKey nextKey = BallKeys[i];
+                    if (nextKey.Time > _time && _time >= prevKey.Time)
                     {
-                        float t = (_time - ballAnimKey.Time) / (ballAnimKey2.Time - ballAnimKey.Time);
-                        return Vector3.Lerp(ballAnimKey.Position, ballAnimKey2.Position, t);
+                        float t = (_time - prevKey.Time) / (nextKey.Time - prevKey.Time);
+                        return Vector3.Lerp(prevKey.Position, nextKey.Position, t);
                     }
                 }
             }
             else
             {
                 // Valid only because optimized keys start at 0 and are exactly 1/60 s apart.
-                int num = Mathf.FloorToInt(_time * FPS);
-                if (num >= 0 && num < BallKeys.Count - 1)
+                int frame = Mathf.FloorToInt(_time * FPS);
+                if (frame >= 0 && frame < BallKeys.Count - 1)
                 {
-                    BallAnimKey ballAnimKey3 = BallKeys[num];
-                    BallAnimKey ballAnimKey4 = BallKeys[num + 1];
-                    float t2 = (_time - ballAnimKey3.Time) / (ballAnimKey4.Time - ballAnimKey3.Time);
-                    return Vector3.Lerp(ballAnimKey3.Position, ballAnimKey4.Position, t2);
+                    BallAnimKey prevKey = BallKeys[frame];
+                    BallAnimKey nextKey = BallKeys[frame + 1];
+                    float t = (_time - prevKey.Time) / (nextKey.Time - prevKey.Time);
+                    return Vector3.Lerp(prevKey.Position, nextKey.Position, t);
                 }
             }
         }
@@ -249,24 +249,24 @@ public class Track
             {
                 for (int i = 1; i < BallKeys.Count; i++)
                 {
-                    BallAnimKey ballAnimKey = BallKeys[i - 1];
-                    BallAnimKey ballAnimKey2 = BallKeys[i];
-                    if (ballAnimKey2.Time > _time && _time >= ballAnimKey.Time)
+                    BallAnimKey prevKey = BallKeys[i - 1];
+                    BallAnimKey nextKey = BallKeys[i];
+                    if (nextKey.Time > _time && _time >= prevKey.Time)
                     {
-                        float t = (_time - ballAnimKey.Time) / (ballAnimKey2.Time - ballAnimKey.Time);
-                        return Quaternion.Lerp(ballAnimKey.Rotation, ballAnimKey2.Rotation, t);
+                        float t = (_time - prevKey.Time) / (nextKey.Time - prevKey.Time);
+                        return Quaternion.Lerp(prevKey.Rotation, nextKey.Rotation, t);
                     }
                 }
             }
             else
             {
-                int num = Mathf.FloorToInt(_time * FPS);
-                if (num >= 0 && num < BallKeys.Count - 1)
+                int frame = Mathf.FloorToInt(_time * FPS);
+                if (frame >= 0 && frame < BallKeys.Count - 1)
                 {
-                    BallAnimKey ballAnimKey3 = BallKeys[num];
-                    BallAnimKey ballAnimKey4 = BallKeys[num + 1];
-                    float t2 = (_time - ballAnimKey3.Time) / (ballAnimKey4.Time - ballAnimKey3.Time);
-                    return Quaternion.Lerp(ballAnimKey3.Rotation, ballAnimKey4.Rotation, t2);
+                    BallAnimKey prevKey = BallKeys[frame];
+                    BallAnimKey nextKey = BallKeys[frame + 1];
+                    float t = (_time - prevKey.Time) / (nextKey.Time - prevKey.Time);
+                    return Quaternion.Lerp(prevKey.Rotation, nextKey.Rotation, t);
                 }
             }
         }
@@ -286,32 +286,32 @@ public class Track
             {
                 for (int i = 1; i < BallKeys.Count; i++)
                 {
-                    BallAnimKey ballAnimKey = BallKeys[i - 1];
-                    BallAnimKey ballAnimKey2 = BallKeys[i];
-                    if (ballAnimKey2.Time > _time && _time >= ballAnimKey.Time)
+                    BallAnimKey prevKey = BallKeys[i - 1];
+                    BallAnimKey nextKey = BallKeys[i];
+                    if (nextKey.Time > _time && _time >= prevKey.Time)
                     {
-                        float num = ballAnimKey2.Time - ballAnimKey.Time;
-                        if (Mathf.Approximately(num, 0f))
+                        float span = nextKey.Time - prevKey.Time;
+                        if (Mathf.Approximately(span, 0f))
                         {
                             return Vector3.zero;
                         }
-                        return (ballAnimKey2.Position - ballAnimKey.Position) * (1f / num);
+                        return (nextKey.Position - prevKey.Position) * (1f / span);
                     }
                 }
             }
             else
             {
-                int num2 = Mathf.FloorToInt(_time * FPS);
-                if (num2 >= 0 && num2 < BallKeys.Count - 1)
+                int frame = Mathf.FloorToInt(_time * FPS);
+                if (frame >= 0 && frame < BallKeys.Count - 1)
                 {
-                    BallAnimKey ballAnimKey3 = BallKeys[num2];
-                    BallAnimKey ballAnimKey4 = BallKeys[num2 + 1];
-                    float num3 = ballAnimKey4.Time - ballAnimKey3.Time;
-                    if (Mathf.Approximately(num3, 0f))
+                    BallAnimKey prevKey = BallKeys[frame];
+                    BallAnimKey nextKey = BallKeys[frame + 1];
+                    float span = nextKey.Time - prevKey.Time;
+                    if (Mathf.Approximately(span, 0f))
                     {
                         return Vector3.zero;
                     }
-                    return (ballAnimKey4.Position - ballAnimKey3.Position) * (1f / num3);
+                    return (nextKey.Position - prevKey.Position) * (1f / span);
                 }
             }
         }
@@ -330,22 +330,22 @@ public class Track
         {
             if (Optimized)
             {
-                int num = Mathf.FloorToInt(_time * FPS);
-                if (num >= 0 && num < BallKeys.Count - 1 && num != m_LastVolumeFrame)
+                int frame = Mathf.FloorToInt(_time * FPS);
+                if (frame >= 0 && frame < BallKeys.Count - 1 && frame != m_LastVolumeFrame)
                 {
-                    BallAnimKey ballAnimKey = BallKeys[num];
-                    m_LastVolumeFrame = num;
-                    return ballAnimKey.Volume;
+                    BallAnimKey frameKey = BallKeys[frame];
+                    m_LastVolumeFrame = frame;
+                    return frameKey.Volume;
                 }
                 return -1f;
             }
             for (int i = 1; i < BallKeys.Count; i++)
             {
-                BallAnimKey ballAnimKey2 = BallKeys[i - 1];
-                BallAnimKey ballAnimKey3 = BallKeys[i];
-                if (ballAnimKey3.Time > _time && _time >= ballAnimKey2.Time)
+                BallAnimKey prevKey = BallKeys[i - 1];
+                BallAnimKey nextKey = BallKeys[i];
+                if (nextKey.Time > _time && _time >= prevKey.Time)
                 {
-                    return ballAnimKey3.Volume;
+                    return nextKey.Volume;
                 }
             }
         }
@@ -366,37 +366,37 @@ public class Track
             {
                 for (int i = 1; i < WheelKeys.Count; i++)
                 {
-                    WheelAnimKey wheelAnimKey = WheelKeys[i - 1];
-                    WheelAnimKey wheelAnimKey2 = WheelKeys[i];
-                    if (_time >= wheelAnimKey.Time && wheelAnimKey2.Time > _time)
+                    WheelAnimKey prevKey = WheelKeys[i - 1];
+                    WheelAnimKey nextKey = WheelKeys[i];
+                    if (_time >= prevKey.Time && nextKey.Time > _time)
                     {
-                        float num = (_time - wheelAnimKey.Time) / (wheelAnimKey2.Time - wheelAnimKey.Time);
-                        if (wheelAnimKey2.Angle >= wheelAnimKey.Angle)
+                        float t = (_time - prevKey.Time) / (nextKey.Time - prevKey.Time);
+                        if (nextKey.Angle >= prevKey.Angle)
                         {
-                            return Mathf.Lerp(wheelAnimKey.Angle, wheelAnimKey2.Angle, num);
+                            return Mathf.Lerp(prevKey.Angle, nextKey.Angle, t);
                         }
-                        return Mathf.Lerp(wheelAnimKey.Angle, wheelAnimKey2.Angle + 360f, num);
+                        return Mathf.Lerp(prevKey.Angle, nextKey.Angle + 360f, t);
                     }
                 }
             }
             else
             {
-                int num2 = Mathf.FloorToInt(_time * FPS);
-                if (num2 >= 0 && num2 < WheelKeys.Count - 1)
+                int frame = Mathf.FloorToInt(_time * FPS);
+                if (frame >= 0 && frame < WheelKeys.Count - 1)
                 {
-                    WheelAnimKey wheelAnimKey3 = WheelKeys[num2];
-                    WheelAnimKey wheelAnimKey4 = WheelKeys[num2 + 1];
-                    float num3 = (_time - wheelAnimKey3.Time) / (wheelAnimKey4.Time - wheelAnimKey3.Time);
-                    if (wheelAnimKey4.Angle >= wheelAnimKey3.Angle)
+                    WheelAnimKey prevKey = WheelKeys[frame];
+                    WheelAnimKey nextKey = WheelKeys[frame + 1];
+                    float t = (_time - prevKey.Time) / (nextKey.Time - prevKey.Time);
+                    if (nextKey.Angle >= prevKey.Angle)
                     {
-                        return Mathf.Lerp(wheelAnimKey3.Angle, wheelAnimKey4.Angle, num3);
+                        return Mathf.Lerp(prevKey.Angle, nextKey.Angle, t);
                     }
-                    return Mathf.Lerp(wheelAnimKey3.Angle, wheelAnimKey4.Angle + 360f, num3);
+                    return Mathf.Lerp(prevKey.Angle, nextKey.Angle + 360f, t);
                 }
             }
         }
-        WheelAnimKey wheelAnimKey5 = WheelKeys[TrackEdit.EndKey];
-        return wheelAnimKey5.Angle + 57.29578f * LastWheelSpeed * (_time - wheelAnimKey5.Time);
+        WheelAnimKey endKey = WheelKeys[TrackEdit.EndKey];
+        return endKey.Angle + 57.29578f * LastWheelSpeed * (_time - endKey.Time);
     }
 
     /// <summary>
@@ -404,14 +404,14 @@ public class Track
     /// </summary>
     private float FixBallTime(float _Time)
     {
-        BallAnimKey ballAnimKey = BallKeys[TrackEdit.StartKey];
-        return _Time + ballAnimKey.Time;
+        BallAnimKey startKey = BallKeys[TrackEdit.StartKey];
+        return _Time + startKey.Time;
     }
 
     private float FixWheelTime(float _Time)
     {
-        WheelAnimKey wheelAnimKey = WheelKeys[TrackEdit.StartKey];
-        return _Time + wheelAnimKey.Time;
+        WheelAnimKey startKey = WheelKeys[TrackEdit.StartKey];
+        return _Time + startKey.Time;
     }
 
     /// <summary>
@@ -427,20 +427,20 @@ public class Track
             {
                 for (int i = 1; i < BallKeys.Count; i++)
                 {
-                    BallAnimKey ballAnimKey = BallKeys[i - 1];
-                    BallAnimKey ballAnimKey2 = BallKeys[i];
-                    if (ballAnimKey2.Time > _time && _time >= ballAnimKey.Time)
+                    BallAnimKey prevKey = BallKeys[i - 1];
+                    BallAnimKey nextKey = BallKeys[i];
+                    if (nextKey.Time > _time && _time >= prevKey.Time)
                     {
-                        return ballAnimKey2.Sound;
+                        return nextKey.Sound;
                     }
                 }
             }
             else
             {
-                int num = Mathf.FloorToInt(_time * FPS);
-                if (num >= 0 && num < BallKeys.Count - 1)
+                int frame = Mathf.FloorToInt(_time * FPS);
+                if (frame >= 0 && frame < BallKeys.Count - 1)
                 {
-                    return BallKeys[num].Sound;
+                    return BallKeys[frame].Sound;
                 }
             }
         }
@@ -450,8 +450,8 @@ public class Track
     public bool IsCompleteBallAnim(float _time)
     {
         _time = FixBallTime(_time);
-        BallAnimKey ballAnimKey = BallKeys[TrackEdit.EndKey];
-        return _time >= ballAnimKey.Time;
+        BallAnimKey endKey = BallKeys[TrackEdit.EndKey];
+        return _time >= endKey.Time;
     }
 
     /// <summary>
@@ -460,8 +460,8 @@ public class Track
     public bool IsCompleteWheelAnim(float _time)
     {
         _time = FixWheelTime(_time);
-        WheelAnimKey wheelAnimKey = WheelKeys[WheelKeys.Count - 1];
-        return _time >= wheelAnimKey.Time;
+        WheelAnimKey lastKey = WheelKeys[WheelKeys.Count - 1];
+        return _time >= lastKey.Time;
     }
 
     /// <summary>
@@ -471,59 +471,59 @@ public class Track
     /// </summary>
     public void LoadFromFile(BinaryReader _reader)
     {
-        bool flag = true;
-        long position = _reader.BaseStream.Position;
-        foreach (int num in TRACK_VERSION_SUPPORT_SIGNATURE)
+        bool signed = true;
+        long start = _reader.BaseStream.Position;
+        foreach (int signatureValue in TRACK_VERSION_SUPPORT_SIGNATURE)
         {
             // On any mismatch the stream rewinds to where this track began, so its bytes are read
             // as the unsigned layout.
-            if (_reader.PeekChar() != num)
+            if (_reader.PeekChar() != signatureValue)
             {
-                flag = false;
-                _reader.BaseStream.Seek(position, SeekOrigin.Begin);
+                signed = false;
+                _reader.BaseStream.Seek(start, SeekOrigin.Begin);
                 break;
             }
             _reader.ReadInt32();
         }
         // -1 means no signature, so neither the trim indices nor rotations are read.
-        int num2 = -1;
-        if (flag)
+        int version = -1;
+        if (signed)
         {
-            num2 = _reader.ReadInt32();
+            version = _reader.ReadInt32();
         }
-        bool flag2 = num2 >= 3;
-        bool flag3 = num2 >= 4;
-        if (flag2)
+        bool hasTrim = version >= 3;
+        bool hasRotation = version >= 4;
+        if (hasTrim)
         {
             TrackEdit.StartKey = _reader.ReadInt32();
             TrackEdit.EndKey = _reader.ReadInt32();
         }
         Optimized = _reader.ReadBoolean();
         WinZone = _reader.ReadInt32();
-        int num3 = _reader.ReadInt32();
+        int ballKeyCount = _reader.ReadInt32();
         BallKeys = new List<BallAnimKey>();
-        for (int j = 0; j < num3; j++)
+        for (int j = 0; j < ballKeyCount; j++)
         {
             float time = _reader.ReadSingle();
-            Vector3 position2 = new Vector3(_reader.ReadSingle(), _reader.ReadSingle(), _reader.ReadSingle());
-            Quaternion identity = Quaternion.identity;
-            if (flag3)
+            Vector3 position = new Vector3(_reader.ReadSingle(), _reader.ReadSingle(), _reader.ReadSingle());
+            Quaternion rotation = Quaternion.identity;
+            if (hasRotation)
             {
-                identity = new Quaternion(_reader.ReadSingle(), _reader.ReadSingle(), _reader.ReadSingle(), _reader.ReadSingle());
+                rotation = new Quaternion(_reader.ReadSingle(), _reader.ReadSingle(), _reader.ReadSingle(), _reader.ReadSingle());
             }
-            BallKeys.Add(new BallAnimKey(time, position2, identity, (BallSoundType)_reader.ReadInt32(), _reader.ReadSingle()));
+            BallKeys.Add(new BallAnimKey(time, position, rotation, (BallSoundType)_reader.ReadInt32(), _reader.ReadSingle()));
         }
-        int num4 = _reader.ReadInt32();
+        int wheelKeyCount = _reader.ReadInt32();
         WheelKeys = new List<WheelAnimKey>();
-        for (int k = 0; k < num4; k++)
+        for (int k = 0; k < wheelKeyCount; k++)
         {
-            float time2 = _reader.ReadSingle();
+            float time = _reader.ReadSingle();
             float angle = _reader.ReadSingle();
-            WheelKeys.Add(new WheelAnimKey(time2, angle));
+            WheelKeys.Add(new WheelAnimKey(time, angle));
         }
         LastWheelSpeed = _reader.ReadSingle();
         // With no stored trim, the whole recording is used.
-        if (!flag2)
+        if (!hasTrim)
         {
             TrackEdit.StartKey = 0;
             TrackEdit.EndKey = LastKeyIndex;
@@ -532,13 +532,13 @@ public class Track
 
     public void LogBallKeys()
     {
-        string text = string.Empty;
+        string ballStr = string.Empty;
         for (int i = 0; i < BallKeys.Count; i++)
         {
-            BallAnimKey ballAnimKey = BallKeys[i];
-            text += "i:" + i + "_T:" + ballAnimKey.Time + "V:" + ballAnimKey.Position;
+            BallAnimKey ballKey = BallKeys[i];
+            ballStr += "i:" + i + "_T:" + ballKey.Time + "V:" + ballKey.Position;
         }
-        Debug.Log("___ballStr:" + text);
+        Debug.Log("___ballStr:" + ballStr);
         Debug.Log("__________AnimationDuration:" + AnimationDuration);
     }
 
@@ -553,31 +553,31 @@ public class Track
         {
             return;
         }
-        float num = BallKeys[TrackEdit.StartKey].Time * FPS;
-        float num2 = BallKeys[TrackEdit.EndKey].Time * FPS;
+        float startFrame = BallKeys[TrackEdit.StartKey].Time * FPS;
+        float endFrame = BallKeys[TrackEdit.EndKey].Time * FPS;
         TrackEdit = new TrackEdit(0, LastKeyIndex);
         if (BallKeys != null && BallKeys.Count > 0)
         {
-            List<BallAnimKey> list = new List<BallAnimKey>();
-            float num3 = 1f / FPS;
-            for (float num4 = 0f; num4 <= BallKeys[BallKeys.Count - 1].Time; num4 += num3)
+            List<BallAnimKey> ballKeys = new List<BallAnimKey>();
+            float frameTime = 1f / FPS;
+            for (float time = 0f; time <= BallKeys[BallKeys.Count - 1].Time; time += frameTime)
             {
-                list.Add(new BallAnimKey(num4, ApproximateBallPosition(num4), ApproximateBallRotation(num4), GetBallSound(num4), ApproximateBallVolume(num4)));
+                ballKeys.Add(new BallAnimKey(time, ApproximateBallPosition(time), ApproximateBallRotation(time), GetBallSound(time), ApproximateBallVolume(time)));
             }
-            BallKeys = list;
+            BallKeys = ballKeys;
         }
         if (WheelKeys != null && WheelKeys.Count > 0)
         {
-            List<WheelAnimKey> list2 = new List<WheelAnimKey>();
-            float num5 = 1f / FPS;
-            for (float num6 = 0f; num6 <= WheelKeys[WheelKeys.Count - 1].Time; num6 += num5)
+            List<WheelAnimKey> wheelKeys = new List<WheelAnimKey>();
+            float frameTime = 1f / FPS;
+            for (float time = 0f; time <= WheelKeys[WheelKeys.Count - 1].Time; time += frameTime)
             {
-                list2.Add(new WheelAnimKey(num6, ApproximateWhellAngle(num6)));
+                wheelKeys.Add(new WheelAnimKey(time, ApproximateWhellAngle(time)));
             }
-            WheelKeys = list2;
+            WheelKeys = wheelKeys;
         }
-        TrackEdit.StartKey = Mathf.Clamp(Mathf.RoundToInt(num), 0, LastKeyIndex);
-        TrackEdit.EndKey = Mathf.Clamp(Mathf.RoundToInt(num2), 0, LastKeyIndex);
+        TrackEdit.StartKey = Mathf.Clamp(Mathf.RoundToInt(startFrame), 0, LastKeyIndex);
+        TrackEdit.EndKey = Mathf.Clamp(Mathf.RoundToInt(endFrame), 0, LastKeyIndex);
         Optimized = true;
     }
 
