@@ -35,9 +35,9 @@ public class TrackList
         {
             StartBallPoint = new Vector3(_reader.ReadSingle(), _reader.ReadSingle(), _reader.ReadSingle());
             StartWheelSpeed = _reader.ReadSingle();
-            int num = _reader.ReadInt32();
-            Debug.LogWarning("TrackList________TrackList:" + num + "___StartWheelSpeed:" + StartWheelSpeed);
-            for (int i = 0; i < num; i++)
+            int trackCount = _reader.ReadInt32();
+            Debug.LogWarning("TrackList________TrackList:" + trackCount + "___StartWheelSpeed:" + StartWheelSpeed);
+            for (int i = 0; i < trackCount; i++)
             {
                 TrackListStore._index++;
                 Track track = new Track(_reader, TrackListStore._index);

@@ -64,12 +64,12 @@ public class TrackListStore
             };
             m_Tracks.Add(trackDesc);
         }
-        foreach (Track track2 in m_Slow.Tracks)
+        foreach (Track track in m_Slow.Tracks)
         {
             trackDesc = new TrackDesc
             {
                 WheelSpeed = WheelSpeed.SLOW,
-                Track = track2,
+                Track = track,
                 WheelStartSpeed = m_Slow.StartWheelSpeed
             };
             m_Tracks.Add(trackDesc);
@@ -82,13 +82,13 @@ public class TrackListStore
     /// </summary>
     private static int CompareTracks(TrackDesc _Track1, TrackDesc _Track2)
     {
-        float animationDuration = _Track1.Track.AnimationDuration;
-        float animationDuration2 = _Track2.Track.AnimationDuration;
-        if (Mathf.Approximately(animationDuration, animationDuration2))
+        float duration1 = _Track1.Track.AnimationDuration;
+        float duration2 = _Track2.Track.AnimationDuration;
+        if (Mathf.Approximately(duration1, duration2))
         {
             return 0;
         }
-        return (animationDuration >= animationDuration2) ? 1 : (-1);
+        return (duration1 >= duration2) ? 1 : (-1);
     }
 
     /// <summary>
@@ -101,39 +101,39 @@ public class TrackListStore
     {
         _Min /= 1000f;
         _Max /= 1000f;
-        int num = -1;
-        int num2 = -1;
-        int num3 = 0;
+        int first = -1;
+        int last = -1;
+        int i = 0;
         if (_Min < 0f || _Max <= 0f)
         {
             TrackDesc trackDesc = (m_Tracks.Count != 0) ? m_Tracks[_Magic % m_Tracks.Count] : null;
             trackDesc.FreeSpinDuration = 0f;
             return trackDesc;
         }
-        foreach (TrackDesc m_Track in m_Tracks)
+        foreach (TrackDesc desc in m_Tracks)
         {
-            if (num == -1 && m_Track.Track.AnimationDuration >= _Min && m_Track.Track.AnimationDuration <= _Max)
+            if (first == -1 && desc.Track.AnimationDuration >= _Min && desc.Track.AnimationDuration <= _Max)
             {
-                num = num3;
+                first = i;
             }
             // The sorted order lets the scan stop at the first track passing _Max.
-            if (m_Track.Track.AnimationDuration > _Max)
+            if (desc.Track.AnimationDuration > _Max)
             {
                 break;
             }
-            num2 = num3;
-            num3++;
+            last = i;
+            i++;
         }
-        if (num == -1 || num2 == -1)
+        if (first == -1 || last == -1)
         {
-            TrackDesc trackDesc2 = (m_Tracks.Count != 0) ? m_Tracks[_Magic % m_Tracks.Count] : null;
-            trackDesc2.FreeSpinDuration = 0f;
-            return trackDesc2;
+            TrackDesc trackDesc = (m_Tracks.Count != 0) ? m_Tracks[_Magic % m_Tracks.Count] : null;
+            trackDesc.FreeSpinDuration = 0f;
+            return trackDesc;
         }
-        int index = num + _Magic % (num2 - num + 1);
-        TrackDesc trackDesc3 = m_Tracks[index];
-        trackDesc3.FreeSpinDuration = _Max - trackDesc3.Track.AnimationDuration;
-        return trackDesc3;
+        int index = first + _Magic % (last - first + 1);
+        TrackDesc picked = m_Tracks[index];
+        picked.FreeSpinDuration = _Max - picked.Track.AnimationDuration;
+        return picked;
     }
 
     public void GetTrackWin()

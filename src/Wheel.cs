@@ -168,19 +168,19 @@ public class Wheel : MonoBehaviour
     {
         if (this != null && this.transform != null)
         {
-            float num = _Time - m_DropTime;
+            float trackTime = _Time - m_DropTime;
             if (m_Track != null)
             {
-                if (num >= 0f)
+                if (trackTime >= 0f)
                 {
                     fpsNum++;
                     Vector3 eulerAngles = this.transform.eulerAngles;
-                    float num2 = m_DropTime - m_LoopTime;
-                    float num3 = m_Track.Track.ApproximateWhellAngle(num);
+                    float spinTime = m_DropTime - m_LoopTime;
+                    float trackAngle = m_Track.Track.ApproximateWhellAngle(trackTime);
                     // Adds the spin at start speed up to the drop, the track angle, and _addTime
                     // truncated to whole degrees. The speed comes from
                     // RouletteTools.CurrentTrackDesc, not m_Track.
-                    eulerAngles.y = RouletteTools.CurrentTrackDesc.WheelStartSpeed * 57.29578f * num2 + num3 + (int)_addTime;
+                    eulerAngles.y = RouletteTools.CurrentTrackDesc.WheelStartSpeed * 57.29578f * spinTime + trackAngle + (int)_addTime;
                     // Reverse mirrors the angle about zero.
                     if (RouletteTools._TrackReverse)
                     {
@@ -218,14 +218,14 @@ public class Wheel : MonoBehaviour
     {
         if (m_Track == null)
         {
-            float num = m_CurrTime - m_DropTime;
+            float elapsed = m_CurrTime - m_DropTime;
             if (_Track != null)
             {
-                m_LoopTime = _BeginTime - num;
+                m_LoopTime = _BeginTime - elapsed;
             }
             else
             {
-                m_DropTime = _BeginTime - num;
+                m_DropTime = _BeginTime - elapsed;
             }
         }
         else
@@ -301,8 +301,8 @@ public class Wheel : MonoBehaviour
     private void UpdateW()
     {
         float y = this.transform.eulerAngles.y;
-        float num = y - m_PrevRotationY;
+        float deltaY = y - m_PrevRotationY;
         m_PrevRotationY = this.transform.eulerAngles.y;
-        WorldAngularVelocity = num / Time.deltaTime;
+        WorldAngularVelocity = deltaY / Time.deltaTime;
     }
 }
