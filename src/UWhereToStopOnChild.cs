@@ -15,13 +15,13 @@ public class UWhereToStopOnChild : MonoBehaviour
 
     public void setOpsitionState()
     {
-        UIGrid component = base.gameObject.GetComponent<UIGrid>();
-        float w = base.transform.parent.GetComponent<UIPanel>().clipRange.w;
+        UIGrid grid = base.gameObject.GetComponent<UIGrid>();
+        float clipHeight = base.transform.parent.GetComponent<UIPanel>().clipRange.w;
         // Rows that fit in the clip. Example: clip height 300 and cell height 80 give ceil(3.75) =
         // 4, so snapping runs only with 3 or fewer children.
-        int num = (int)System.Math.Ceiling(w / component.cellHeight);
-        Debug.LogWarning("maxChidren=" + num + "grid.transform.GetChildCount()=" + component.transform.GetChildCount());
-        if (num > component.transform.GetChildCount())
+        int maxChildren = (int)System.Math.Ceiling(clipHeight / grid.cellHeight);
+        Debug.LogWarning("maxChidren=" + maxChildren + "grid.transform.GetChildCount()=" + grid.transform.GetChildCount());
+        if (maxChildren > grid.transform.GetChildCount())
         {
             isStopPosY = true;
         }
@@ -72,46 +72,46 @@ public class UWhereToStopOnChild : MonoBehaviour
         localPosition = cachedTransform.parent.TransformPoint(localPosition);
         localPosition = new Vector3(0f, StopPositionY, 0f);
         // Shifts the target against the leftover momentum before the momentum is cleared.
-        Vector3 b = localPosition - mDrag.currentMomentum * (mDrag.momentumAmount * 0.1f);
+        Vector3 pickingPoint = localPosition - mDrag.currentMomentum * (mDrag.momentumAmount * 0.1f);
         mDrag.currentMomentum = Vector3.zero;
-        float num = float.MaxValue;
-        Transform transform = null;
-        Transform transform2 = base.transform;
-        int num2 = 0;
+        float min = float.MaxValue;
+        Transform closest = null;
+        Transform trans = base.transform;
+        int i = 0;
         // At most one child is checked, so the snap target is always child 0 when any child
         // exists.
-        int num3 = (transform2.childCount >= 1) ? 1 : 0;
-        while (num2 < num3)
+        int childLimit = (trans.childCount >= 1) ? 1 : 0;
+        while (i < childLimit)
         {
-            Transform transform3 = transform2.GetChild(num2);
-            float num4 = Vector3.SqrMagnitude(transform3.position - b);
-            if (num4 < num)
+            Transform child = trans.GetChild(i);
+            float sqrDist = Vector3.SqrMagnitude(child.position - pickingPoint);
+            if (sqrDist < min)
             {
-                num = num4;
-                transform = transform3;
+                min = sqrDist;
+                closest = child;
             }
-            num2++;
+            i++;
         }
-        if (transform != null)
+        if (closest != null)
         {
-            mCenteredObject = transform.gameObject;
-            Vector3 b2 = cachedTransform.InverseTransformPoint(transform.position);
-            Vector3 b3 = cachedTransform.InverseTransformPoint(localPosition);
-            Vector3 b4 = b2 - b3;
+            mCenteredObject = closest.gameObject;
+            Vector3 closestPoint = cachedTransform.InverseTransformPoint(closest.position);
+            Vector3 centerPoint = cachedTransform.InverseTransformPoint(localPosition);
+            Vector3 offset = closestPoint - centerPoint;
             // A zero drag scale on an axis locks that axis, so no offset is applied along it.
             if (mDrag.scale.x == 0f)
             {
-                b4.x = 0f;
+                offset.x = 0f;
             }
             if (mDrag.scale.y == 0f)
             {
-                b4.y = 0f;
+                offset.y = 0f;
             }
             if (mDrag.scale.z == 0f)
             {
-                b4.z = 0f;
+                offset.z = 0f;
             }
-            SpringPanel.Begin(mDrag.gameObject, cachedTransform.localPosition - b4, 8f);
+            SpringPanel.Begin(mDrag.gameObject, cachedTransform.localPosition - offset, 8f);
             return;
         }
         // No children clears the centred object.
