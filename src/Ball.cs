@@ -202,8 +202,8 @@ public class Ball : MonoBehaviour
         // normalizes to zero and gives 90.
         Vector2 v = new Vector2(_V.x, _V.z);
         v.Normalize();
-        float asinAngle = 57.29578f * Mathf.Asin(v.y);
-        float angle = 57.29578f * Mathf.Acos(v.x);
+        float asinAngle = Mathf.Rad2Deg * Mathf.Asin(v.y);
+        float angle = Mathf.Rad2Deg * Mathf.Acos(v.x);
         if (asinAngle < 0f)
         {
             angle = 360f - angle;
@@ -281,7 +281,7 @@ public class Ball : MonoBehaviour
 
                     Track.WheelAnimKey endKey = this.m_Track.Track.WheelKeys[this.m_Track.Track.TrackEdit.EndKey];
                     Track.WheelAnimKey startKey = this.m_Track.Track.WheelKeys[this.m_Track.Track.TrackEdit.StartKey];
-                    base.transform.Rotate(0f, 57.29578f * this.m_Track.Track.LastWheelSpeed * (trackTime - endKey.Time + startKey.Time), 0f);
+                    base.transform.Rotate(0f, Mathf.Rad2Deg * this.m_Track.Track.LastWheelSpeed * (trackTime - endKey.Time + startKey.Time), 0f);
                 }
 
                 fpsNum++;
@@ -549,7 +549,7 @@ void FixedUpdate() {
         Vector3 from = new Vector3(this.m_TrackBallVelocity.x, 0f, this.m_TrackBallVelocity.z);
         // This computes ω = |v|·|r|·sinθ / |r|², in degrees per second, with the sign taken from
         // the sine. The ball must be off the axis, or the division by |r| fails.
-        float sin = Mathf.Sin(0.01745329f * this.GetAngle(position, from));
+        float sin = Mathf.Sin(Mathf.Deg2Rad * this.GetAngle(position, from));
         Vector3 cross = new Vector3(0f, from.magnitude * position.magnitude * sin, 0f);
         Vector3 angularVelocity = (cross / position.magnitude / position.magnitude);
         float sign = Mathf.Sign(angularVelocity.y);
@@ -851,7 +851,7 @@ private void FixPlastincLoopVolume()
     if (this.AudioState == BallSoundType.LOOP_PLASTIC)
     {
         // This subtracts 1 rad/s expressed in degrees. Deviations under 90 deg/s count as zero.
-        float deviation = this.m_BallWorldAngularVelocity - 57.29578f;
+        float deviation = this.m_BallWorldAngularVelocity - Mathf.Rad2Deg;
 
         if (Mathf.Abs(deviation) < 90f)
         {

@@ -354,7 +354,7 @@ public class Track
 
     /// <summary>
     /// A smaller next angle is taken as a wrap past 360, so 350 to 10 lerps from 350 to 370. Past
-    /// EndKey the angle is extrapolated at LastWheelSpeed in radians per second; 57.29578 converts
+    /// EndKey the angle is extrapolated at LastWheelSpeed in radians per second; Mathf.Rad2Deg converts
     /// to degrees. For example, 2 rad/s for 0.5 s adds about 57.3 degrees.
     /// </summary>
     public float ApproximateWhellAngle(float _time)
@@ -396,7 +396,7 @@ public class Track
             }
         }
         WheelAnimKey endKey = WheelKeys[TrackEdit.EndKey];
-        return endKey.Angle + 57.29578f * LastWheelSpeed * (_time - endKey.Time);
+        return endKey.Angle + Mathf.Rad2Deg * LastWheelSpeed * (_time - endKey.Time);
     }
 
     /// <summary>

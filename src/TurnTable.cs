@@ -638,7 +638,7 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 		flag = 0;
 		PointerButton(false);
 		Debug.Log("flag4="+flag);
-		Debug.Log("endAngle="+57.29578f*endAngle);
+		Debug.Log("endAngle="+Mathf.Rad2Deg*endAngle);
 		StartRoulette();
 		TweenDuration(0.1f);
         

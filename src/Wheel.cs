@@ -180,7 +180,7 @@ public class Wheel : MonoBehaviour
                     // Adds the spin at start speed up to the drop, the track angle, and _addTime
                     // truncated to whole degrees. The speed comes from
                     // RouletteTools.CurrentTrackDesc, not m_Track.
-                    eulerAngles.y = RouletteTools.CurrentTrackDesc.WheelStartSpeed * 57.29578f * spinTime + trackAngle + (int)_addTime;
+                    eulerAngles.y = RouletteTools.CurrentTrackDesc.WheelStartSpeed * Mathf.Rad2Deg * spinTime + trackAngle + (int)_addTime;
                     // Reverse mirrors the angle about zero.
                     if (RouletteTools._TrackReverse)
                     {
@@ -193,7 +193,7 @@ public class Wheel : MonoBehaviour
                     Vector3 eulerAngles2 = this.transform.eulerAngles;
                     // Constant spin from the loop time, starting at StartWheelAngle. For example,
                     // 1 rad/s for 2 s from angle 10 gives 124.6, and _addTime 3 makes it 127.6.
-                    eulerAngles2.y = RouletteTools.CurrentTrackDesc.WheelStartSpeed * 57.29578f * (_Time - m_LoopTime) + RouletteTools.CurrentTrackDesc.StartWheelAngle;
+                    eulerAngles2.y = RouletteTools.CurrentTrackDesc.WheelStartSpeed * Mathf.Rad2Deg * (_Time - m_LoopTime) + RouletteTools.CurrentTrackDesc.StartWheelAngle;
                     eulerAngles2.y += _addTime;
                     if (RouletteTools._TrackReverse)
                     {
