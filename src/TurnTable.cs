@@ -285,10 +285,9 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 			UnityEngine.UI.Text itemText = itemlist[GiftIndex].FindChild("Text").GetComponent<UnityEngine.UI.Text>();
 			itemText.color = Color.white;
 			selectImage.gameObject.SetActive(true);
-			float scale_time = times;
 			float Alpha = 1f;
 			Invoke("StopAnimation",2);
-			tweens = TweenFunc.Begin(selectImage.gameObject, scale_time, (factor, isFinished) =>
+			tweens = TweenFunc.Begin(selectImage.gameObject, times, (factor, isFinished) =>
 			{
 				// Alpha follows sin over 0 to π, so each flash fades in and out; the tween
 				// restarts itself until StopAnimation disables it 2 s later.
@@ -337,9 +336,8 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 	// 本来光圈动画
 	void TweenDuration(float times) {
 
-		float scale_time = times;
 		float Alpha = 1f;
-		TweenFunc.Begin(Turntable_Biglights.gameObject, scale_time, (factor, isFinished) =>
+		TweenFunc.Begin(Turntable_Biglights.gameObject, times, (factor, isFinished) =>
 		{
 			// The phase runs from 0 to 3π/2: the first third fades the lights in with sin, the
 			// middle third holds them fully lit, the last third fades them out with |cos|.
@@ -379,8 +377,7 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 		// x takes the sine and y the cosine, so 0° points straight up and angles grow clockwise;
 		// e.g. R 120 at 90° gives (120, 0).
 		float rad = deg * Mathf.Deg2Rad;
-		Vector3 pos = new Vector3(R * Mathf.Sin(rad), R * Mathf.Cos(rad), 0);
-		return pos;
+		return new Vector3(R * Mathf.Sin(rad), R * Mathf.Cos(rad), 0);
 	}
 
 
@@ -958,7 +955,6 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 		{
 			GameObject anim = FPanelHelper.CloneObj(animParent, path);
 			anim.transform.localScale = Vector3.zero;
-			Vector3 spinBtnPos = spinButt.transform.localPosition;
 			animObjlist.Add(anim.GetComponent<TurnTableAnim>());
 			if(currGold >0)
 			{
