@@ -223,8 +223,8 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 	// 放置奖物，灯物块
 	void CopyLights() {
 
-		int biglights_count = 24;
-		int smaillight_count = 8;
+		int smaillight_count = 24;
+		int biglights_count = 8;
 		float light_container_angle = 0f;
 		float small_light_angle = 0f;
 		float giftsRaduis = 210;
@@ -232,7 +232,7 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 		float deg = 0.0f;
 
 		// 外面圆圈的灯
-		for (int i = 0; i < smaillight_count; i++)
+		for (int i = 0; i < biglights_count; i++)
 		{
 			GameObject bg = FPanelHelper.CloneObj(Turntable_Biglights, "turnTable_biglightPrefab");
 			bg.transform.localPosition = new Vector3(lightsPos(giftsRaduis, light_container_angle).x, lightsPos(giftsRaduis, light_container_angle).y, 0);
@@ -242,7 +242,7 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 		}
 
 		// 光圈的外圈灯
-		for (int i = 0; i < biglights_count; i++)
+		for (int i = 0; i < smaillight_count; i++)
 		{
             GameObject light = FPanelHelper.CloneObj(Turntable_smaillight, "turnTable_smailLightPrefab");
 			light.transform.localPosition = lightsPos(giftsRaduis, small_light_angle);
@@ -251,7 +251,7 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 		}
             // 放置奖物 
 		    ArrayList productArr = Cyrador.Game.HallInfo.instance.player.product;
-		    int i2 = 0;
+		    int itemIndex = 0;
 
 			string prefix = "TurnTableItemPrefabs/turnTable_ItemPrefab_";
 
@@ -259,7 +259,7 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
             {
                 // Prefab names are numbered by position, so every product entry needs a matching
                 // turnTable_ItemPrefab_N resource.
-                GameObject item = FPanelHelper.CloneObj(itemParent, prefix + i2);
+                GameObject item = FPanelHelper.CloneObj(itemParent, prefix + itemIndex);
 				item.transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>().text = Convert.ToString(obj);
 				item.transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>().color = new Color(162/255f, 1f/255f, 19f/255f);
 				
@@ -270,7 +270,7 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 				itemlist.Add(item.transform);
 				// Slots are 45° apart, matching the eight angles in giftsRandomRad.
 				deg += 45f;
-				i2++;
+				itemIndex++;
             }
 		
 	}
@@ -291,8 +291,8 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 			{
 				// Alpha follows sin over 0 to π, so each flash fades in and out; the tween
 				// restarts itself until StopAnimation disables it 2 s later.
-				float end_deg = factor * Mathf.PI;
-				Alpha = Mathf.Sin(end_deg);		
+				float end_rad = factor * Mathf.PI;
+				Alpha = Mathf.Sin(end_rad);		
 				
 				selectImage.color = new Color(1f,1f,1f,Alpha);
 
@@ -341,19 +341,19 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 		{
 			// The phase runs from 0 to 3π/2: the first third fades the lights in with sin, the
 			// middle third holds them fully lit, the last third fades them out with |cos|.
-			float end_deg = factor * Mathf.PI*3/2f;
-			if(end_deg>Mathf.PI/2&&end_deg<=Mathf.PI)
+			float end_rad = factor * Mathf.PI*3/2f;
+			if(end_rad>Mathf.PI/2&&end_rad<=Mathf.PI)
 			{
-				end_deg = Mathf.PI/2;
-				Alpha = Mathf.Sin(end_deg);
+				end_rad = Mathf.PI/2;
+				Alpha = Mathf.Sin(end_rad);
 			}
-			else if(end_deg>Mathf.PI&&end_deg<=1.5f*Mathf.PI)
+			else if(end_rad>Mathf.PI&&end_rad<=1.5f*Mathf.PI)
 			{
-				Alpha = Mathf.Abs(Mathf.Cos(end_deg));
+				Alpha = Mathf.Abs(Mathf.Cos(end_rad));
 			}
 			else
 			{
-				Alpha = Mathf.Sin(end_deg);
+				Alpha = Mathf.Sin(end_rad);
 			}
 			for(int i=0;i<lightObjs.Count;i++)
 			{
@@ -388,8 +388,8 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 		{
 			// Slot k sits at (357.39 − k·45)°, stored in radians; k = 0 gives about 6.238 rad, k =
 			// 1 about 5.452 rad. GiftIndex picks the stop angle from this list.
-			float radius = 2 * Mathf.PI * (357.39f - k * 45f) / 360;
-			giftsRandomRad.Add(radius);
+			float rad = 2 * Mathf.PI * (357.39f - k * 45f) / 360;
+			giftsRandomRad.Add(rad);
 			giftsDeg.Add(k * 45f);
 		}
 	}
@@ -413,13 +413,13 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
             Turntable_bottom1.transform.localRotation = QuatFromAngleAxis(-angle, axis);
             float fixedFPS = 1 / Time.fixedDeltaTime;
 
-			float leftRadius = 0f;
+			float leftRad = 0f;
 			// Speed falls linearly to zero over the remaining frames, so the travel still ahead is
 			// the triangle speed × frames / 2; e.g. speed 0.1 rad with 60 frames left gives 3 rad.
-			leftRadius = speed * (0 + (1 - factor) * rotationTime * fixedFPS ) / 2;
+			leftRad = speed * (0 + (1 - factor) * rotationTime * fixedFPS ) / 2;
 			// Once less than one full turn of travel remains, the wheel leaves this tween and
 			// eases onto the prize angle.
-			if (leftRadius < 2 * Mathf.PI)//指针最后一下动力
+			if (leftRad < 2 * Mathf.PI)//指针最后一下动力
 			{
 
 				if (isrequstAngle)
@@ -473,9 +473,9 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 						Turntable_bottom1.transform.localRotation = QuatFromAngleAxis(-angle, axis);
 						angle = (angle + speed) % (2 * Mathf.PI);
 						
-						// leftRadius was already below one turn when this branch began, so this
+						// leftRad was already below one turn when this branch began, so this
 						// fires on the first frame after the response sets isrequstAngle.
-						if (isrequstAngle && leftRadius < 2 * Mathf.PI)
+						if (isrequstAngle && leftRad < 2 * Mathf.PI)
 						{
 							
 							if (endAngle < angle)
@@ -1056,8 +1056,8 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 			}
 			for (int i = 0; i < recordArr.Count; i++)
 			{
-				Hashtable speClum = (Hashtable)recordArr[i];
-				if (speClum == null)
+				Hashtable entry = (Hashtable)recordArr[i];
+				if (entry == null)
 					continue;
 				// Only the first five records are shown, in rows 20 apart from y 40 down to −40;
 				// null entries still use up an index.
@@ -1065,31 +1065,31 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 				{
 					break;
 				}
-					string nickName = UnityEngine.WWW.UnEscapeURL(Convert.ToString(speClum["nickname"]));
+					string nickName = UnityEngine.WWW.UnEscapeURL(Convert.ToString(entry["nickname"]));
 					// Names over seven characters are cut to six.
 					if(nickName.Length > 7)
 					{
 						nickName = nickName.Substring(0, 6);
 					}
-					string value = NumberUtil.formatLongNumber(Convert.ToString(speClum["changes"]));
-					int changeType = Convert.ToInt32(speClum["type"]);
-					string createTime = FPDateUtils.getMyDate("MM-dd HH:mm", Convert.ToString(speClum["created"]));
-					string speClum_text = string.Empty;
+					string value = NumberUtil.formatLongNumber(Convert.ToString(entry["changes"]));
+					int changeType = Convert.ToInt32(entry["type"]);
+					string createTime = FPDateUtils.getMyDate("MM-dd HH:mm", Convert.ToString(entry["created"]));
+					string recordText = string.Empty;
 					// Types other than 1 (chips) and 2 (gems) produce an empty row.
 					if(changeType == 1)
 					{
-						speClum_text = nickName +" "+Localization.instance.Get("email_receive")+" "+ value +" "+Localization.instance.Get("chip")+"  "+ createTime;
+						recordText = nickName +" "+Localization.instance.Get("email_receive")+" "+ value +" "+Localization.instance.Get("chip")+"  "+ createTime;
 					}
 					else if(changeType == 2)
 					{
-						speClum_text = nickName+" "+Localization.instance.Get("email_receive")+" "+ value +" "+Localization.instance.Get("gem")+"  "+ createTime;
+						recordText = nickName+" "+Localization.instance.Get("email_receive")+" "+ value +" "+Localization.instance.Get("gem")+"  "+ createTime;
 					}
 
-					GameObject speClumObj = FPanelHelper.CloneObj(recordParent, "playerPrizeText");
-					speClumObj.transform.SetParent(recordParent);
-					speClumObj.transform.localPosition = new Vector3(-40, textY, 0);
-					speClumObj.GetComponent<Text>().text = speClum_text;
-					speClumObj.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
+					GameObject recordObj = FPanelHelper.CloneObj(recordParent, "playerPrizeText");
+					recordObj.transform.SetParent(recordParent);
+					recordObj.transform.localPosition = new Vector3(-40, textY, 0);
+					recordObj.GetComponent<Text>().text = recordText;
+					recordObj.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
 
 					textY -= 20f;
 				
