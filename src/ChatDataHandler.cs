@@ -537,8 +537,8 @@ public class ChatDataHandler : MonoBehaviour
 		
 				NChatMsg body = new NChatMsg ();
 				body.type = type;
-				body.fromid = (int)HallInfo.instance.player.uid;
-				body.fromname = (string)HallInfo.instance.player.username;
+				body.fromid = HallInfo.instance.player.uid;
+				body.fromname = HallInfo.instance.player.username;
 				body.fromnick = HallInfo.instance.player.nickname;
 				body.msg = msg;
 				SetGameChatType (body);
@@ -556,8 +556,8 @@ public class ChatDataHandler : MonoBehaviour
 		{
 			NChatMsg body = new NChatMsg ();
 			body.type = type;
-			body.fromid = (int)HallInfo.instance.player.uid;
-			body.fromname = (string)HallInfo.instance.player.username;
+			body.fromid = HallInfo.instance.player.uid;
+			body.fromname = HallInfo.instance.player.username;
 			body.fromnick = HallInfo.instance.player.nickname;
 			body.msg = msg;
 			
@@ -577,12 +577,12 @@ public class ChatDataHandler : MonoBehaviour
 		{
 				NChatMsg body = new NChatMsg ();
 				body.type = NChatMsg.TYPE_PRIVATE;
-				body.fromid = (int)HallInfo.instance.player.uid;
-				body.fromname = (string)HallInfo.instance.player.username;
+				body.fromid = HallInfo.instance.player.uid;
+				body.fromname = HallInfo.instance.player.username;
 				body.fromnick = HallInfo.instance.player.nickname;
-				body.toid = (int)toid;
-				body.toname = (string)toname;
-				body.tonick = (string)tonick;
+				body.toid = toid;
+				body.toname = toname;
+				body.tonick = tonick;
 				body.msg = msg;
 				SetGameChatType (body);
 				UnityEngine.MonoBehaviour.print ("this i s my-----------------------" + body.msg);
