@@ -148,7 +148,7 @@ public class ChatDataHandler : MonoBehaviour
 				
 				// connected is already 1, so the login packet goes out directly instead of being
 				// queued.
-				send (1, login);
+				send (ChatProtocol.UPID_CHAT_LOGIN, login);
 				
 		}
 
@@ -183,31 +183,31 @@ public class ChatDataHandler : MonoBehaviour
 				// Dispatches on the pack type. Unlisted types are ignored, and 153 does nothing.
 				switch (pack.type ()) {
 				
-				case 2://聊天消息，广播
+				case ChatProtocol.UPID_CHAT_MSG://聊天消息，广播
 						CHAT_MSG (pack.body () ,pack);
 						break;
 				
-				case 1://登陆
+				case ChatProtocol.UPID_CHAT_LOGIN://登陆
 		
 						CHAT_LOGIN (pack.body ());
 						break;
 				
-				case 7://通知用户信息改变
+				case ChatProtocol.UPID_CHANGE_INFO://通知用户信息改变
 						UPID_CHANGE_INFO (pack);
 						break;
 				
-				case 19:
+				case ChatProtocol.UPID_CHANGE_ROOM_INFO:
 						UPID_CHANGE_ROOM_INFO (pack);
 						break;
-				case 20:
+				case ChatProtocol.UPID_CHAT_NOTIFY:
 						UPID_CHAT_NOTIFY (pack);
 						break;
 						
-				case 6://广播60个活跃的系统用户
+				case ChatProtocol.UPID_ONLINE_LIST://广播60个活跃的系统用户
 						UPID_ONLINE_LIST (pack.body());
 						break;
 						
-				case 153:		
+				case ChatProtocol.UPID_CLEAN_CHAT:		
 						UPID_CLEAN_CHAT (pack);
 						break;
 				}
@@ -225,10 +225,10 @@ public class ChatDataHandler : MonoBehaviour
 			// blackjack. At a blackjack table the notice board shows it instead (below).
 			if (GameObject.Find ("SCGUI/HallPanel") == null) {            
 				if (GameTypeScript._gameType != GameTypeScript.GameType.blackjack) {
-	                API.Broadcast ("ComEvent::GAME_CHAT_RECEIVE_DATA", 20, body);
+	                API.Broadcast ("ComEvent::GAME_CHAT_RECEIVE_DATA", ChatProtocol.UPID_CHAT_NOTIFY, body);
 				}
 			} else {
-			    API.Broadcast ("ComEvent::GAME_CHAT_RECEIVE_DATA", 20, body);		
+			    API.Broadcast ("ComEvent::GAME_CHAT_RECEIVE_DATA", ChatProtocol.UPID_CHAT_NOTIFY, body);		
 			}
             // A notice may carry per-language text tagged "|<lang>". The part before the first tag
             // is shown, e.g. "Hi|en" with defaultLang "en" shows "Hi". zh_CN clients use the zh_TW
@@ -286,10 +286,10 @@ public class ChatDataHandler : MonoBehaviour
 				Debuger.Log ("CHAT_MSG____" + body.ToString ());
 				if (GameObject.Find ("SCGUI/HallPanel") == null) {   
 						if (GameTypeScript._gameType != GameTypeScript.GameType.blackjack) {
-								API.Broadcast ("ComEvent::GAME_CHAT_RECEIVE_DATA", 2, body);
+								API.Broadcast ("ComEvent::GAME_CHAT_RECEIVE_DATA", ChatProtocol.UPID_CHAT_MSG, body);
 						}
 				} else {
-						API.Broadcast ("ComEvent::GAME_CHAT_RECEIVE_DATA", 2, body);
+						API.Broadcast ("ComEvent::GAME_CHAT_RECEIVE_DATA", ChatProtocol.UPID_CHAT_MSG, body);
 				}
 
 				// GM text is read as "a|b/...": zName is the text before the first "|", and tName
@@ -522,7 +522,7 @@ public class ChatDataHandler : MonoBehaviour
 				}
 				
 				// Command 7 matches the type of the incoming user-change push.
-				send (7, info);
+				send (ChatProtocol.UPID_CHANGE_INFO, info);
 		}
 		
 		/// <summary>
@@ -548,7 +548,7 @@ public class ChatDataHandler : MonoBehaviour
 				if (HallInfo.instance.player.vip == 9) {
 					body.type = NChatMsg.TYPE_GM;
 				}            
-			    send (2, body);
+			    send (ChatProtocol.UPID_CHAT_MSG, body);
 			
 		}
 
@@ -563,7 +563,7 @@ public class ChatDataHandler : MonoBehaviour
 			
 			SetGameChatType (body);
 			
-			send (2, body);
+			send (ChatProtocol.UPID_CHAT_MSG, body);
 		}
 
     /// <summary>
@@ -586,14 +586,14 @@ public class ChatDataHandler : MonoBehaviour
 				body.msg = msg;
 				SetGameChatType (body);
 				UnityEngine.MonoBehaviour.print ("this i s my-----------------------" + body.msg);
-				send (2, body);
+				send (ChatProtocol.UPID_CHAT_MSG, body);
 				
 		}
 		
 		protected void IDLE ()
 		{
 				// Keep-alive ping: command 0 with no body.
-				send (0, null);
+				send (ChatProtocol.IDLE, null);
 				
 		}
 		

@@ -1107,7 +1107,7 @@ public class TurnTable : MonoBehaviour, BGIRequestResult
 		if(laba == 1)
 		{
 			string str = Cyrador.Game.HallInfo.instance.player.nickname + "*" +_value+"/" +_type ;
-			UnityEngine.GameObject.Find("Socket").GetComponent<ChatDataHandler>().DiamondCard_SEND_MESSAGE(str,202);
+			UnityEngine.GameObject.Find("Socket").GetComponent<ChatDataHandler>().DiamondCard_SEND_MESSAGE(str,NChatMsg.TYPE_GM);
 			laba=0;
 		}
 	}
