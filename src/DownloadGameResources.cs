@@ -68,30 +68,30 @@ public class DownloadGameResources : MonoBehaviour
     /// next two methods do the same for blackjack and roulette.
     /// </summary>
     public static int OpenBaccNum() {
-		int _int = 0;
+		int value = 0;
 		Hashtable hash = Cyrador.Game.HallInfo.instance.player.game_switch;
 		if (hash != null && hash.ContainsKey("baccarat")) {
-			_int = Convert.ToInt32 (hash ["baccarat"]);
+			value = Convert.ToInt32 (hash ["baccarat"]);
 		}
-		return _int;
+		return value;
     }
     public static int OpenBjNum()
     {
-		int _int = 0;
+		int value = 0;
 		Hashtable hash = Cyrador.Game.HallInfo.instance.player.game_switch;
 		if (hash != null && hash.ContainsKey("blackjack")) {
-			_int = Convert.ToInt32 (hash ["blackjack"]);
+			value = Convert.ToInt32 (hash ["blackjack"]);
 		}
-		return _int;
+		return value;
     }
     public static int OpenRouNum()
     {
-		int _int = 0;
+		int value = 0;
 		Hashtable hash = Cyrador.Game.HallInfo.instance.player.game_switch;
 		if (hash != null && hash.ContainsKey("roulette")) {
-			_int = Convert.ToInt32 (hash ["roulette"]);
+			value = Convert.ToInt32 (hash ["roulette"]);
 		}
-		return _int;
+		return value;
     }
     /// <summary>
     /// Returns the "active" entry as text, or empty when it is absent.
@@ -99,11 +99,11 @@ public class DownloadGameResources : MonoBehaviour
     public static string middGame()
     {
 		Hashtable hash = Cyrador.Game.HallInfo.instance.player.game_switch;
-		string _int = string.Empty;
+		string value = string.Empty;
 		if (hash != null && hash.ContainsKey("active")) {
-			_int = Convert.ToString (hash ["active"]);
+			value = Convert.ToString (hash ["active"]);
 		}
-		return _int;
+		return value;
     }
     public static bool EnterBjRoom()
     {

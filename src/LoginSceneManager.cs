@@ -333,19 +333,19 @@ public class LoginSceneManager : MonoBehaviour, BGIRequestResult
             checkAutoLogin();
             return;
         }
-        Hashtable data2 = (Hashtable) hash[("data")];
+        Hashtable noticeData = (Hashtable) hash[("data")];
 
-        if (data2 == null || !data2.Contains("state"))
+        if (noticeData == null || !noticeData.Contains("state"))
         {
             return;
         }
-        string state = data2["state"].ToString();
+        string state = noticeData["state"].ToString();
 
         //是否有公告
         if ((state).Equals("1"))
         {
-            string messageEN = Convert.ToString(data2["en_US"]);
-            string messageTW = Convert.ToString(data2["zh_TW"]);
+            string messageEN = Convert.ToString(noticeData["en_US"]);
+            string messageTW = Convert.ToString(noticeData["zh_TW"]);
             notice.SetActive(true);
             
             LoginNotice bnNotice = notice.GetComponent<LoginNotice>();
