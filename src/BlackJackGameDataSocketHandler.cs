@@ -44,10 +44,10 @@ public class BlackJackGameDataSocketHandler : MonoBehaviour {
 		if (gameSceneManager != null) {
 			int newMsgHead = 0;
 			receiveMessage = true;
-			// Heads above 134217728 also log with that offset removed, while the switch still uses
+			// Heads above the ACK bit also log with it removed, while the switch still uses
 			// the raw head. For example, 134217730 logs as 2.
-			if (msgHead > 134217728) {
-				newMsgHead = msgHead - 134217728;
+			if (msgHead > BlackJackMessageHead.ACK) {
+				newMsgHead = msgHead - BlackJackMessageHead.ACK;
 			}
             Debuger.LogWarning("MSG ID:(" + msgHead+"/"+ newMsgHead + ")==>" + msgBody);
 			switch (msgHead) {
