@@ -61,22 +61,22 @@ public class BJUserInfoPanel : MonoBehaviour, BGIRequestResult {
         string level = hs["level"].ToString();
         levelLabel.text = level;
         long exp = long.Parse(hs["exps"].ToString());
-        long num1 = exp;
+        long expInLevel = exp;
         // Progress within the current level. For example, at level 2 with 1000 exp the span is
         // getexp(3) - getexp(2) = 1600 - 400 = 1200, so the slider is (1000 - 400) / 1200 = 0.5.
-        long num2 = getexp(int.Parse(level) + 1) - getexp(int.Parse(level));
-        num1 -= getexp(int.Parse(level));
-        expSlider.sliderValue = (float)num1 / num2;
+        long levelSpan = getexp(int.Parse(level) + 1) - getexp(int.Parse(level));
+        expInLevel -= getexp(int.Parse(level));
+        expSlider.sliderValue = (float)expInLevel / levelSpan;
 		print ("{{{{{{{{{{{{{{{{{{{{{{{{{{{{{{{"+expSlider.sliderValue);
-        int num = int.Parse(hs["rounds"].ToString());
-        int num3 = int.Parse(hs["wins"].ToString());
-        int num4 = (int)num3;
+        int rounds = int.Parse(hs["rounds"].ToString());
+        int wins = int.Parse(hs["wins"].ToString());
+        int num4 = (int)wins;
 
 
 
         // Zero rounds shows "0.00%" instead of dividing by zero. For example, 3 wins in 8 rounds
         // shows "37.50%".
-        winRatioLabel.text = (num == 0 ? 0f : (float)num4 / num * 100).ToString("0.00") + "%";
+        winRatioLabel.text = (rounds == 0 ? 0f : (float)num4 / rounds * 100).ToString("0.00") + "%";
         handsWonLabel.text = NumberUtil.formatAddDou(hs["wins"].ToString());
         handsPlayedLabel.text = hs["rounds"].ToString();
         nameLabel.text = hs["nickname"].ToString();
@@ -197,9 +197,9 @@ public class BJUserInfoPanel : MonoBehaviour, BGIRequestResult {
         }
         FPBitmap fpB = headBackground.GetComponent<FPBitmap>();
         fpB.isReplace = true;
-        float x = headBackground.transform.localPosition.z;
+        float backgroundZ = headBackground.transform.localPosition.z;
         // The avatar is placed 40 units lower in z than the background.
-        fpB.MyPostion = new Vector3(headBackground.transform.localPosition.x, headBackground.transform.localPosition.y, x - 40);//位置转变
+        fpB.MyPostion = new Vector3(headBackground.transform.localPosition.x, headBackground.transform.localPosition.y, backgroundZ - 40);//位置转变
         fpB.imageUrl = Configs.HttpServerAvatarUrl + _username + "&type=large";
     }
 
