@@ -70,13 +70,12 @@ public class BJUserInfoPanel : MonoBehaviour, BGIRequestResult {
 		print ("{{{{{{{{{{{{{{{{{{{{{{{{{{{{{{{"+expSlider.sliderValue);
         int rounds = int.Parse(hs["rounds"].ToString());
         int wins = int.Parse(hs["wins"].ToString());
-        int num4 = (int)wins;
 
 
 
         // Zero rounds shows "0.00%" instead of dividing by zero. For example, 3 wins in 8 rounds
         // shows "37.50%".
-        winRatioLabel.text = (rounds == 0 ? 0f : (float)num4 / rounds * 100).ToString("0.00") + "%";
+        winRatioLabel.text = (rounds == 0 ? 0f : (float)wins / rounds * 100).ToString("0.00") + "%";
         handsWonLabel.text = NumberUtil.formatAddDou(hs["wins"].ToString());
         handsPlayedLabel.text = hs["rounds"].ToString();
         nameLabel.text = hs["nickname"].ToString();
