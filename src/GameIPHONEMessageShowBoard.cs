@@ -42,9 +42,9 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
             gameIPHONEMessageShowBoard = FPanelHelper.CloneObj(
                 anchor, "GamePrefab/BJGameMsgShowUI");
             gameIPHONEMessageShowBoard.transform.localPosition = new Vector3(0f, 400f, 0f);
-            float num = UGUI_RootHelper.intance.mRootWidth;
-            float num2 = UGUI_RootHelper.intance.mRootHight;
-            gameIPHONEMessageShowBoard.GetComponent<RectTransform>().sizeDelta = new Vector2(num, num2);
+            float rootWidth = UGUI_RootHelper.intance.mRootWidth;
+            float rootHeight = UGUI_RootHelper.intance.mRootHight;
+            gameIPHONEMessageShowBoard.GetComponent<RectTransform>().sizeDelta = new Vector2(rootWidth, rootHeight);
             gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().getMessageShow();
         }
     }
@@ -74,9 +74,9 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
             gameIPHONEMessageShowBoard = FPanelHelper.CloneObj(
                 anchor, "GamePrefab/BJGameMsgShowUI");
             gameIPHONEMessageShowBoard.transform.localPosition = new Vector3(0f, 400f, 0f);
-            float num = UGUI_RootHelper.intance.mRootWidth;
-            float num2 = UGUI_RootHelper.intance.mRootHight;
-            gameIPHONEMessageShowBoard.GetComponent<RectTransform>().sizeDelta = new Vector2(num, num2);
+            float rootWidth = UGUI_RootHelper.intance.mRootWidth;
+            float rootHeight = UGUI_RootHelper.intance.mRootHight;
+            gameIPHONEMessageShowBoard.GetComponent<RectTransform>().sizeDelta = new Vector2(rootWidth, rootHeight);
             gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().initDelegate(callback);
             gameIPHONEMessageShowBoard.GetComponent<GameIPHONEMessageShowBoard>().getMessageShow();
         }
@@ -111,9 +111,9 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
         }
         else
         {
-            var str = (string)messageArray[0];
+            var message = (string)messageArray[0];
             textLabel.fontSize = 32;
-            textLabel.text = str;
+            textLabel.text = message;
 
             var txtW = textLabel.GetComponent<RectTransform>().sizeDelta.x;
             if (txtW < textLabel.preferredWidth)
