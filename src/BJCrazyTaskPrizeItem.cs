@@ -107,8 +107,8 @@ public class BJCrazyTaskPrizeItem : MonoBehaviour
                 if (data == null) {
                     return;
                 }
-                Texture2D text = data as Texture2D;
-                headimage.texture = text;
+                Texture2D texture = data as Texture2D;
+                headimage.texture = texture;
             }), BGHttpRequest.RequestType.IMAGE, photoUrl, false);
         }
        
