@@ -45,8 +45,8 @@ public class BJGamerbuelWinOver : MonoBehaviour
 				_winclick(obj);
 			}
 			if(GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>() != null){
-				BlackJackSocketHandler _h = GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>();
-				_h.SendMatch();
+				BlackJackSocketHandler socketHandler = GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>();
+				socketHandler.SendMatch();
 				
 				DestroyImmediate(this.gameObject);
 			}
@@ -73,8 +73,8 @@ public class BJGamerbuelWinOver : MonoBehaviour
 		for(int i=0;i<childCount;i++){
 			// Each child's name must parse as an integer prize type, or Convert.ToInt32 throws.
 			// Only the first match is shown.
-			int lie = System.Convert.ToInt32(_prizePanl.transform.GetChild(i).name);
-			if(lie == _type){
+			int prizeType = System.Convert.ToInt32(_prizePanl.transform.GetChild(i).name);
+			if(prizeType == _type){
 				_prizePanl.transform.GetChild(i).gameObject.SetActive(true);
 				_prizePanl.transform.GetChild(i).FindChild("Text").GetComponent<Text>().text = NumberUtil.formatAddDou(_value);
 				_prizePanl.transform.GetChild(i).FindChild("Text").GetComponent<Text>().fontSize = 26;
