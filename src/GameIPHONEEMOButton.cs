@@ -12,7 +12,7 @@ public class GameIPHONEEMOButton : MonoBehaviour
     private void Start()
     {
         
-        this.clicked = new Clicked(((Component)gameObject.transform.parent).gameObject.GetComponent<GameEmoManager>().emoClicked);
+        this.clicked = new Clicked(gameObject.transform.parent.gameObject.GetComponent<GameEmoManager>().emoClicked);
     }
 
     private void OnPress(bool pressed)
