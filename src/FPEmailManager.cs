@@ -239,8 +239,8 @@ public class FPEmailManager : MonoBehaviour
 
 	public void EmialList_Url()
 	{
-		string str = Configs.HttpServerUrl + "/main/mail.php?sessionKey=" + UserData.sessionKey;
-		this.handlerid = BGHttpRequest.simpleRequest(new HttpRequestCallBack(this.callbackEmailList), BGHttpRequest.RequestType.TEXT, str, false, false);
+		string url = Configs.HttpServerUrl + "/main/mail.php?sessionKey=" + UserData.sessionKey;
+		this.handlerid = BGHttpRequest.simpleRequest(new HttpRequestCallBack(this.callbackEmailList), BGHttpRequest.RequestType.TEXT, url, false, false);
 		this.load = FPAlertDialog.showloading(this.readEmailPanel.transform.parent, Vector3.zero);
 	}
 
@@ -269,42 +269,42 @@ public class FPEmailManager : MonoBehaviour
 		int count = FPanelData.EmailList.Count;
 		for (int i = 0; i < count; i++)
 		{
-			FPEmail fPEmail = (FPEmail)FPanelData.EmailList[i];
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Hall_EmailInfoItem")) as GameObject;
-			gameObject.name = "Hall_EmailInfoItem_" + i;
+			FPEmail email = (FPEmail)FPanelData.EmailList[i];
+			GameObject itemObject = UnityEngine.Object.Instantiate(Resources.Load("Hall_EmailInfoItem")) as GameObject;
+			itemObject.name = "Hall_EmailInfoItem_" + i;
 			// fromid "0" marks a system mail and anything else a friend mail. The same split
 			// decides the grid, the list, the badge counter and whether Reply is offered.
-			if (fPEmail.fromid != "0")
+			if (email.fromid != "0")
 			{
-				gameObject.transform.parent = this.friendGrid;
+				itemObject.transform.parent = this.friendGrid;
 			}
 			else
 			{
-				gameObject.transform.parent = this.sysGrid;
+				itemObject.transform.parent = this.sysGrid;
 			}
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.localPosition = Vector3.zero;
-			FPEmailItemDriver replyScrip = gameObject.GetComponent<FPEmailItemDriver>();
-			replyScrip.fpEmail = fPEmail;
+			itemObject.transform.localScale = Vector3.one;
+			itemObject.transform.localPosition = Vector3.zero;
+			FPEmailItemDriver itemDriver = itemObject.GetComponent<FPEmailItemDriver>();
+			itemDriver.fpEmail = email;
 			// A mail counts as having a reward when golds parses above zero, stones is any string
 			// other than "0", or props is non-empty. The same test is repeated across this class;
 			// change them together.
-			if (Convert.ToInt64(fPEmail.golds) > 0L || fPEmail.stones != "0" || !string.IsNullOrEmpty(fPEmail.props))
+			if (Convert.ToInt64(email.golds) > 0L || email.stones != "0" || !string.IsNullOrEmpty(email.props))
 			{
 				this.changeButtState(this.quickCollectButt.transform, true);
-				replyScrip.hot.enabled = true;
+				itemDriver.hot.enabled = true;
 			}
-			replyScrip.buttClick.onClick.AddListener(delegate
+			itemDriver.buttClick.onClick.AddListener(delegate
 			{
-				this.selectEmailItem(replyScrip.gameObject);
+				this.selectEmailItem(itemDriver.gameObject);
 			});
-			if (fPEmail.fromid != "0")
+			if (email.fromid != "0")
 			{
-				this.friprefabsList.Add(replyScrip);
+				this.friprefabsList.Add(itemDriver);
 			}
 			else
 			{
-				this.sysprefabsList.Add(replyScrip);
+				this.sysprefabsList.Add(itemDriver);
 			}
 		}
 		// The friend tab is opened automatically except on the write tab. emailTypeClick returns
@@ -323,8 +323,8 @@ public class FPEmailManager : MonoBehaviour
 	private void quicklyCollectAllPrize(GameObject obj)
 	{
 		SoundsManager.Tap();
-		int num = 0;
-		string str = Configs.HttpServerUrl + "/main/mail.php?ac=get_all&sessionKey=" + UserData.sessionKey;
+		int count = 0;
+		string url = Configs.HttpServerUrl + "/main/mail.php?ac=get_all&sessionKey=" + UserData.sessionKey;
 		Debuger.LogError("OneButtReciveUrl---" + Configs.HttpServerUrl + "/main/mail.php?ac=get_all");
 		// obj may be null because deleAllEmails calls this directly.
 		this.handlerid = BGHttpRequest.simpleRequest(delegate(object data)
@@ -344,24 +344,24 @@ public class FPEmailManager : MonoBehaviour
 			}
 			this.changeButtState(this.quickCollectButt.transform, false);
 			this.changeButtState(this.collectButt.transform, false);
-			long num2 = Convert.ToInt64(hashtable["golds"]);
-			long num3 = Convert.ToInt64(hashtable["stones"]);
+			long golds = Convert.ToInt64(hashtable["golds"]);
+			long stones = Convert.ToInt64(hashtable["stones"]);
 			RebateDialog.RebateChipsInfo rebateChipsInfo = null;
 			RebateDialog.RebateCardsInfo rebateCardsInfo = null;
 			RebateDialog.RebateStonesInfo rebateStonesInfo = null;
-			if (num2 > 0L)
+			if (golds > 0L)
 			{
 				// The player's totals are raised by the server-reported sums, not by adding up the
 				// local mails.
-				Cyrador.Game.HallInfo.instance.player.golds += num2;
+				Cyrador.Game.HallInfo.instance.player.golds += golds;
 				rebateChipsInfo = new RebateDialog.RebateChipsInfo();
-				rebateChipsInfo.golds = num2;
+				rebateChipsInfo.golds = golds;
 			}
-			if (num3 > 0L)
+			if (stones > 0L)
 			{
-				Cyrador.Game.HallInfo.instance.player.stones += num3;
+				Cyrador.Game.HallInfo.instance.player.stones += stones;
 				rebateStonesInfo = new RebateDialog.RebateStonesInfo();
-				rebateStonesInfo.num = Convert.ToInt32(num3);
+				rebateStonesInfo.num = Convert.ToInt32(stones);
 			}
 			API.Broadcast("ComEvent::RESET_PLAYERINFO", string.Empty);
 			if (hashtable.ContainsKey("props"))
@@ -369,16 +369,16 @@ public class FPEmailManager : MonoBehaviour
 				rebateCardsInfo = new RebateDialog.RebateCardsInfo();
 				rebateCardsInfo.pidlist = (ArrayList)hashtable["props"];
 			}
-			GameObject gameObject = FPanelHelper.CloneObj(FPEmailManager.intance.transform, "RebateDialogPrefab");
-			FPanelHelper.SetScreenSize(gameObject);
-			FPanelHelper.OpenPanelAnim(gameObject);
+			GameObject rebateDialog = FPanelHelper.CloneObj(FPEmailManager.intance.transform, "RebateDialogPrefab");
+			FPanelHelper.SetScreenSize(rebateDialog);
+			FPanelHelper.OpenPanelAnim(rebateDialog);
 			string tips = Localization.instance.Get("bast_rebateTips");
-			gameObject.GetComponent<RebateDialog>().ShowPrizePanel(tips, rebateChipsInfo, rebateStonesInfo, rebateCardsInfo);
+			rebateDialog.GetComponent<RebateDialog>().ShowPrizePanel(tips, rebateChipsInfo, rebateStonesInfo, rebateCardsInfo);
 			// The server has already granted everything. This clears each local mail's rewards so
 			// the list matches. Only unread mails (state "0") with rewards lower the unread badge,
 			// because reading a mail lowers it otherwise.
-			num = this.friprefabsList.Count;
-			for (int i = 0; i < num; i++)
+			count = this.friprefabsList.Count;
+			for (int i = 0; i < count; i++)
 			{
 				FPEmail fpEmail = this.friprefabsList[i].fpEmail;
 				if (fpEmail.state == "0" && (fpEmail.golds != "0" || !string.IsNullOrEmpty(fpEmail.props) || fpEmail.stones != "0"))
@@ -402,25 +402,25 @@ public class FPEmailManager : MonoBehaviour
 					this.friprefabsList[i].hot.enabled = false;
 				}
 			}
-			num = this.sysprefabsList.Count;
-			for (int j = 0; j < num; j++)
+			count = this.sysprefabsList.Count;
+			for (int j = 0; j < count; j++)
 			{
-				FPEmail fpEmail2 = this.sysprefabsList[j].fpEmail;
-				if (fpEmail2.state == "0" && (fpEmail2.golds != "0" || !string.IsNullOrEmpty(fpEmail2.props) || fpEmail2.stones != "0"))
+				FPEmail fpEmail = this.sysprefabsList[j].fpEmail;
+				if (fpEmail.state == "0" && (fpEmail.golds != "0" || !string.IsNullOrEmpty(fpEmail.props) || fpEmail.stones != "0"))
 				{
-					if (fpEmail2.fromid == "0" && Cyrador.Game.HallInfo.instance.pointInfo.emailSysPointNum > 0)
+					if (fpEmail.fromid == "0" && Cyrador.Game.HallInfo.instance.pointInfo.emailSysPointNum > 0)
 					{
 						Cyrador.Game.HallInfo.instance.pointInfo.emailSysPointNum--;
 					}
 					Cyrador.Game.HallInfo.instance.pointInfo.emailAllPointNum = Cyrador.Game.HallInfo.instance.pointInfo.emailSysPointNum + Cyrador.Game.HallInfo.instance.pointInfo.emailFriPointNum;
 				}
-				if (Convert.ToInt64(fpEmail2.golds) > 0L || fpEmail2.stones != "0" || !string.IsNullOrEmpty(fpEmail2.props))
+				if (Convert.ToInt64(fpEmail.golds) > 0L || fpEmail.stones != "0" || !string.IsNullOrEmpty(fpEmail.props))
 				{
-					fpEmail2.state = "1";
-					fpEmail2.golds = "0";
+					fpEmail.state = "1";
+					fpEmail.golds = "0";
 					this.chipPrize.text = "0";
-					fpEmail2.stones = "0";
-					fpEmail2.props = null;
+					fpEmail.stones = "0";
+					fpEmail.props = null;
 					this.sysprefabsList[j].unreadImage.enabled = false;
 					this.sysprefabsList[j].hot.enabled = false;
 				}
@@ -429,7 +429,7 @@ public class FPEmailManager : MonoBehaviour
 			{
 				HallMallManger.intance.RefashMyDiamondListReq();
 			}
-		}, BGHttpRequest.RequestType.TEXT, str, false, false);
+		}, BGHttpRequest.RequestType.TEXT, url, false, false);
 		string message = Localization.instance.Get("NetworkAnomaly1");
 		// The spinner is tied to handlerid so the request can be cancelled from it.
 		this.load = FPAlertDialog.showloading(FPEmailManager.intance.transform, Vector3.zero, null, message, false, this.handlerid, true);
@@ -444,10 +444,10 @@ public class FPEmailManager : MonoBehaviour
 		}
 		this.showMsgPanel.SetActive(true);
 		this.replyMsgPanel.SetActive(false);
-		FPEmailItemDriver component = obj.GetComponent<FPEmailItemDriver>();
+		FPEmailItemDriver item = obj.GetComponent<FPEmailItemDriver>();
 		this.changeButtState(this.deletButt.transform, true);
 		this.changeButtState(this.replyButt.transform, true);
-		if (Convert.ToInt64(component.fpEmail.golds) > 0L || component.fpEmail.stones != "0" || !string.IsNullOrEmpty(component.fpEmail.props))
+		if (Convert.ToInt64(item.fpEmail.golds) > 0L || item.fpEmail.stones != "0" || !string.IsNullOrEmpty(item.fpEmail.props))
 		{
 			this.changeButtState(this.collectButt.transform, true);
 		}
@@ -457,7 +457,7 @@ public class FPEmailManager : MonoBehaviour
 		}
 		// System mails cannot be replied to, so Reply is hidden for them. The previously
 		// highlighted item of the same kind is restored to its normal background.
-		if (component.fpEmail.fromid == "0")
+		if (item.fpEmail.fromid == "0")
 		{
 			this.replyButt.gameObject.SetActive(false);
 			if (this.selectSysItem != null)
@@ -465,7 +465,7 @@ public class FPEmailManager : MonoBehaviour
 				this.selectSysItem.showSelectItem.SetActive(false);
 				this.selectSysItem.bgImage.enabled = true;
 			}
-			this.selectSysItem = component;
+			this.selectSysItem = item;
 		}
 		else
 		{
@@ -475,22 +475,22 @@ public class FPEmailManager : MonoBehaviour
 				this.selectFriItem.showSelectItem.SetActive(false);
 				this.selectFriItem.bgImage.enabled = true;
 			}
-			this.selectFriItem = component;
+			this.selectFriItem = item;
 		}
-		component.showSelectItem.SetActive(true);
-		component.bgImage.enabled = false;
-		this.ShowPrizeUI(component.fpEmail);
+		item.showSelectItem.SetActive(true);
+		item.bgImage.enabled = false;
+		this.ShowPrizeUI(item.fpEmail);
 		// Unread mails (state 0) are fetched from the server, which marks them read. Read ones
 		// show the cached text straight away.
-		int num = Convert.ToInt32(component.fpEmail.state);
-		if (num == 0)
+		int state = Convert.ToInt32(item.fpEmail.state);
+		if (state == 0)
 		{
 			this.readEmailUrl();
 		}
 		else
 		{
-			this.emailMsg.text = component.fpEmail.ps;
-			this.collectPlayerName.text = WWW.UnEscapeURL(component.fpEmail.nickname);
+			this.emailMsg.text = item.fpEmail.ps;
+			this.collectPlayerName.text = WWW.UnEscapeURL(item.fpEmail.nickname);
 			this.emailMsg.GetComponent<TextWidth>().refashGridHight();
 		}
 	}
@@ -593,16 +593,16 @@ public class FPEmailManager : MonoBehaviour
 		{
 			for (int i = 0; i < this.friprefabsList.Count; i++)
 			{
-				FPEmailItemDriver fPEmailItemDriver = this.friprefabsList[i];
+				FPEmailItemDriver item = this.friprefabsList[i];
 				if (this.flag % 2 == 1)
 				{
-					fPEmailItemDriver.showSelectItem.SetActive(true);
-					fPEmailItemDriver.bgImage.enabled = false;
+					item.showSelectItem.SetActive(true);
+					item.bgImage.enabled = false;
 				}
 				else
 				{
-					fPEmailItemDriver.showSelectItem.SetActive(false);
-					fPEmailItemDriver.bgImage.enabled = true;
+					item.showSelectItem.SetActive(false);
+					item.bgImage.enabled = true;
 					this.flag = 0;
 				}
 			}
@@ -612,16 +612,16 @@ public class FPEmailManager : MonoBehaviour
 		{
 			for (int j = 0; j < this.sysprefabsList.Count; j++)
 			{
-				FPEmailItemDriver fPEmailItemDriver2 = this.sysprefabsList[j];
+				FPEmailItemDriver item = this.sysprefabsList[j];
 				if (this.flag % 2 == 1)
 				{
-					fPEmailItemDriver2.showSelectItem.SetActive(true);
-					fPEmailItemDriver2.bgImage.enabled = false;
+					item.showSelectItem.SetActive(true);
+					item.bgImage.enabled = false;
 				}
 				else
 				{
-					fPEmailItemDriver2.showSelectItem.SetActive(false);
-					fPEmailItemDriver2.bgImage.enabled = true;
+					item.showSelectItem.SetActive(false);
+					item.bgImage.enabled = true;
 					this.flag = 0;
 				}
 			}
@@ -652,11 +652,11 @@ public class FPEmailManager : MonoBehaviour
 		{
 			return;
 		}
-		long num = Convert.ToInt64(selectItem.fpEmail.golds);
-		long num2 = Convert.ToInt64(selectItem.fpEmail.stones);
+		long golds = Convert.ToInt64(selectItem.fpEmail.golds);
+		long stones = Convert.ToInt64(selectItem.fpEmail.stones);
 		// If a reward is still attached, the player is warned first. Confirming calls collectgolds
 		// and deletes once its reply arrives.
-		if (num > 0L || num2 > 0L || !string.IsNullOrEmpty(selectItem.fpEmail.props))
+		if (golds > 0L || stones > 0L || !string.IsNullOrEmpty(selectItem.fpEmail.props))
 		{
 			string message = Localization.instance.Get("email_tip1");
 			FPAlertDialog.showDialog(base.gameObject, delegate(GameObject a)
@@ -695,8 +695,8 @@ public class FPEmailManager : MonoBehaviour
 			UnityEngine.Object.DestroyImmediate(selectItem.gameObject);
 			if (selectItem.fpEmail.fromid == "0")
 			{
-				UpdateGrid_WidthOrHight component = this.sysGrid.GetComponent<UpdateGrid_WidthOrHight>();
-				component.AddOrDeletChild(component.currentSpacing, true);
+				UpdateGrid_WidthOrHight gridLayout = this.sysGrid.GetComponent<UpdateGrid_WidthOrHight>();
+				gridLayout.AddOrDeletChild(gridLayout.currentSpacing, true);
 				if (this.sysprefabsList.Count > 0)
 				{
 					this.selectEmailItem(this.sysprefabsList[0].gameObject);
@@ -709,8 +709,8 @@ public class FPEmailManager : MonoBehaviour
 			}
 			else
 			{
-				UpdateGrid_WidthOrHight component2 = this.friendGrid.GetComponent<UpdateGrid_WidthOrHight>();
-				component2.AddOrDeletChild(component2.currentSpacing, true);
+				UpdateGrid_WidthOrHight gridLayout = this.friendGrid.GetComponent<UpdateGrid_WidthOrHight>();
+				gridLayout.AddOrDeletChild(gridLayout.currentSpacing, true);
 				if (this.friprefabsList.Count > 0)
 				{
 					this.selectEmailItem(this.friprefabsList[0].gameObject);
@@ -747,24 +747,23 @@ public class FPEmailManager : MonoBehaviour
 		SoundsManager.Tap();
 		if (this.emailType != FPEmailManager.EmailType.WriteEmailType)
 		{
-			FPEmailItemDriver fPEmailItemDriver = null;
+			FPEmailItemDriver selectItem = null;
 			if (this.emailType == FPEmailManager.EmailType.friEmailType)
 			{
 				if (this.selectFriItem != null)
 				{
-					fPEmailItemDriver = this.selectFriItem;
+					selectItem = this.selectFriItem;
 				}
 			}
 			else if (this.emailType == FPEmailManager.EmailType.sysEmailType && this.selectSysItem != null)
 			{
-				fPEmailItemDriver = this.selectSysItem;
+				selectItem = this.selectSysItem;
 			}
-			if (fPEmailItemDriver == null)
+			if (selectItem == null)
 			{
 				return;
 			}
-			FPEmail _fpEmail = fPEmailItemDriver.fpEmail;
-			this.sendEmailUrl(_fpEmail);
+			this.sendEmailUrl(selectItem.fpEmail);
 			// The inputs are cleared as soon as sendEmailUrl returns, whether it sent a request or
 			// stopped on a validation dialog.
 			this.inputMsg.text = string.Empty;
@@ -774,19 +773,19 @@ public class FPEmailManager : MonoBehaviour
 
 	public void sendEmailUrl(FPEmail _fpEmail)
 	{
-		string msg = this.inputgolds.text;
-		string str = this.inputMsg.text;
-		if (string.IsNullOrEmpty(msg))
+		string golds = this.inputgolds.text;
+		string content = this.inputMsg.text;
+		if (string.IsNullOrEmpty(golds))
 		{
-			msg = "0";
+			golds = "0";
 		}
-		else if (!FPComTools.IsNumber(msg))
+		else if (!FPComTools.IsNumber(golds))
 		{
 			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, LangPack.getLang("input_integer", string.Empty), true);
 			return;
 		}
-		string str2 = WWW.EscapeURL(str);
-		string text = string.Empty;
+		string escapedContent = WWW.EscapeURL(content);
+		string url = string.Empty;
 		// Amounts from 1 to 999,999 are refused while 0 (message only) and 1,000,000 or more pass.
 		// For example, 500000 shows "no_chips_million" and 1000000 goes on to send. An empty field
 		// was already turned into "0" above, so a reply with no chips is allowed.
@@ -794,11 +793,11 @@ public class FPEmailManager : MonoBehaviour
 		{
 			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, LangPack.getLang("no_receive_null", string.Empty), true);
 		}
-		else if (string.IsNullOrEmpty(str2))
+		else if (string.IsNullOrEmpty(escapedContent))
 		{
 			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, LangPack.getLang("no_content_null", string.Empty), true);
 		}
-		else if (Convert.ToInt64(msg) < 1000000L && Convert.ToInt64(msg) > 0L)
+		else if (Convert.ToInt64(golds) < 1000000L && Convert.ToInt64(golds) > 0L)
 		{
 			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, LangPack.getLang("no_chips_million", string.Empty), true);
 		}
@@ -808,7 +807,7 @@ public class FPEmailManager : MonoBehaviour
 		}
 		else
 		{
-			text = string.Concat(new string[]
+			url = string.Concat(new string[]
 			{
 				Configs.HttpServerUrl,
 				"/main/mail.php?sessionKey=",
@@ -818,20 +817,20 @@ public class FPEmailManager : MonoBehaviour
 				"&title=",
 				WWW.EscapeURL(string.Empty),
 				"&golds=",
-				msg,
+				golds,
 				"&ps=",
-				str2
+				escapedContent
 			});
 			Debuger.LogError(" sendemailListUrl:" + Configs.HttpServerUrl + "/main/mail.php?ac=sendout&toid=" + _fpEmail.fromid);
-			// Chips cannot be sent while Global.isInGame() is true, but a message-only reply (msg
+			// Chips cannot be sent while Global.isInGame() is true, but a message-only reply (golds
 			// "0") still goes out.
-			if (msg != "0" && Global.isInGame())
+			if (golds != "0" && Global.isInGame())
 			{
 				FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, LangPack.getLang("cansendingame", string.Empty), true);
 			}
 			else
 			{
-				this.handlerid = BGHttpRequest.simpleRequest(new HttpRequestCallBack(this.sendCallback), BGHttpRequest.RequestType.TEXT, text, false, false);
+				this.handlerid = BGHttpRequest.simpleRequest(new HttpRequestCallBack(this.sendCallback), BGHttpRequest.RequestType.TEXT, url, false, false);
 				string message = Localization.instance.Get("NetworkAnomaly1");
 				this.load = FPAlertDialog.showloading(base.transform, Vector2.zero, null, message, false, this.handlerid, true);
 			}
@@ -849,51 +848,51 @@ public class FPEmailManager : MonoBehaviour
 		Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(s);
 		// Status 0 is success, 2 is an unknown recipient, and any other value shows the server's
 		// error text, which may be empty.
-		int num = Convert.ToInt32(hashtable["status"].ToString());
-		string text = string.Empty;
+		int status = Convert.ToInt32(hashtable["status"].ToString());
+		string message = string.Empty;
 		if (hashtable.ContainsKey("error"))
 		{
-			text = hashtable["error"].ToString();
+			message = hashtable["error"].ToString();
 		}
-		if (num == 0)
+		if (status == 0)
 		{
-			if (text == string.Empty)
+			if (message == string.Empty)
 			{
-				text = LangPack.getLang("sendSuccess", string.Empty);
+				message = LangPack.getLang("sendSuccess", string.Empty);
 			}
-			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Message, text, true);
+			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Message, message, true);
 			this.inputMsg.text = string.Empty;
-			FPEmailItemDriver fPEmailItemDriver = null;
+			FPEmailItemDriver selectItem = null;
 			if (this.emailType == FPEmailManager.EmailType.friEmailType)
 			{
 				if (this.selectFriItem != null)
 				{
-					fPEmailItemDriver = this.selectFriItem;
+					selectItem = this.selectFriItem;
 				}
 			}
 			else if (this.emailType == FPEmailManager.EmailType.sysEmailType && this.selectSysItem != null)
 			{
-				fPEmailItemDriver = this.selectSysItem;
+				selectItem = this.selectSysItem;
 			}
-			if (fPEmailItemDriver != null && this.emailType != FPEmailManager.EmailType.WriteEmailType)
+			if (selectItem != null && this.emailType != FPEmailManager.EmailType.WriteEmailType)
 			{
 				// Reselecting the current mail refreshes its view after the reply. Player info is
 				// reset because chips may have left the balance.
-				this.selectEmailItem(fPEmailItemDriver.gameObject);
+				this.selectEmailItem(selectItem.gameObject);
 			}
 			API.Broadcast("ComEvent::RESET_PLAYERINFO", string.Empty);
 			return;
 		}
-		if (num == 2)
+		if (status == 2)
 		{
-			if (text == string.Empty)
+			if (message == string.Empty)
 			{
-				text = "can't find this person!";
+				message = "can't find this person!";
 			}
-			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, text, true);
+			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, message, true);
 			return;
 		}
-		FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, text, true);
+		FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, message, true);
 	}
 
 	/// <summary>
@@ -904,30 +903,30 @@ public class FPEmailManager : MonoBehaviour
 	{
 		SoundsManager.Tap();
 		this.pendingDeleteItem = null;
-		FPEmailItemDriver fPEmailItemDriver = null;
+		FPEmailItemDriver selectItem = null;
 		if (this.emailType == FPEmailManager.EmailType.friEmailType)
 		{
 			if (this.selectFriItem != null)
 			{
-				fPEmailItemDriver = this.selectFriItem;
+				selectItem = this.selectFriItem;
 			}
 		}
 		else if (this.emailType == FPEmailManager.EmailType.sysEmailType && this.selectSysItem != null)
 		{
-			fPEmailItemDriver = this.selectSysItem;
+			selectItem = this.selectSysItem;
 		}
-		if (fPEmailItemDriver == null)
+		if (selectItem == null)
 		{
 			return;
 		}
-		FPEmail fpEmail = fPEmailItemDriver.fpEmail;
+		FPEmail fpEmail = selectItem.fpEmail;
 		if (Convert.ToInt64(fpEmail.golds) == 0L && fpEmail.stones == "0" && string.IsNullOrEmpty(fpEmail.props))
 		{
 			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, LangPack.getLang("nochip", string.Empty), true);
 			return;
 		}
-		string str = Configs.HttpServerUrl + "/main/mail.php?sessionKey=" + UserData.sessionKey + "&ac=getgolds&pid=" + fpEmail.pid;
-		this.handlerid = BGHttpRequest.simpleRequest(new HttpRequestCallBack(this.getGoldcallback), BGHttpRequest.RequestType.TEXT, str, false, false);
+		string url = Configs.HttpServerUrl + "/main/mail.php?sessionKey=" + UserData.sessionKey + "&ac=getgolds&pid=" + fpEmail.pid;
+		this.handlerid = BGHttpRequest.simpleRequest(new HttpRequestCallBack(this.getGoldcallback), BGHttpRequest.RequestType.TEXT, url, false, false);
 		string message = Localization.instance.Get("NetworkAnomaly1");
 		this.load = FPAlertDialog.showloading(base.transform, Vector2.zero, null, message, false, this.handlerid, true);
 	}
@@ -941,38 +940,38 @@ public class FPEmailManager : MonoBehaviour
 			return;
 		}
 		this.deletLoading();
-		string text = data.ToString();
-		if (text == string.Empty)
+		string response = data.ToString();
+		if (response == string.Empty)
 		{
 			return;
 		}
-		Debuger.LogError("getGoldcallback_____" + text);
-		Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(text);
+		Debuger.LogError("getGoldcallback_____" + response);
+		Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(response);
 		// The response must carry "usergolds"; if the key is missing, ToString on null throws
 		// before the status is checked.
-		string text2 = hashtable["usergolds"].ToString();
-		string text3 = Convert.ToString(hashtable["status"]);
+		string userGolds = hashtable["usergolds"].ToString();
+		string status = Convert.ToString(hashtable["status"]);
 		// Status "0" grants the reward, "1" means the mail was not found and still clears its
 		// local rewards, and "2" means it was already collected and changes nothing locally.
-		if (text3.Equals("0"))
+		if (status.Equals("0"))
 		{
 			this.changeButtState(this.collectButt.transform, false);
-			long num = Convert.ToInt64(hashtable["golds"]);
-			long num2 = Convert.ToInt64(hashtable["stones"]);
+			long golds = Convert.ToInt64(hashtable["golds"]);
+			long stones = Convert.ToInt64(hashtable["stones"]);
 			RebateDialog.RebateChipsInfo rebateChipsInfo = null;
 			RebateDialog.RebateCardsInfo rebateCardsInfo = null;
 			RebateDialog.RebateStonesInfo rebateStonesInfo = null;
-			if (num > 0L)
+			if (golds > 0L)
 			{
-				Cyrador.Game.HallInfo.instance.player.golds += num;
+				Cyrador.Game.HallInfo.instance.player.golds += golds;
 				rebateChipsInfo = new RebateDialog.RebateChipsInfo();
-				rebateChipsInfo.golds = num;
+				rebateChipsInfo.golds = golds;
 			}
-			if (num2 > 0L)
+			if (stones > 0L)
 			{
-				Cyrador.Game.HallInfo.instance.player.stones += num2;
+				Cyrador.Game.HallInfo.instance.player.stones += stones;
 				rebateStonesInfo = new RebateDialog.RebateStonesInfo();
-				rebateStonesInfo.num = Convert.ToInt32(num2);
+				rebateStonesInfo.num = Convert.ToInt32(stones);
 			}
 			if (hashtable.ContainsKey("props"))
 			{
@@ -980,19 +979,19 @@ public class FPEmailManager : MonoBehaviour
 				rebateCardsInfo.pidlist = (ArrayList)hashtable["props"];
 			}
 			API.Broadcast("ComEvent::RESET_PLAYERINFO", string.Empty);
-			GameObject gameObject = FPanelHelper.CloneObj(FPEmailManager.intance.transform, "RebateDialogPrefab");
-			FPanelHelper.SetScreenSize(gameObject);
-			FPanelHelper.OpenPanelAnim(gameObject);
+			GameObject rebateDialog = FPanelHelper.CloneObj(FPEmailManager.intance.transform, "RebateDialogPrefab");
+			FPanelHelper.SetScreenSize(rebateDialog);
+			FPanelHelper.OpenPanelAnim(rebateDialog);
 			string tips = Localization.instance.Get("bast_rebateTips");
-			gameObject.GetComponent<RebateDialog>().ShowPrizePanel(tips, rebateChipsInfo, rebateStonesInfo, rebateCardsInfo);
+			rebateDialog.GetComponent<RebateDialog>().ShowPrizePanel(tips, rebateChipsInfo, rebateStonesInfo, rebateCardsInfo);
 			this.RefashReceiveData();
 		}
-		else if (text3.Equals("1"))
+		else if (status.Equals("1"))
 		{
 			this.RefashReceiveData();
 			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, LangPack.getLang("failfindemail", string.Empty), true);
 		}
-		else if (text3.Equals("2"))
+		else if (status.Equals("2"))
 		{
 			FPAlertDialog.showDialog(base.gameObject, null, FPAlertDialog.AlertStyle.Warnning, LangPack.getLang("getonce", string.Empty), true);
 		}
@@ -1004,25 +1003,25 @@ public class FPEmailManager : MonoBehaviour
 
 	private void RefashReceiveData()
 	{
-		FPEmailItemDriver fPEmailItemDriver = null;
+		FPEmailItemDriver selectItem = null;
 		if (this.emailType == FPEmailManager.EmailType.friEmailType)
 		{
 			if (this.selectFriItem != null)
 			{
-				fPEmailItemDriver = this.selectFriItem;
+				selectItem = this.selectFriItem;
 			}
 		}
 		else if (this.emailType == FPEmailManager.EmailType.sysEmailType && this.selectSysItem != null)
 		{
-			fPEmailItemDriver = this.selectSysItem;
+			selectItem = this.selectSysItem;
 		}
 		// The selected item may be gone if it was deleted before the reply arrived.
-		if (fPEmailItemDriver != null)
+		if (selectItem != null)
 		{
-			fPEmailItemDriver.hot.enabled = false;
-			fPEmailItemDriver.fpEmail.golds = "0";
-			fPEmailItemDriver.fpEmail.stones = "0";
-			fPEmailItemDriver.fpEmail.props = null;
+			selectItem.hot.enabled = false;
+			selectItem.fpEmail.golds = "0";
+			selectItem.fpEmail.stones = "0";
+			selectItem.fpEmail.props = null;
 		}
 		this.chipPrize.text = "0";
 		if (HallMallManger.intance != null)
@@ -1046,8 +1045,8 @@ public class FPEmailManager : MonoBehaviour
 		this.changeButtState(this.quickCollectButt.transform, false);
 		for (int i = 0; i < count; i++)
 		{
-			FPEmail fPEmail = (FPEmail)FPanelData.EmailList[i];
-			if (Convert.ToInt64(fPEmail.golds) > 0L || fPEmail.stones != "0" || !string.IsNullOrEmpty(fPEmail.props))
+			FPEmail email = (FPEmail)FPanelData.EmailList[i];
+			if (Convert.ToInt64(email.golds) > 0L || email.stones != "0" || !string.IsNullOrEmpty(email.props))
 			{
 				this.changeButtState(this.quickCollectButt.transform, true);
 			}
@@ -1067,17 +1066,17 @@ public class FPEmailManager : MonoBehaviour
 			}
 			BGTools.changeButtUI(this.SelectItemButt.transform, true, new Color(1f, 0.99215686f, 0.9372549f));
 		}
-		FPEmailItemDriver fPEmailItemDriver = null;
+		FPEmailItemDriver selectItem = null;
 		if (this.emailType == FPEmailManager.EmailType.friEmailType)
 		{
 			if (this.selectFriItem != null)
 			{
-				fPEmailItemDriver = this.selectFriItem;
+				selectItem = this.selectFriItem;
 			}
 		}
 		else if (this.emailType == FPEmailManager.EmailType.sysEmailType && this.selectSysItem != null)
 		{
-			fPEmailItemDriver = this.selectSysItem;
+			selectItem = this.selectSysItem;
 		}
 		this.SelectItemButt = obj;
 		BGTools.changeButtUI(obj.transform, false, new Color(0.92156863f, 0.9647059f, 0.99215686f));
@@ -1145,7 +1144,7 @@ public class FPEmailManager : MonoBehaviour
 								this.setNoEmailUI(true, false);
 							}
 						}
-						fPEmailItemDriver = null;
+						selectItem = null;
 					}
 				}
 				else
@@ -1163,7 +1162,7 @@ public class FPEmailManager : MonoBehaviour
 					{
 						this.deletButt.gameObject.SetActive(false);
 						this.showMsgPanel.SetActive(false);
-						fPEmailItemDriver = null;
+						selectItem = null;
 						this.setNoEmailUI(true, true);
 					}
 					// The grids' grandparents hold each list's view; only the active tab's view is
@@ -1186,7 +1185,7 @@ public class FPEmailManager : MonoBehaviour
 				{
 					this.deletButt.gameObject.SetActive(false);
 					this.showMsgPanel.SetActive(false);
-					fPEmailItemDriver = null;
+					selectItem = null;
 					this.setNoEmailUI(true, true);
 				}
 				this.friendGrid.parent.parent.gameObject.SetActive(true);
@@ -1201,14 +1200,12 @@ public class FPEmailManager : MonoBehaviour
 		// items never mix with old ones in the lists.
 		foreach (FPEmailItemDriver item in this.friprefabsList)
 		{
-			GameObject gameObject = item.gameObject;
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(item.gameObject);
 		}
 		this.friprefabsList.Clear();
-		foreach (FPEmailItemDriver item2 in this.sysprefabsList)
+		foreach (FPEmailItemDriver item in this.sysprefabsList)
 		{
-			GameObject gameObject2 = item2.gameObject;
-			UnityEngine.Object.Destroy(gameObject2);
+			UnityEngine.Object.Destroy(item.gameObject);
 		}
 		this.sysprefabsList.Clear();
 	}
@@ -1241,7 +1238,7 @@ public class FPEmailManager : MonoBehaviour
 			return;
 		}
 		FPEmail fpEmail = selectItem.fpEmail;
-		string str = Configs.HttpServerUrl + "/main/mail.php?sessionKey=" + UserData.sessionKey + "&ac=read&pid=" + fpEmail.pid;
+		string url = Configs.HttpServerUrl + "/main/mail.php?sessionKey=" + UserData.sessionKey + "&ac=read&pid=" + fpEmail.pid;
 		BGHttpRequest.simpleRequest(delegate(object data)
 		{
 			if (data == null)
@@ -1256,10 +1253,10 @@ public class FPEmailManager : MonoBehaviour
 			{
 				return;
 			}
-			Hashtable hashtable2 = (Hashtable)hashtable["read"];
+			Hashtable readInfo = (Hashtable)hashtable["read"];
 			// The server's "ps" is the body shown.
-			selectItem.fpEmail.ps = Convert.ToString(hashtable2["ps"]);
-			selectItem.fpEmail.state = Convert.ToString(hashtable2["state"]);
+			selectItem.fpEmail.ps = Convert.ToString(readInfo["ps"]);
+			selectItem.fpEmail.state = Convert.ToString(readInfo["state"]);
 			selectItem.unreadImage.enabled = false;
 			this.emailMsg.text = selectItem.fpEmail.ps;
 			this.collectPlayerName.text = WWW.UnEscapeURL(selectItem.fpEmail.nickname);
@@ -1280,7 +1277,7 @@ public class FPEmailManager : MonoBehaviour
 				Cyrador.Game.HallInfo.instance.pointInfo.emailFriPointNum--;
 			}
 			Cyrador.Game.HallInfo.instance.pointInfo.emailAllPointNum = Cyrador.Game.HallInfo.instance.pointInfo.emailSysPointNum + Cyrador.Game.HallInfo.instance.pointInfo.emailFriPointNum;
-		}, BGHttpRequest.RequestType.TEXT, str, false, false);
+		}, BGHttpRequest.RequestType.TEXT, url, false, false);
 	}
 
 	public void deletLoading()
@@ -1331,8 +1328,8 @@ public class FPEmailManager : MonoBehaviour
 		bool result = false;
 		for (int i = 0; i < count; i++)
 		{
-			FPEmail fPEmail = (FPEmail)FPanelData.EmailList[i];
-			if (fPEmail.golds != "0")
+			FPEmail email = (FPEmail)FPanelData.EmailList[i];
+			if (email.golds != "0")
 			{
 				result = true;
 				break;
