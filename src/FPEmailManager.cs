@@ -54,7 +54,7 @@ public class FPEmailManager : MonoBehaviour
 	public List<FPEmailItemDriver> sysprefabsList = new List<FPEmailItemDriver>();
 	private bool IsSelectAll;
 	public GameObject noEmailTip;
-	private int flag;
+	private int selectAllClicks;
 	public static FPEmailManager intance;
 	private GameObject load;
 	private int handlerid;
@@ -577,9 +577,9 @@ public class FPEmailManager : MonoBehaviour
 
 	private void selectAllbuttClick(GameObject obj)
 	{
-		this.flag++;
-		// flag's parity is the select-all state. It is reset to 0 on deselect, so it stays 0 or 1.
-		if (this.flag % 2 == 1)
+		this.selectAllClicks++;
+		// selectAllClicks' parity is the select-all state. It is reset to 0 on deselect, so it stays 0 or 1.
+		if (this.selectAllClicks % 2 == 1)
 		{
 			this.IsSelectAll = true;
 			this.selectAllButt.transform.FindChild("Text").GetComponent<Text>().text = Localization.instance.Get("cancel");
@@ -594,7 +594,7 @@ public class FPEmailManager : MonoBehaviour
 			for (int i = 0; i < this.friprefabsList.Count; i++)
 			{
 				FPEmailItemDriver item = this.friprefabsList[i];
-				if (this.flag % 2 == 1)
+				if (this.selectAllClicks % 2 == 1)
 				{
 					item.showSelectItem.SetActive(true);
 					item.bgImage.enabled = false;
@@ -603,7 +603,7 @@ public class FPEmailManager : MonoBehaviour
 				{
 					item.showSelectItem.SetActive(false);
 					item.bgImage.enabled = true;
-					this.flag = 0;
+					this.selectAllClicks = 0;
 				}
 			}
 			return;
@@ -613,7 +613,7 @@ public class FPEmailManager : MonoBehaviour
 			for (int j = 0; j < this.sysprefabsList.Count; j++)
 			{
 				FPEmailItemDriver item = this.sysprefabsList[j];
-				if (this.flag % 2 == 1)
+				if (this.selectAllClicks % 2 == 1)
 				{
 					item.showSelectItem.SetActive(true);
 					item.bgImage.enabled = false;
@@ -622,7 +622,7 @@ public class FPEmailManager : MonoBehaviour
 				{
 					item.showSelectItem.SetActive(false);
 					item.bgImage.enabled = true;
-					this.flag = 0;
+					this.selectAllClicks = 0;
 				}
 			}
 		}
