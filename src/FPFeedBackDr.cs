@@ -91,8 +91,7 @@ public class FPFeedBackDr : MonoBehaviour,BGIRequestResult {
     void GetList() {
         string url = Configs.HttpServerUrl + "/mobile/feedback.php?ac=list&sk=" + UserData.sessionKey;
         Debug.Log(url.Replace("sk=" + UserData.sessionKey, "sk=***"));
-        // Tag 2 is ReqFeedList.
-        BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, 2, 20, false, false);
+        BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, ReqFeedList, 20, false, false);
     }
     void sendFeedback() {
         UIInputSysfont inputSysFont = InputObj.GetComponent<UIInputSysfont>();

@@ -32,9 +32,9 @@ public class FPFreeBtDr : MonoBehaviour ,BGIRequestResult {
         // Any response removes the overlay before it is handled.
         DeleteLoad();
         if (requestTag == ReqCardFrTag) {
-            analyzeData(responeStr,1);
+            analyzeData(responeStr,ReqCardFrTag);
         }else if (requestTag == ReqManualFrTag) {//手工好友
-			analyzeData(responeStr,2);
+			analyzeData(responeStr,ReqManualFrTag);
 		}else if (requestTag == ReqFreeGolds) {//领取金币
             dealFreeGolds(responeStr);
         }
@@ -64,7 +64,7 @@ public class FPFreeBtDr : MonoBehaviour ,BGIRequestResult {
     }
     void Start() {
         FrameDelayCall.AddTime(new FrameDelayCall.DelayCall(() => {
-            getData(1);
+            getData(ReqCardFrTag);
         }), 0.6f, null, false, false);
     }
     /// <summary>
@@ -78,7 +78,7 @@ public class FPFreeBtDr : MonoBehaviour ,BGIRequestResult {
     public void OnClick() {
         // reward is null until a config has been read.
         if (reward == null) {
-            getData(2);
+            getData(ReqManualFrTag);
         } else {
             startPanel(day, reward, allreward, islogin, dailyRewardStones);
         }
@@ -101,11 +101,11 @@ public class FPFreeBtDr : MonoBehaviour ,BGIRequestResult {
         reward = temd;
         allreward = (Hashtable)decodeDic["AllRecord"];
         dailyRewardStones = Convert.ToInt32(decodeDic["DailyRewardStones"]);
-        if (requestTag == 1) {//HALL启动调取后台是否已签到
+        if (requestTag == ReqCardFrTag) {//HALL启动调取后台是否已签到
             if (islogin == "0") {
                 startPanel(day, reward, allreward, islogin, dailyRewardStones);
             }
-        } else if(requestTag == 2) {
+        } else if(requestTag == ReqManualFrTag) {
             // A manual open always shows the panel, plus a dialog saying whether today is claimed.
             startPanel(day, reward, allreward, islogin, dailyRewardStones);//玩家手动点击签到打开
             if (islogin== "0") {
@@ -145,7 +145,7 @@ public class FPFreeBtDr : MonoBehaviour ,BGIRequestResult {
     public void againSignPrizeUrl() {//领取金币
         string url = Configs.HttpServerUrl + "/main/daily.php?ac=getbonus&sk=" + UserData.sessionKey;
         UnityEngine.Debug.Log("getgoldsUrl=" + url.Replace("sk=" + UserData.sessionKey, "sk=***"));
-        BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, 3, 20.0f, false, false);
+        BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, ReqFreeGolds, 20.0f, false, false);
     }
 
     /// <summary>

@@ -198,14 +198,13 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
     {
         string url = Configs.HttpServerUrl + "/mobile/shop.php?ac=useprops&upid=" + _workCardItem.upid + "&pid=" + _workCardItem.pid + "&device=" + BGTools.GetDeviceLoginModel() + "&sk=" + UserData.sessionKey;
         Debug.Log(url);
-        // Tag 1 is the value of FPMyToolsREQTag; the callbacks below act only on that tag.
-        BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, 1);
+        BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, FPMyToolsREQTag);
     }
 
     void BGIRequestResult.requestSuccessed(string responeStr, int requestTag)
     {
         Debug.Log(responeStr);
-        if (requestTag == 1)
+        if (requestTag == FPMyToolsREQTag)
         {
             analyzeData(responeStr);
         }
@@ -213,7 +212,7 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
 
     void BGIRequestResult.requestFail(int requestTag)
     {
-        if (requestTag == 1)
+        if (requestTag == FPMyToolsREQTag)
         {
             Debuger.log("FPMyToolsREQTag REQ  fail!");
         }

@@ -21,7 +21,7 @@ public class FPMyToolsRe : MonoBehaviour, BGIRequestResult
 
     void BGIRequestResult.requestFail(int requestTag)
     {
-        if (requestTag == 1)
+        if (requestTag == ReqCardFrTag)
         {
             Debug.Log("FPMyBankBtDriver get content  fail!");
         }
