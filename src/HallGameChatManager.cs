@@ -72,10 +72,10 @@ public class HallGameChatManager : MonoBehaviour
     public void pushText(NChatMsg body)
     {
         // Removing the line's own UIPanel lets it draw under the grid's panel.
-        GameObject gameObject = NGUITools.AddChild(chatTextPanelGridObject, this.chatTextLinePerfab);
-        gameObject.GetComponent<HallGameChatTextLine>().setText(body);
-        UnityEngine.Object.Destroy(gameObject.GetComponent<UIPanel>());
-        this.chatText.Add(gameObject);
+        GameObject line = NGUITools.AddChild(chatTextPanelGridObject, this.chatTextLinePerfab);
+        line.GetComponent<HallGameChatTextLine>().setText(body);
+        UnityEngine.Object.Destroy(line.GetComponent<UIPanel>());
+        this.chatText.Add(line);
         Color col;
         // The colour depends on type. Types 2, 200 and 202 share one colour, type 0 has another,
         // and the rest are split by whether the player sent them.
@@ -98,7 +98,7 @@ public class HallGameChatManager : MonoBehaviour
                 }
             }
         }
-        gameObject.GetComponent<HallGameChatTextLine>().SetColor(col);
+        line.GetComponent<HallGameChatTextLine>().SetColor(col);
         this.checkListSize();
     }
 
@@ -120,14 +120,14 @@ public class HallGameChatManager : MonoBehaviour
             }
             this.chatText.RemoveRange(0, this.chatText.Count - 60);
         }
-        int num = 0;
+        int y = 0;
         for (int i = this.chatText.Count - 1; i >= 0; i--)
         {
-            GameObject gameObject = this.chatText[i] as UnityEngine.GameObject;
-            Vector3 localPosition = new Vector3(0f, (float)num, -2f);
-            num -= gameObject.GetComponent<HallGameChatTextLine>().lineHeight;
-            num -= 2;
-            gameObject.transform.localPosition = localPosition;
+            GameObject line = this.chatText[i] as UnityEngine.GameObject;
+            Vector3 localPosition = new Vector3(0f, (float)y, -2f);
+            y -= line.GetComponent<HallGameChatTextLine>().lineHeight;
+            y -= 2;
+            line.transform.localPosition = localPosition;
         }
     }
 }

@@ -27,51 +27,51 @@ public class HallGameChatTextLine : MonoBehaviour
 	public void setText (NChatMsg body)
 	{
 		this.msg = body;
-		string text = body.fromnick + ":";
-		string text2 = body.msg;
+		string prefix = body.fromnick + ":";
+		string message = body.msg;
 		// Results 1 and 2 replace the text and zero fromid on the caller's message. The colour
 		// check and OnClick then treat it as not the player's own.
 		if (body.result == 1) {
             body.fromid = 0;
-			text2 = LangPack.getLang ("chatOffline", "對方当前不在線，請稍後聯繫");
+			message = LangPack.getLang ("chatOffline", "對方当前不在線，請稍後聯繫");
 		} else {
 			if (body.result == 2) {
                 body.fromid = 0;
-				text2 = LangPack.getLang ("chatPunish", "您已經被禁言，請稍後再試");
+				message = LangPack.getLang ("chatPunish", "您已經被禁言，請稍後再試");
 			} else {
 				// Result 5 on a private message means it was stored while offline.
 				if (body.type == 0 && body.result == 5) {
-                    text = LangPack.getLang("chatOfflineSign", " [離線信息] ") + text;
+                    prefix = LangPack.getLang("chatOfflineSign", " [離線信息] ") + prefix;
 				}
 				if (body.type == 0 && body.result != 5) {
 					if (body.toid == HallInfo.instance.player.uid) {
-						text = body.fromnick + LangPack.getLang("chat_toyou","對你說:");
+						prefix = body.fromnick + LangPack.getLang("chat_toyou","對你說:");
 					} else if (body.fromid == HallInfo.instance.player.uid) {
-						text = string.Format(LangPack.getLang("chat_tosome","你對{0}說:"),body.tonick);
+						prefix = string.Format(LangPack.getLang("chat_tosome","你對{0}說:"),body.tonick);
 					}
 				} else {
 					if (body.type == 2 || body.fromid == 0) {
-						text = LangPack.getLang("chat_system","系統:");
+						prefix = LangPack.getLang("chat_system","系統:");
 					}
 				}
 			}
 		}
 		// nameLabel gets only the prefix, while textLabel gets the prefix plus the message.
-		this.textLabel.text = text + text2;
-		this.nameLabel.text = text;
-		Bounds a = NGUIMath.CalculateRelativeWidgetBounds (this.textLabel.transform);
+		this.textLabel.text = prefix + message;
+		this.nameLabel.text = prefix;
+		Bounds bounds = NGUIMath.CalculateRelativeWidgetBounds (this.textLabel.transform);
 		// With a bounds height of 10 and a y scale of 2, lineHeight is 22.
-		this.lineHeight = (int)(a.size.y * this.textLabel.transform.localScale.y) + 2;
-		BoxCollider component = base.GetComponent<BoxCollider> ();
-		if (component != null) {
-			Vector3 size = component.size;
-			Vector3 center = component.center;
+		this.lineHeight = (int)(bounds.size.y * this.textLabel.transform.localScale.y) + 2;
+		BoxCollider boxCollider = base.GetComponent<BoxCollider> ();
+		if (boxCollider != null) {
+			Vector3 size = boxCollider.size;
+			Vector3 center = boxCollider.center;
 			// The collider hangs below the pivot: a lineHeight of 22 and a scale of 2 give size 23
 			// and centre -11.5.
 			size.y = (float)this.lineHeight + this.textLabel.transform.localScale.y / 2f;
 			center.y = -size.y / 2f;
-			component.size = size;
-			component.center = center;
+			boxCollider.size = size;
+			boxCollider.center = center;
 		}
 	}
 
