@@ -47,10 +47,10 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
             _fpPayItem = value;
             Card_info.GetComponent<UILabel>().Text = _fpPayItem.purpose;
             Card_name.GetComponent<UILabel>().Text = _fpPayItem.name;
-            UIFilledSprite component = Card_Icon.GetComponent<UIFilledSprite>();
-            component.atlas = component.atlas;
-            getTypeName(component);
-            component.MakePixelPerfect();
+            UIFilledSprite iconSprite = Card_Icon.GetComponent<UIFilledSprite>();
+            iconSprite.atlas = iconSprite.atlas;
+            getTypeName(iconSprite);
+            iconSprite.MakePixelPerfect();
         }
     }
 
@@ -88,10 +88,10 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
             {
                 base.transform.FindChild("ButtonBuy").gameObject.SetActive(value: false);
             }
-            UIFilledSprite component = Card_Icon.GetComponent<UIFilledSprite>();
-            component.atlas = component.atlas;
-            getTypeName(component);
-            component.MakePixelPerfect();
+            UIFilledSprite iconSprite = Card_Icon.GetComponent<UIFilledSprite>();
+            iconSprite.atlas = iconSprite.atlas;
+            getTypeName(iconSprite);
+            iconSprite.MakePixelPerfect();
         }
     }
 
@@ -102,10 +102,10 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
     /// </summary>
     private void getTypeName(UIFilledSprite icon)
     {
-        int num = 0;
+        int iconCode = 0;
         if (buyType == BuyType.chip)
         {
-            num = int.Parse(_fpPayItem.icon);
+            iconCode = int.Parse(_fpPayItem.icon);
         }
         else
         {
@@ -113,9 +113,9 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
             {
                 return;
             }
-            num = int.Parse(_workCardItem.icon);
+            iconCode = int.Parse(_workCardItem.icon);
         }
-        switch (num)
+        switch (iconCode)
         {
             case 0:
                 icon.spriteName = "FPanel_chip0";
@@ -236,8 +236,8 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
     public void analyzeData(string str)
     {
         Hashtable hashtable = MiniJSON.jsonDecode(str) as Hashtable;
-        string text = hashtable["state"].ToString();
-        if (text == "1")
+        string state = hashtable["state"].ToString();
+        if (state == "1")
         {
             hashtable["upid"].ToString();
             hashtable["pid"].ToString();

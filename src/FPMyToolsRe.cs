@@ -60,17 +60,17 @@ public class FPMyToolsRe : MonoBehaviour, BGIRequestResult
         Debug.Log("len=" + count + " ");
         for (int i = 0; i < count; i++)
         {
-            GameObject gameObject = Object.Instantiate(FPanelToolsItemPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
-            Object.Destroy(gameObject.GetComponent<UIPanel>());
-            gameObject.transform.parent = FPanelListViewGrid.transform;
-            gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-            gameObject.transform.localPosition = new Vector3(0f, 0f, -1f);
-            prefabsList.Add(gameObject);
+            GameObject row = Object.Instantiate(FPanelToolsItemPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+            Object.Destroy(row.GetComponent<UIPanel>());
+            row.transform.parent = FPanelListViewGrid.transform;
+            row.transform.localScale = new Vector3(1f, 1f, 1f);
+            row.transform.localPosition = new Vector3(0f, 0f, -1f);
+            prefabsList.Add(row);
             FPWorkCardItem item = (FPWorkCardItem)FPanelData.MyWorkCardList[i];
-            FPMyToolItemDr component = gameObject.GetComponent<FPMyToolItemDr>();
+            FPMyToolItemDr toolItem = row.GetComponent<FPMyToolItemDr>();
             // Must come before workCardItem, whose setter chooses the icon from buyType.
-            component.buyType = FPMyToolItemDr.BuyType.workCard;
-            component.workCardItem = item;
+            toolItem.buyType = FPMyToolItemDr.BuyType.workCard;
+            toolItem.workCardItem = item;
         }
         FPanelListViewGrid.GetComponent<UIGrid>().repositionNow = true;
     }
