@@ -106,8 +106,8 @@ public class FPBaseInfoDriver : MonoBehaviour
 	{
 		// Integer Random.Range excludes the max, so this gives 100 to 9999. Appending it makes
 		// each avatar URL differ from the previous one.
-		int num = Random.Range (100, 10000);
-		string headImgUrl = Configs.HttpServerAvatarUrl + HallInfo.instance.player.username + "&type=large&" + num;
+		int cacheBuster = Random.Range (100, 10000);
+		string headImgUrl = Configs.HttpServerAvatarUrl + HallInfo.instance.player.username + "&type=large&" + cacheBuster;
 		headphoto.Download (headImgUrl, "Hall");
 	}
 

@@ -32,13 +32,13 @@ public class FPPriceOldDr : MonoBehaviour
         }
         if (Currency != null)
         {
-            float x = base.transform.localPosition.x;
-            float x2 = base.transform.localScale.x;
-            float x3 = Currency.transform.localScale.x;
+            float labelX = base.transform.localPosition.x;
+            float labelWidth = base.transform.localScale.x;
+            float currencyWidth = Currency.transform.localScale.x;
             // Places the currency sign left of the label with a 2-unit gap, assuming centred
             // pivots. Example: label x 100, width 40, sign width 20 gives 100 - 20 - 10 - 2 = 68.
-            float x4 = x - x2 / 2f - x3 / 2f - 2f;
-            Currency.transform.localPosition = new Vector3(x4, base.transform.localPosition.y, base.transform.localPosition.z);
+            float currencyX = labelX - labelWidth / 2f - currencyWidth / 2f - 2f;
+            Currency.transform.localPosition = new Vector3(currencyX, base.transform.localPosition.y, base.transform.localPosition.z);
         }
     }
 

@@ -13,10 +13,10 @@ public class FPStart : MonoBehaviour
 		if (this.haveClick)
 		{
 			this.haveClick = false;
-			UIButtonMessage component = base.gameObject.GetComponent<UIButtonMessage>();
-			if (component != null)
+			UIButtonMessage buttonMessage = base.gameObject.GetComponent<UIButtonMessage>();
+			if (buttonMessage != null)
 			{
-				component.target.SetActive(true);
+				buttonMessage.target.SetActive(true);
 			}
 			// SetClick re-arms the button after the delay; presses before then do nothing.
 			FrameDelayCall.Add(new FrameDelayCall.DelayCall(this.SetClick), 30, this, false, false);

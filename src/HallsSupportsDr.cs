@@ -12,19 +12,19 @@ public class HallsSupportsDr : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = null;
+        GameObject panel = null;
         if (Base.IOS_IPHONE)
         {
-            gameObject = Object.Instantiate(Resources.Load("Profabs/FunctionPanel-IOS/FPanel-Supports/FPanel-Supports")) as GameObject;
-            gameObject.transform.parent = GameObject.Find("Panel").transform;
-            gameObject.transform.localPosition = new Vector3(FPanelHelper.scrW(), 0f, -200f);
+            panel = Object.Instantiate(Resources.Load("Profabs/FunctionPanel-IOS/FPanel-Supports/FPanel-Supports")) as GameObject;
+            panel.transform.parent = GameObject.Find("Panel").transform;
+            panel.transform.localPosition = new Vector3(FPanelHelper.scrW(), 0f, -200f);
         }
         else if (Base.IOS_IPAD || Base.PC)
         {
-            gameObject = Object.Instantiate(Resources.Load("Profabs/FunctionPanel/FPanel-Supports/FPanel-Supports")) as GameObject;
-            gameObject.transform.parent = GameObject.Find("Panel").transform;
-            gameObject.transform.localPosition = new Vector3(0f, 0f, -200f);
+            panel = Object.Instantiate(Resources.Load("Profabs/FunctionPanel/FPanel-Supports/FPanel-Supports")) as GameObject;
+            panel.transform.parent = GameObject.Find("Panel").transform;
+            panel.transform.localPosition = new Vector3(0f, 0f, -200f);
         }
-        gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+        panel.transform.localScale = new Vector3(1f, 1f, 1f);
     }
 }
