@@ -49,7 +49,7 @@ public class FPBaseValueDriver : MonoBehaviour
 			levelNum.text = nlevel;
 			string exps = _player.exps;
 			// exps and level must be numeric strings, or Parse throws.
-			long curexp = (long)long.Parse (exps);
+			long curexp = long.Parse (exps);
 
 			long leftexp = curexp;
 			// Example: level 2 with exps 1000. The level starts at 400 and the next at 1600, so

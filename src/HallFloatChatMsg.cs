@@ -93,7 +93,7 @@ public class HallFloatChatMsg : MonoBehaviour
 
             if (systime > 0)
             {
-                int CountDownTime = (int)HallInfo.instance.CountDown;
+                int CountDownTime = HallInfo.instance.CountDown;
 
                 GameObject parent = GameObject.Find("SCGUI");
  

@@ -64,7 +64,7 @@ public class Hall_TopLottoValue : MonoBehaviour, BGIRequestResult
 		
 	    BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, ReqLottoInfoTag,20.0f, false, false);
 		
-		Load = (GameObject)Instantiate(Resources.Load("Load(login)")) as GameObject;
+		Load = (GameObject)Instantiate(Resources.Load("Load(login)"));
 		
 		// Backstop that matches the 20-second request timeout, so the spinner is removed even if
 		// no reply arrives.

@@ -74,7 +74,7 @@ public class Hall_ToplottoItemRefesh : MonoBehaviour
 			
 			Rank(i);
 			
-			GameObject temItem = (GameObject)Instantiate(Resources.Load("Hall_TopLotttoItem"),new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+			GameObject temItem = (GameObject)Instantiate(Resources.Load("Hall_TopLotttoItem"),new Vector3(0, 0, 0), Quaternion.identity);
 
 			// Without its own UIPanel, the row is drawn by the grid's panel.
 			DestroyImmediate(temItem.GetComponent<UIPanel>());
