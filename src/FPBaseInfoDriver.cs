@@ -169,7 +169,7 @@ public class FPBaseInfoDriver : MonoBehaviour
 	{
 		load = FPAlertDialog.showloading (transform, Vector3.zero);
 		ExternalInterface.callExtern (
-			5,
+			ExternalInterface.CMDID_UNITY_AND_IOS_UPLOAD_PICTURE,
 			whenUploadPicFinish,
 			MiniJSON.jsonEncode (DataUtil.Hash (
                 "sessionKey", UserData.sessionKey,

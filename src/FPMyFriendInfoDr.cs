@@ -393,7 +393,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
         // Invites are sent only for Facebook logins.
         if (UserData.loginType == UserData.LoginType.FACEBOOK)
         {
-            ExternalInterface.callExtern(2, onInviteCallback);
+            ExternalInterface.callExtern(ExternalInterface.CMDID_UNITY_AND_IOS_FACEBOOK_INVITE_ALL, onInviteCallback);
         }
     }
 

@@ -74,7 +74,7 @@ public class HallSceneManager : MonoBehaviour
         LuaHelper.SetBackGround(true);
         PreferChipButt.SetActive(false);
 
-        ExternalInterface.callExtern(47,"registration");
+        ExternalInterface.callExtern(ExternalInterface.CMD_UNITY_AF_REGISTRATION,"registration");
 
         CyradorStat.setPoint("PlayProgress", "EnterHall","登录游戏");
 
