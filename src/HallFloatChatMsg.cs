@@ -38,7 +38,7 @@ public class HallFloatChatMsg : MonoBehaviour
         // into the private list.
         FPanelData.pubNChatMsgList.Add(body);
 
-        if (body.type == 0 && body.result != 5)
+        if (body.type == NChatMsg.TYPE_PRIVATE && body.result != 5)
         {
             FPanelData.priNChatMsgList.Add(body);
         }

@@ -79,13 +79,13 @@ public class HallGameChatManager : MonoBehaviour
         Color col;
         // The colour depends on type. Types 2, 200 and 202 share one colour, type 0 has another,
         // and the rest are split by whether the player sent them.
-        if (body.type == 2 || body.type == 202 || body.type == 200)
+        if (body.type == NChatMsg.TYPE_ALL || body.type == NChatMsg.TYPE_GM || body.type == NChatMsg.TYPE_RESULT_SYSTEM)
         {
             col = NGUIMath.HexToColor(4294921727u);
         }
         else
         {
-            if (body.type == 0)
+            if (body.type == NChatMsg.TYPE_PRIVATE)
             {
                 col = NGUIMath.HexToColor(4285373951u);
             }

@@ -40,17 +40,17 @@ public class HallGameChatTextLine : MonoBehaviour
 				message = LangPack.getLang ("chatPunish", "您已經被禁言，請稍後再試");
 			} else {
 				// Result 5 on a private message means it was stored while offline.
-				if (body.type == 0 && body.result == 5) {
+				if (body.type == NChatMsg.TYPE_PRIVATE && body.result == 5) {
                     prefix = LangPack.getLang("chatOfflineSign", " [離線信息] ") + prefix;
 				}
-				if (body.type == 0 && body.result != 5) {
+				if (body.type == NChatMsg.TYPE_PRIVATE && body.result != 5) {
 					if (body.toid == HallInfo.instance.player.uid) {
 						prefix = body.fromnick + LangPack.getLang("chat_toyou","對你說:");
 					} else if (body.fromid == HallInfo.instance.player.uid) {
 						prefix = string.Format(LangPack.getLang("chat_tosome","你對{0}說:"),body.tonick);
 					}
 				} else {
-					if (body.type == 2 || body.fromid == 0) {
+					if (body.type == NChatMsg.TYPE_ALL || body.fromid == 0) {
 						prefix = LangPack.getLang("chat_system","系統:");
 					}
 				}
@@ -94,7 +94,7 @@ public class HallGameChatTextLine : MonoBehaviour
 			
 		// Clicking your own private message opens the recipient, and other people's messages open
 		// the sender. Your own public lines open nothing.
-		if (this.msg.fromid == HallInfo.instance.player.uid && this.msg.type == 0) {
+		if (this.msg.fromid == HallInfo.instance.player.uid && this.msg.type == NChatMsg.TYPE_PRIVATE) {
 			UserInfoPanel.newUserInfo (this.msg.toname);
 		} else {
 			if (this.msg.fromid != HallInfo.instance.player.uid) {
