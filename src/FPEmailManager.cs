@@ -251,8 +251,8 @@ public class FPEmailManager : MonoBehaviour
 			return;
 		}
 		this.deletLoading();
-		string s = data.ToString();
-		Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(s);
+		string response = data.ToString();
+		Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(response);
 		ArrayList myLaws = (ArrayList)hashtable["maillist"];
 		if (FPanelData.EmailList != null)
 		{
@@ -335,9 +335,9 @@ public class FPEmailManager : MonoBehaviour
 				return;
 			}
 			this.deletLoading();
-			string s = data.ToString();
-			Debuger.LogError("quicklyCollectAllPrize______" + s);
-			Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(s);
+			string response = data.ToString();
+			Debuger.LogError("quicklyCollectAllPrize______" + response);
+			Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(response);
 			if (hashtable == null)
 			{
 				return;
@@ -535,11 +535,11 @@ public class FPEmailManager : MonoBehaviour
 			{
 				// Only the first prop's pid is shown. The prizeContral child whose name equals
 				// that pid is activated and all others hidden.
-				ArrayList arrayList = (ArrayList)MiniJSON.jsonDecode(_fpemail.props);
-				if (arrayList.Count > 0)
+				ArrayList props = (ArrayList)MiniJSON.jsonDecode(_fpemail.props);
+				if (props.Count > 0)
 				{
-					Hashtable hashtable = (Hashtable)arrayList[0];
-					string pid = Convert.ToString(hashtable["pid"]);
+					Hashtable firstProp = (Hashtable)props[0];
+					string pid = Convert.ToString(firstProp["pid"]);
 					for (int i = 0; i < childCount; i++)
 					{
 						if (this.prizeContral.GetChild(i).name.Equals(pid))
@@ -844,8 +844,8 @@ public class FPEmailManager : MonoBehaviour
 			return;
 		}
 		this.deletLoading();
-		string s = data.ToString();
-		Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(s);
+		string response = data.ToString();
+		Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(response);
 		// Status 0 is success, 2 is an unknown recipient, and any other value shows the server's
 		// error text, which may be empty.
 		int status = Convert.ToInt32(hashtable["status"].ToString());
@@ -1132,10 +1132,10 @@ public class FPEmailManager : MonoBehaviour
 						this.setNoEmailUI(false, false);
 						if (HallWriteEmailToFriend.intance != null)
 						{
-							HallWriteEmailToFriend hallWriteEmailToFriend = HallWriteEmailToFriend.intance;
+							HallWriteEmailToFriend writePanel = HallWriteEmailToFriend.intance;
 							// On the write tab the tip shows the "noFriendTip" variant when the
 							// friend grid is empty.
-							if (hallWriteEmailToFriend.grid.childCount > 0)
+							if (writePanel.grid.childCount > 0)
 							{
 								this.setNoEmailUI(false, false);
 							}
@@ -1247,8 +1247,8 @@ public class FPEmailManager : MonoBehaviour
 				return;
 			}
 			this.deletLoading();
-			string s = data.ToString();
-			Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(s);
+			string response = data.ToString();
+			Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(response);
 			if (hashtable == null)
 			{
 				return;
