@@ -48,17 +48,17 @@ public class HallPlayerInfoManger : MonoBehaviour {
     {
         set { 
             Player player = Cyrador.Game.HallInfo.instance.player;
-            var s = player.level.ToString();
-            levelValue.text = "LV:"+s;
-            var y = player.exps.ToString();
-            var nextLv = long.Parse(y);
-            long y2 = nextLv;
+            var level = player.level.ToString();
+            levelValue.text = "LV:"+level;
+            var expsText = player.exps.ToString();
+            var exps = long.Parse(expsText);
+            long expInLevel = exps;
             // The bar shows progress inside the current level: (exps - getexp(level)) /
             // (getexp(level+1) - getexp(level)). Example: level 2 spans 400 to 1600, so 1000 exp
             // fills 0.5.
-            long x2 = getexp(int.Parse(s) + 1) - getexp(int.Parse(s));
-            y2 = y2 - getexp(int.Parse(s));
-            levelImage.fillAmount = (float)y2 / x2;
+            long levelSpan = getexp(int.Parse(level) + 1) - getexp(int.Parse(level));
+            expInLevel = expInLevel - getexp(int.Parse(level));
+            levelImage.fillAmount = (float)expInLevel / levelSpan;
             
         }
     }

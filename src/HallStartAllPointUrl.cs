@@ -40,8 +40,8 @@ public class HallStartAllPointUrl : MonoBehaviour
             // built from it.
             FPanelData.EmailList = ObjectUtils.replaceArrayItems(emaillist, typeof(FPEmail), ObjectUtils.getMapList(new FPEmail()));
             int emailCount = FPanelData.EmailList.Count;
-            int resultnum1 = 0;
-            int resultnum2 = 0;
+            int sysCount = 0;
+            int friCount = 0;
             for (int i = 0; i < emailCount; i++)
             {
                 FPEmail mail = (FPEmail)FPanelData.EmailList[i];
@@ -52,20 +52,20 @@ public class HallStartAllPointUrl : MonoBehaviour
                 {
                     if (mail.state == "0" || System.Convert.ToInt64(mail.golds) > 0)
                     {
-                        resultnum2 += 1;
+                        friCount += 1;
                     }
                 }
                 else
                 {
                     if (mail.state == "0" || System.Convert.ToInt64(mail.golds) > 0)
                     {
-                        resultnum1 += 1;
+                        sysCount += 1;
                     }
                 }
             }
-            HallInfo.instance.pointInfo.emailFriPointNum = resultnum2;
-            HallInfo.instance.pointInfo.emailSysPointNum = resultnum1;
-            HallInfo.instance.pointInfo.emailAllPointNum = resultnum2 + resultnum1;
+            HallInfo.instance.pointInfo.emailFriPointNum = friCount;
+            HallInfo.instance.pointInfo.emailSysPointNum = sysCount;
+            HallInfo.instance.pointInfo.emailAllPointNum = friCount + sysCount;
         }, BGHttpRequest.RequestType.TEXT, url);
     }
 
@@ -182,9 +182,9 @@ public class HallStartAllPointUrl : MonoBehaviour
             {
                 Hashtable htdata = (Hashtable)ht1["data"];
                 Hashtable myRank = (Hashtable)htdata["myRank"];
-                int uid1 = System.Convert.ToInt32(myRank["uid"]);
-                int num = System.Convert.ToInt32(myRank["can_get"]);
-                if (uid1 == HallInfo.instance.player.uid)
+                int uid = System.Convert.ToInt32(myRank["uid"]);
+                int canGet = System.Convert.ToInt32(myRank["can_get"]);
+                if (uid == HallInfo.instance.player.uid)
                 {
 
                 }
