@@ -47,10 +47,10 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
             _fpPayItem = value;
             Card_info.GetComponent<UILabel>().Text = _fpPayItem.purpose;
             Card_name.GetComponent<UILabel>().Text = _fpPayItem.name;
-            UIFilledSprite component = Card_Icon.GetComponent<UIFilledSprite>();
-            component.atlas = component.atlas;
-            getTypeName(component);
-            component.MakePixelPerfect();
+            UIFilledSprite iconSprite = Card_Icon.GetComponent<UIFilledSprite>();
+            iconSprite.atlas = iconSprite.atlas;
+            getTypeName(iconSprite);
+            iconSprite.MakePixelPerfect();
         }
     }
 
@@ -88,10 +88,10 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
             {
                 base.transform.FindChild("ButtonBuy").gameObject.SetActive(value: false);
             }
-            UIFilledSprite component = Card_Icon.GetComponent<UIFilledSprite>();
-            component.atlas = component.atlas;
-            getTypeName(component);
-            component.MakePixelPerfect();
+            UIFilledSprite iconSprite = Card_Icon.GetComponent<UIFilledSprite>();
+            iconSprite.atlas = iconSprite.atlas;
+            getTypeName(iconSprite);
+            iconSprite.MakePixelPerfect();
         }
     }
 
@@ -102,10 +102,10 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
     /// </summary>
     private void getTypeName(UIFilledSprite icon)
     {
-        int num = 0;
+        int iconCode = 0;
         if (buyType == BuyType.chip)
         {
-            num = int.Parse(_fpPayItem.icon);
+            iconCode = int.Parse(_fpPayItem.icon);
         }
         else
         {
@@ -113,9 +113,9 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
             {
                 return;
             }
-            num = int.Parse(_workCardItem.icon);
+            iconCode = int.Parse(_workCardItem.icon);
         }
-        switch (num)
+        switch (iconCode)
         {
             case 0:
                 icon.spriteName = "FPanel_chip0";
@@ -198,14 +198,13 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
     {
         string url = Configs.HttpServerUrl + "/mobile/shop.php?ac=useprops&upid=" + _workCardItem.upid + "&pid=" + _workCardItem.pid + "&device=" + BGTools.GetDeviceLoginModel() + "&sk=" + UserData.sessionKey;
         Debug.Log(url);
-        // Tag 1 is the value of FPMyToolsREQTag; the callbacks below act only on that tag.
-        BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, 1);
+        BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, FPMyToolsREQTag);
     }
 
     void BGIRequestResult.requestSuccessed(string responeStr, int requestTag)
     {
         Debug.Log(responeStr);
-        if (requestTag == 1)
+        if (requestTag == FPMyToolsREQTag)
         {
             analyzeData(responeStr);
         }
@@ -213,7 +212,7 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
 
     void BGIRequestResult.requestFail(int requestTag)
     {
-        if (requestTag == 1)
+        if (requestTag == FPMyToolsREQTag)
         {
             Debuger.log("FPMyToolsREQTag REQ  fail!");
         }
@@ -237,8 +236,8 @@ public class FPMyToolItemDr : MonoBehaviour, BGIRequestResult
     public void analyzeData(string str)
     {
         Hashtable hashtable = MiniJSON.jsonDecode(str) as Hashtable;
-        string text = hashtable["state"].ToString();
-        if (text == "1")
+        string state = hashtable["state"].ToString();
+        if (state == "1")
         {
             hashtable["upid"].ToString();
             hashtable["pid"].ToString();
