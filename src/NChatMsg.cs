@@ -22,7 +22,7 @@ public class NChatMsg : NDataObject
 	public NChatMsg (UnityEngine.Object objectSrc = null) : base (null)
 	{
 		// A new message defaults to TYPE_WORLD (1).
-		this.type = 1;
+		this.type = TYPE_WORLD;
 		this.toid = 0;
 		this.tonick = string.Empty;
 		this.toname = string.Empty;
@@ -31,15 +31,15 @@ public class NChatMsg : NDataObject
 		this.fromnick = string.Empty;
 
 		// The descriptor names must match the GET/SET keys used by the properties below.
-		structDefine.Add (new DataTypeDefine (1, "type", 0));
-		structDefine.Add (new DataTypeDefine (3, "fromid", 0));
-		structDefine.Add (new DataTypeDefine (8, "fromname",0));	
-		structDefine.Add (new DataTypeDefine (8, "fromnick", 0));	
-		structDefine.Add (new DataTypeDefine (3, "toid", 0));
-		structDefine.Add (new DataTypeDefine (8, "toname",0));						
-		structDefine.Add (new DataTypeDefine (8, "tonick",0));				
-		structDefine.Add (new DataTypeDefine (8, "msg", 0));
-		structDefine.Add (new DataTypeDefine (13, "other", 0));
+		structDefine.Add (new DataTypeDefine (FIELD_TYPE.FIELD_BYTE, "type", 0));
+		structDefine.Add (new DataTypeDefine (FIELD_TYPE.FIELD_INT, "fromid", 0));
+		structDefine.Add (new DataTypeDefine (FIELD_TYPE.FIELD_STRING, "fromname",0));	
+		structDefine.Add (new DataTypeDefine (FIELD_TYPE.FIELD_STRING, "fromnick", 0));	
+		structDefine.Add (new DataTypeDefine (FIELD_TYPE.FIELD_INT, "toid", 0));
+		structDefine.Add (new DataTypeDefine (FIELD_TYPE.FIELD_STRING, "toname",0));						
+		structDefine.Add (new DataTypeDefine (FIELD_TYPE.FIELD_STRING, "tonick",0));				
+		structDefine.Add (new DataTypeDefine (FIELD_TYPE.FIELD_STRING, "msg", 0));
+		structDefine.Add (new DataTypeDefine (FIELD_TYPE.FIELD_ASOBJECT, "other", 0));
 	}
 	
 	public byte type {
