@@ -48,14 +48,14 @@ public class NChatMsg : NDataObject
 			
 			// Reading type writes TYPE_WORLD into the data when the field is unset.
 			if (GET ("type") == null) {
-				SET ("type", (byte)TYPE_WORLD);
+				SET ("type", TYPE_WORLD);
 			}
 			
-			return (byte)GET ("type", (byte)TYPE_WORLD);
+			return (byte)GET ("type", TYPE_WORLD);
 		}
 		set {
 			
-			SET ("type", (byte)value);
+			SET ("type", value);
 		}
 	}
 	public int fromid {
@@ -64,7 +64,7 @@ public class NChatMsg : NDataObject
 		}
 		set {
 			
-			SET ("fromid", (int)value);
+			SET ("fromid", value);
 		}
 	}
 	
@@ -114,7 +114,7 @@ public class NChatMsg : NDataObject
 		}
 		set {
 			
-			SET ("toid", (int)value);
+			SET ("toid", value);
 		}
 	}
 	
