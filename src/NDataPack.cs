@@ -67,8 +67,7 @@ public class NDataPack : IDataPack
         }
         _out.WriteBytes(this._body.ToArray(), 0, (int) this._body.Length);
         _out.Position = 0;
-        byte[] re = _out.ToArray();
-        return re;
+        return _out.ToArray();
     }
 
     public string tostring()

@@ -30,29 +30,25 @@ public static class SC_LuaTween
     public static Tweener DOLocalMove(GameObject go, Vector3 endValue, float duration, bool snapping = false, GardeVio.EaseType easeType = GardeVio.EaseType.Linear, object luafuc = null, params object[] args)
     {
         Tweener t = SC_Tween.DOLocalMove(go.transform, endValue, duration, false);
-        t = setTweener(go, t, easeType, luafuc, args);
-        return t;
+        return setTweener(go, t, easeType, luafuc, args);
     }
     public static Tweener DOScale(GameObject go, Vector3 endValue, float duration, bool snapping = false, GardeVio.EaseType easeType = GardeVio.EaseType.Linear, object luafuc = null, params object[] args)
     {
         Tweener t = SC_Tween.DOScale(go.transform, endValue, duration);
-        t = setTweener(go, t, easeType, luafuc, args);
-        return t;
+        return setTweener(go, t, easeType, luafuc, args);
     }
 
     public static Tweener DOLocalRotate(GameObject go, Vector3 endValue, float duration, bool snapping = false, GardeVio.EaseType easeType = GardeVio.EaseType.Linear, object luafuc = null, params object[] args)
     {
         Tweener t = SC_Tween.DOLocalRotate(go.transform, endValue, duration, RotateMode.Fast);
-        t = setTweener(go, t, easeType, luafuc, args);
-        return t;
+        return setTweener(go, t, easeType, luafuc, args);
     }
 
     public static Tweener DOFade(GameObject go, float endValue, float duration, bool snapping = false, GardeVio.EaseType easeType = GardeVio.EaseType.Linear, object luafuc = null, params object[] args)
     {
         CanvasGroup cg = go.GetComponent<CanvasGroup>();
         Tweener t = SC_Tween.DOFade(cg, endValue, duration);
-        t = setTweener(go, t, easeType, luafuc, args);
-        return t;
+        return setTweener(go, t, easeType, luafuc, args);
     }
 
 
