@@ -177,7 +177,6 @@ public class OnLinePlayerScript : MonoBehaviour{
 			OnlineFriend.Remove(eachOnlinePlayer);
 		Destroy(eachOnlinePlayer);
 		sortOnlineItems.Remove(id);
-		int count = 0;
 		modify = true;
 	}
 	/// <summary>
@@ -192,7 +191,6 @@ public class OnLinePlayerScript : MonoBehaviour{
 			for(int n =0; n < OnlineFriend.Count; n ++){
 				OnlineFriend[n].SetActive(false);
 			}
-			int count = sortOnlineItems.Count;
 			int num = 0;
 			foreach ( GameObject go in sortOnlineItems.Values ){
 				go.SetActive(true);

@@ -41,7 +41,6 @@ public class TableInfoItem : MonoBehaviour
 	{
 		set	
 		{
-			string tmp = ("00"+_info.tableid);
 			id.Text = _info.id;
 		}	
 	}
@@ -146,7 +145,6 @@ items.Add(this);
 	/// </summary>
 	public static void activeItem(int m_Index){
 		if(currentIndex == m_Index && TabelInfoScript.canEnter(currentIndex)){
-			RoomInfo info = HallInfo.instance.roomlist[currentIndex] ;
 			RoomData.selectRoom(currentIndex);
 			GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>().autoSendPkey();
 			Global.goToGame();
