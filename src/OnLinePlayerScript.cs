@@ -83,21 +83,21 @@ public class OnLinePlayerScript : MonoBehaviour{
 		}
 		sortOnlineItems.Clear();
 		OnlineFriend.Clear();
-		int num = 0;
+		int row = 0;
 		foreach( KeyValuePair<int, NChatInfo> pair in HallInfo.instance.onlineListSort ){
-			NChatInfo val =pair.Value;
+			NChatInfo info =pair.Value;
 			tmp = Instantiate(tmpObject, transform.position, transform.rotation) as GameObject;
-			if(val == null)continue;
+			if(info == null)continue;
 			// Dictionary.Add throws if two entries carry the same uid.
-			sortOnlineItems.Add(val.uid ,tmp);
-			tmp.GetComponent<FriendInfoitem>().setfriendInfo(val);
+			sortOnlineItems.Add(info.uid ,tmp);
+			tmp.GetComponent<FriendInfoitem>().setfriendInfo(info);
 			tmp.transform.parent = grid.transform ;
-			tmp.transform.localPosition = new Vector3(0,num * itemHeight,0);
+			tmp.transform.localPosition = new Vector3(0,row * itemHeight,0);
 			tmp.transform.localScale = new Vector3(1,1,1);
-			if(FPanelData.isMyFriend(val.uid)){
+			if(FPanelData.isMyFriend(info.uid)){
 				OnlineFriend.Add(tmp);
 			}
-			num ++ ;
+			row ++ ;
 			// Depends on the running row count: disabled above 10 rows and enabled at 10 or fewer.
 			if (sortOnlineItems.Count > 10) {
 				GameObject.Find("FriendSelectPlane").GetComponent<UWhereToStopOnChild>().enabled =false; //stop
@@ -134,9 +134,9 @@ public class OnLinePlayerScript : MonoBehaviour{
 				go.SetActive(false);
 			}
 			for(int n =0; n < OnlineFriend.Count; n ++){
-				GameObject objs = OnlineFriend[n];
-				objs.SetActive(true);
-				objs.transform.localPosition = new Vector3(0,n * itemHeight,0);
+				GameObject friendRow = OnlineFriend[n];
+				friendRow.SetActive(true);
+				friendRow.transform.localPosition = new Vector3(0,n * itemHeight,0);
 			}
 			modify = true;
 			Befirend = true;
@@ -191,11 +191,11 @@ public class OnLinePlayerScript : MonoBehaviour{
 			for(int n =0; n < OnlineFriend.Count; n ++){
 				OnlineFriend[n].SetActive(false);
 			}
-			int num = 0;
+			int row = 0;
 			foreach ( GameObject go in sortOnlineItems.Values ){
 				go.SetActive(true);
-				go.transform.localPosition = new Vector3(0,num * itemHeight,0);
-				num ++;
+				go.transform.localPosition = new Vector3(0,row * itemHeight,0);
+				row ++;
 			}
 			modify = true;
 			Befirend = false;
