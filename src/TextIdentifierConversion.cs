@@ -3,9 +3,9 @@ using UnityEngine.UI;
 
 public class TextIdentifierConversion : MonoBehaviour {
 
-	string str_1 = "<color=#";
-	string str_2 = ">";
-	string str_3 = "</color>";
+	string colorTagOpen = "<color=#";
+	string colorTagEnd = ">";
+	string colorTagClose = "</color>";
 
 	// Use this for initialization
 	void Start () {
@@ -38,7 +38,7 @@ public class TextIdentifierConversion : MonoBehaviour {
 
 				Debug.LogError ("(Eindex - Sindex)--" + (eindex - sindex) );
 
-				str = str.Remove (eindex, 1).Insert (eindex, str_2).Remove (sindex, 1).Insert (sindex, str_1);
+				str = str.Remove (eindex, 1).Insert (eindex, colorTagEnd).Remove (sindex, 1).Insert (sindex, colorTagOpen);
 
 				Debug.LogError ("str--" + str);
 
@@ -46,9 +46,9 @@ public class TextIdentifierConversion : MonoBehaviour {
 
 
 			if (str.Contains ("[-]")) {
-				str = str.Replace ("[-]", str_3);
-			} else if (str.Contains (str_1)) {
-				str = str.Insert (str.Length, str_3);
+				str = str.Replace ("[-]", colorTagClose);
+			} else if (str.Contains (colorTagOpen)) {
+				str = str.Insert (str.Length, colorTagClose);
 			}
 
 		}
