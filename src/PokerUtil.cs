@@ -16,8 +16,8 @@ public class PokerUtil : MonoBehaviour
             BetterList<Pokercard> cards = new BetterList<Pokercard>();
             foreach (LuaTable.TablePair pair in pokers)
             {
-                string str = pair.value.ToString();
-                Pokercard card = PokerManager.convertPoker(str);
+                string code = pair.value.ToString();
+                Pokercard card = PokerManager.convertPoker(code);
                 cards.Add(card);
             }
             AllPokerInfo all = PokerManager.classifyPokers(cards);

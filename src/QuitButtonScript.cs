@@ -28,8 +28,8 @@ public class QuitButtonScript : MonoBehaviour {
 		{
 			if (GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>()!=null)
 			{
-				BlackJackSocketHandler gameObject=GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>();
-				gameObject.SendExitRoom();
+				BlackJackSocketHandler handler=GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>();
+				handler.SendExitRoom();
 			}
 			QuitGame();
 		}

@@ -78,7 +78,7 @@ public static class SC_LuaTween
         // Local mode is on only for this MoveTo call and is set back to false after it.
         iTween.Defaults.isLocal = true;
 
-        System.Collections.Hashtable table2 = new System.Collections.Hashtable();
+        System.Collections.Hashtable moveArgs = new System.Collections.Hashtable();
         if(table != null)
         {
             foreach (SLua.LuaTable.TablePair pair in table)
@@ -87,21 +87,21 @@ public static class SC_LuaTween
                 // iTween.EaseType.
                 if (pair.key.ToString() == "easetype")
                 {
-                    table2[pair.key.ToString()] = (iTween.EaseType) System.Convert.ToInt32(pair.value);
+                    moveArgs[pair.key.ToString()] = (iTween.EaseType) System.Convert.ToInt32(pair.value);
                     continue;
                 }
                 // A path table becomes a Vector3 array; other keys pass through unchanged.
                 if (pair.key.ToString() == "path")
                 {
-                    table2[pair.key.ToString()] = SC_LuaTween.GetPaths(pair.value as SLua.LuaTable);
+                    moveArgs[pair.key.ToString()] = SC_LuaTween.GetPaths(pair.value as SLua.LuaTable);
                     continue;
                 }
                 
-                table2[pair.key.ToString()] = pair.value;
+                moveArgs[pair.key.ToString()] = pair.value;
             }
         }
 
-        iTween.MoveTo(go, table2);
+        iTween.MoveTo(go, moveArgs);
 
         iTween.Defaults.isLocal = false;
     }
