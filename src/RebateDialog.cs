@@ -58,69 +58,69 @@ public class RebateDialog : MonoBehaviour {
 	/// </summary>
 	public void ShowPrizePanel(string _title,RebateChipsInfo chipInfo = null,RebateStonesInfo stoneInfo = null,RebateCardsInfo cardInfo = null)
 	{
-		List<string> list = new List<string>();
+		List<string> rewardKeys = new List<string>();
 		title.text = _title;
 		Text chipInfoText = chipParent.transform.FindChild ("Text").GetComponent<Text> ();
-		Text chipNumchipInfoText = stoneParent.transform.FindChild ("Text").GetComponent<Text>();
+		Text stoneInfoText = stoneParent.transform.FindChild ("Text").GetComponent<Text>();
 
 		if (chipInfo != null) {
-			list.Add ("1");
+			rewardKeys.Add ("1");
 		}
 		if (stoneInfo != null) {
-			list.Add ("2");
+			rewardKeys.Add ("2");
 		}
 		if (cardInfo != null && cardInfo.pidlist != null) {
 			for (int i = 0, _len = cardInfo.pidlist.Count; i < _len; i++) {
-				string str = Convert.ToString(cardInfo.pidlist [i]);
-				list.Add (str);
+				string key = Convert.ToString(cardInfo.pidlist [i]);
+				rewardKeys.Add (key);
 			}
 		}
 		// A single reward is placed at the origin.
-		if (list.Count == 1) {
-			string str = list [0];
-			if (str == "1") {
+		if (rewardKeys.Count == 1) {
+			string key = rewardKeys [0];
+			if (key == "1") {
 				if (chipInfo != null) {
 					chipParent.gameObject.SetActive (true);
 					chipInfoText.text = NumberUtil.formatLongNumber (chipInfo.golds.ToString ());
 					chipParent.localPosition = Vector3.zero;
 				}
-			}else if (str == "2") {
+			}else if (key == "2") {
 				if (stoneInfo != null) {
 					stoneParent.gameObject.SetActive (true);
-					chipNumchipInfoText.text = Convert.ToString (stoneInfo.num);
+					stoneInfoText.text = Convert.ToString (stoneInfo.num);
 					stoneParent.localPosition = Vector3.zero;
 				}
 			}else{
 				for (int i = 0; i < prizeContral.childCount; i++) {
-					if (prizeContral.GetChild (i).name.Equals (str)) {
+					if (prizeContral.GetChild (i).name.Equals (key)) {
 						prizeContral.GetChild (i).gameObject.SetActive (true);
 						prizeContral.GetChild (i).localPosition = Vector3.zero;
 						break;
 					}
 				}
 			}
-		} else if (list.Count > 1) {
+		} else if (rewardKeys.Count > 1) {
 			// The grid start depends on the count. Two items start at x -100, three at x -150,
 			// four to six at y 50, and seven to nine at y 150. More than nine keep 0,0.
 			float _X = 0;
 			float _Y = 0;
-			if (list.Count < 3) {
+			if (rewardKeys.Count < 3) {
 				_X = -100;
 				_Y = 0;
-			} else if (list.Count < 4) {
+			} else if (rewardKeys.Count < 4) {
 				_X = -150;
 				_Y = 0;
-			} else if (list.Count >= 4 && list.Count <= 6) {
+			} else if (rewardKeys.Count >= 4 && rewardKeys.Count <= 6) {
 				_X = -150;
 				_Y = 50;
-			} else if (list.Count > 6 && list.Count <= 9) {
+			} else if (rewardKeys.Count > 6 && rewardKeys.Count <= 9) {
 				_X = -150;
 				_Y = 150;
 			}
 
-			for (int i = 0; i < list.Count; i++) {
+			for (int i = 0; i < rewardKeys.Count; i++) {
 				GameObject _go = null;
-				string s = list [i];
+				string s = rewardKeys [i];
 				if (s == "1") {
 					if (chipInfo != null) {
 						chipParent.gameObject.SetActive (true);
@@ -130,7 +130,7 @@ public class RebateDialog : MonoBehaviour {
 				}else if(s=="2"){
 					if (stoneInfo != null) {
 						stoneParent.gameObject.SetActive (true);
-						chipNumchipInfoText.text = Convert.ToString (stoneInfo.num);
+						stoneInfoText.text = Convert.ToString (stoneInfo.num);
 						_go = stoneParent.gameObject;
 					}
 				}else{
