@@ -157,26 +157,26 @@ public class RuntimeImage : Image
                 {
                     // The request finished with an unexpected error. The request's Exception property may contain more info about the error.
                     case HTTPRequestStates.Error:
-                        string nothingMsg = "Request Finished with Error! " + (req.Exception != null ? (req.Exception.Message + "\n" + req.Exception.StackTrace) : "No Exception");
-                        Debuger.LogError(nothingMsg);
+                        string message = "Request Finished with Error! " + (req.Exception != null ? (req.Exception.Message + "\n" + req.Exception.StackTrace) : "No Exception");
+                        Debuger.LogError(message);
                         break;
 
                     // The request aborted, initiated by the user.
                     case HTTPRequestStates.Aborted:
-                        nothingMsg = "Request Aborted!";
-                        Debuger.LogWarning(nothingMsg);
+                        message = "Request Aborted!";
+                        Debuger.LogWarning(message);
                         break;
 
                     // Ceonnecting to the server is timed out.
                     case HTTPRequestStates.ConnectionTimedOut:
-                        nothingMsg = "Connection Timed Out!";
-                        Debuger.LogError(nothingMsg);
+                        message = "Connection Timed Out!";
+                        Debuger.LogError(message);
                         break;
 
                     // The request didn't finished in the given time.
                     case HTTPRequestStates.TimedOut:
-                        nothingMsg = "Processing the request Timed Out!";
-                        Debuger.LogError(nothingMsg);
+                        message = "Processing the request Timed Out!";
+                        Debuger.LogError(message);
                         break;
                 }
                 if (image && callback != null)

@@ -7,7 +7,7 @@ namespace RuntimeAtlas
 { 
     public class AtlasManager
     {
-        private static Vector2 pi = new Vector2(0.5f, 0.5f);
+        private static Vector2 pivot = new Vector2(0.5f, 0.5f);
         static DictionaryView<string, ListView<AtlasManager.AtlasMeta>> sceneAtlasSort = new DictionaryView<string, ListView<AtlasMeta>>();
         static ListView<AtlasManager.SpriteMeta> allsprites = new ListView<SpriteMeta>();
         static DictionaryView<Sprite, AtlasManager.SpriteMeta> spriteToMeta = new DictionaryView<Sprite, SpriteMeta>();
@@ -175,13 +175,13 @@ namespace RuntimeAtlas
 
             
             byte[] hashedDataBytes = md5Hasher.ComputeHash(Bytes);
-            StringBuilder tmp = new StringBuilder();
+            StringBuilder hex = new StringBuilder();
             foreach (byte i in hashedDataBytes)
             {
                 // Each byte becomes two lowercase hex digits, giving a 32-character key.
-                tmp.Append(i.ToString("x2"));
+                hex.Append(i.ToString("x2"));
             }
-            return tmp.ToString();
+            return hex.ToString();
         }
 
         static ListView<SpriteMeta> waitToFree = new ListView<SpriteMeta>();
@@ -238,7 +238,7 @@ namespace RuntimeAtlas
                 this.scene = scene;
                 if (url != null) { atlas.urlSort[url] = this; urls.Add(url); }
                 // Pivot is the sprite centre.
-                sprite = Sprite.Create(atlas.atlas, rect, AtlasManager.pi);
+                sprite = Sprite.Create(atlas.atlas, rect, AtlasManager.pivot);
             }
             public void Dispose()
             {
