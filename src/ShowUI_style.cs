@@ -180,10 +180,10 @@ public class ShowUI_style : MonoBehaviour {
 			float speed = 30;
 			TweenFunc.Begin(targetObject,0.3f, delegate(float factor, bool isFinished) {
 				speed--;
-				float _speed = Mathf.PI * factor ;
+				float angle = Mathf.PI * factor ;
 				// The bounce height is speed * sin(pi * factor) over 0.3 s. Speed drops by 1 each
 				// frame, so the bounce shrinks and ends near 0.
-				float position = speed * Mathf.Sin(_speed);
+				float position = speed * Mathf.Sin(angle);
 				targetObject.transform.localPosition = new Vector3(0,position,-20);
 				if(isFinished)
 				{
@@ -216,9 +216,9 @@ public class ShowUI_style : MonoBehaviour {
 			TweenFunc.Begin(targetObject,0.6f, delegate(float factor, bool isFinished) {				
 				// The rock is 2.5 swings over 0.6 s, starting at 10 degrees and losing 0.01 degree
 				// each frame.
-				float _speed = Mathf.PI * 5 *factor ;
+				float angle = Mathf.PI * 5 *factor ;
 				
-				float rotation = speed * Mathf.Sin(_speed);
+				float rotation = speed * Mathf.Sin(angle);
 				targetObject.transform.localRotation = Quaternion.Euler(0.0f,0.0f,rotation);
 				
 				speed -= 0.01f;

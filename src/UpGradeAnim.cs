@@ -137,14 +137,14 @@ public class UpGradeAnim : MonoBehaviour {
                {
                    float x = UnityEngine.Random.Range(-500, 500);
                    float y = UnityEngine.Random.Range(150, 350);
-                   GameObject imagesList = Instantiate(Resources.Load("GamePrefab/levelUpGoldAnim")) as GameObject;
-                   imagesList.GetComponent<ImageAnimationUGUI>().m_sep = UnityEngine.Random.Range(0.02f, 0.06f);
+                   GameObject coin = Instantiate(Resources.Load("GamePrefab/levelUpGoldAnim")) as GameObject;
+                   coin.GetComponent<ImageAnimationUGUI>().m_sep = UnityEngine.Random.Range(0.02f, 0.06f);
                    // Assigning transform.parent keeps the world transform, so scale and position
                    // are reset right after.
-                   imagesList.transform.parent = parent;
-                   imagesList.transform.localScale = Vector3.zero;
-                   imagesList.transform.localPosition = Vector3.zero;
-                   goldAnim(imagesList, new Vector3(x, y, 0), duation);
+                   coin.transform.parent = parent;
+                   coin.transform.localScale = Vector3.zero;
+                   coin.transform.localPosition = Vector3.zero;
+                   goldAnim(coin, new Vector3(x, y, 0), duation);
                    duation++;
                }
            });
