@@ -41,14 +41,14 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult {
 		// non-numeric text throws and leaves the remaining labels unset.
 		Hashtable hash = MiniJSON.jsonDecode(responeStr) as Hashtable;
 		info = hash;
-		UILabel label = BGTools.FindChild(gameObject,"MoneyLabel").GetComponent<UILabel>();
-		label.text=(_addGolds>0?NumberUtil.formatLongNumber(_addGolds+"",0) : NumberUtil.formatLongNumber(hash["golds"].ToString(),0));
+		UILabel moneyLabel = BGTools.FindChild(gameObject,"MoneyLabel").GetComponent<UILabel>();
+		moneyLabel.text=(_addGolds>0?NumberUtil.formatLongNumber(_addGolds+"",0) : NumberUtil.formatLongNumber(hash["golds"].ToString(),0));
 		
-		UILabel label1 = BGTools.FindChild(gameObject,"PlayerLevelLabel").GetComponent<UILabel>();
-		label1.Text = "Lv."+hash["level"].ToString();
+		UILabel playerLevelLabel = BGTools.FindChild(gameObject,"PlayerLevelLabel").GetComponent<UILabel>();
+		playerLevelLabel.Text = "Lv."+hash["level"].ToString();
 		
-		UILabel label2 = BGTools.FindChild(gameObject,"PlayerNameLabel").GetComponent<UILabel>();
-		label2.Text = hash["nickname"].ToString();
+		UILabel playerNameLabel = BGTools.FindChild(gameObject,"PlayerNameLabel").GetComponent<UILabel>();
+		playerNameLabel.Text = hash["nickname"].ToString();
 		insance._nickname = hash["nickname"].ToString();
 		insance._uid = int.Parse( hash["uid"].ToString());
 		string level = hash["level"].ToString();
@@ -59,18 +59,17 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult {
 		long next = getexp(int.Parse(level) + 1)- getexp(int.Parse(level));
 		save -= getexp(int.Parse(level));				
 		//label等级
-		UILabel label3 = BGTools.FindChild(gameObject,"LevelLabel").GetComponent<UILabel>();
-		label3.Text = save+"/"+next;
+		UILabel progressLabel = BGTools.FindChild(gameObject,"LevelLabel").GetComponent<UILabel>();
+		progressLabel.Text = save+"/"+next;
 		levelProgress.GetComponent<UISlider>().sliderValue = (float)save/(float)next;
 		int rounds = int.Parse(hash["rounds"].ToString());
 		int wins = int.Parse(hash["wins"].ToString());
-		int winP = wins;
 		// Losses are counted as every round that was not a win.
-		int loss = rounds- winP;
+		int loss = rounds- wins;
 		winLabel.Text = NumberUtil.formatAddDou(hash["wins"].ToString());
 		loseLabel.Text = ""+loss;
 		// With no rounds the rate shows 0.00%. For example, 3 wins in 8 rounds shows 37.50%.
-		winPLabel.Text = (rounds > 0 ? (float)winP/(float)rounds*100 : 0f).ToString("0.00") + "%";
+		winPLabel.Text = (rounds > 0 ? (float)wins/(float)rounds*100 : 0f).ToString("0.00") + "%";
 		bossLabel.Text = NumberUtil.formatAddDou(hash["bosses"].ToString());
 		maxbossLabel.Text = NumberUtil.formatAddDou(hash["upbosses"].ToString());
 		maxGoldLabel.Text = NumberUtil.formatAddDou(hash["maxgolds"].ToString());
