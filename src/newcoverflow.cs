@@ -118,7 +118,7 @@ public class newcoverflow : MonoBehaviour {
         {
             return;
         }
-		int temp=currentIndex;
+		int previousIndex=currentIndex;
 
 
 		currentIndex = id;
@@ -130,7 +130,7 @@ public class newcoverflow : MonoBehaviour {
 
 		// Duration grows with the square root of the jump: 1 step takes 1.5 s and 4 steps take 3
 		// s. If the previous animation is still running, half of its remaining time is added.
-		float time = Mathf.Sqrt(Mathf.Abs(currentIndex-temp))*1.5f;
+		float time = Mathf.Sqrt(Mathf.Abs(currentIndex-previousIndex))*1.5f;
 
 		if (objTime != 0 )
 		{
@@ -192,11 +192,11 @@ public class newcoverflow : MonoBehaviour {
 			// fully out.
 			float scale=Mathf.Pow (0.9f, nowdis);
 		
-			float al=1;
+			float targetAlpha=1;
 			if( Mathf.Abs(i - id)>=4)
-				al=0f;
+				targetAlpha=0f;
 			else
-				al=1;
+				targetAlpha=1;
 			
 			// Depth falls by one per step, so the centre table draws on top.
 			go.GetComponent<TableShowController>().depth=101-Mathf.Abs(i-id);
@@ -207,7 +207,7 @@ public class newcoverflow : MonoBehaviour {
 			
 			iTween.MoveTo(go,DataUtil.Hash("islocal",true,"position",new Vector3(newX,newY,newZ),"time",time));
 
-			go.GetComponent<TableShowController>().FadeTo(al,time);
+			go.GetComponent<TableShowController>().FadeTo(targetAlpha,time);
 
 			iTween.RotateTo(go,DataUtil.Hash("islocal",true,"rotation",new Vector3(Rot.x*isright,newRotY,-5f*isright),"time",time));
 		}
