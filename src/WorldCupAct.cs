@@ -25,19 +25,19 @@ public class WorldCupAct :MonoBehaviour
 
     private int k;
 
-    TweenAlpha labeltip;
-    TweenPosition labeltip2;
-    TweenAlpha labeltip3;
+    TweenAlpha tipBgFade;
+    TweenPosition tipMove;
+    TweenAlpha tipLabelFade;
 
     void Awake() {
-        UIAnchor tt = this.gameObject.GetComponent<UIAnchor>();
-        tt.side = UIAnchor.Side.TopRight;
-        tt.widgetContainer = this.Texture_hall_bg;
+        UIAnchor anchor = this.gameObject.GetComponent<UIAnchor>();
+        anchor.side = UIAnchor.Side.TopRight;
+        anchor.widgetContainer = this.Texture_hall_bg;
         this.ActiveNew.enabled = (HallInfo.instance.player.ActiveNew == 2);
         if (Base.IOS_IPAD) {
-            tt.relativeOffsetPixel = new Vector2(-480f, -1034f);
+            anchor.relativeOffsetPixel = new Vector2(-480f, -1034f);
         } else {
-            tt.relativeOffsetPixel = new Vector2(-480f, -350f);
+            anchor.relativeOffsetPixel = new Vector2(-480f, -350f);
         }
     }
 
@@ -50,36 +50,36 @@ public class WorldCupAct :MonoBehaviour
 
     void startAni()
     {
-        labeltip = TweenAlpha.Begin(tipbg, 0.5f, 0.2f);
-        labeltip3 = TweenAlpha.Begin(tiplb, 0.5f, 0.2f);
-        labeltip.onFinished = this.TweenLoop;
-        labeltip.method = UITweener.Method.EaseInOut;
-        labeltip3.method = UITweener.Method.EaseInOut;
+        tipBgFade = TweenAlpha.Begin(tipbg, 0.5f, 0.2f);
+        tipLabelFade = TweenAlpha.Begin(tiplb, 0.5f, 0.2f);
+        tipBgFade.onFinished = this.TweenLoop;
+        tipBgFade.method = UITweener.Method.EaseInOut;
+        tipLabelFade.method = UITweener.Method.EaseInOut;
         Vector3 tmpPos = tip.transform.localPosition;
         tmpPos.x = tmpPos.x + 10;
-        labeltip2 = TweenPosition.Begin(tip, 0.5f, tmpPos);
-        labeltip2.method = UITweener.Method.EaseInOut;
+        tipMove = TweenPosition.Begin(tip, 0.5f, tmpPos);
+        tipMove.method = UITweener.Method.EaseInOut;
     }
 
     void TweenLoop(UITweener tw)
     {
         k++;
         // Odd calls play the tip tweens back at once; even calls wait before replaying. The tip
-        // pulses out and back, then pauses. Only labeltip reports finishing, so all three must
+        // pulses out and back, then pauses. Only tipBgFade reports finishing, so all three must
         // keep the same 0.5 duration.
         if (k % 2 == 1)
         {
-            labeltip.Toggle();
-            labeltip2.Toggle();
-            labeltip3.Toggle();
+            tipBgFade.Toggle();
+            tipMove.Toggle();
+            tipLabelFade.Toggle();
         }
         else
         {
             FrameDelayCall.AddTime(new FrameDelayCall.DelayCall(() =>
             {
-                labeltip.Toggle();
-                labeltip2.Toggle();
-                labeltip3.Toggle();
+                tipBgFade.Toggle();
+                tipMove.Toggle();
+                tipLabelFade.Toggle();
             }), 2, this, true, true);
         }
 
@@ -173,8 +173,8 @@ public class WorldCupAct :MonoBehaviour
         }
 
         if (hash.Contains("turn_plate")) {
-            bool close = bool.Parse(hash["turn_plate"].ToString());
-            if (close) {
+            bool turnPlate = bool.Parse(hash["turn_plate"].ToString());
+            if (turnPlate) {
                 ClosWCPanel();
             }
         }
@@ -186,8 +186,8 @@ public class WorldCupAct :MonoBehaviour
 
         // 进入商城
         if (hash.Contains("monthPromotion")) {
-            bool close = bool.Parse(hash["monthPromotion"].ToString());
-            if (close == true) {
+            bool monthPromotion = bool.Parse(hash["monthPromotion"].ToString());
+            if (monthPromotion == true) {
                 MoveShop();
             }
         }
