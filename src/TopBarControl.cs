@@ -183,7 +183,7 @@ public class TopBarControl : MonoBehaviour,BGIRequestResult
             // through the binding (once setlevel has given the level: the binding's order is open).
             if (playerLevel > 0 && value >= getexp(playerLevel + 1))
             {
-                HallInfo.instance.player.level = int.Parse((HallInfo.instance.player.level + 1).ToString());
+                HallInfo.instance.player.level = HallInfo.instance.player.level + 1;
             }
             // Progress within the current level. totalEXP comes from setlevel; while it is still 0
             // the bar stays at 0.

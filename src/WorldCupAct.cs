@@ -237,8 +237,8 @@ public class WorldCupAct :MonoBehaviour
             Vector3 pos = skyStarIcon.transform.localPosition;
             float height = skyStarIcon.transform.localScale.y;
             // Stars land on a ring around the icon. For a height of 80, minR is 50 and maxR is 75.
-            float minR = height / 2 * (float)1.25;
-            float maxR = minR * (float)1.5;
+            float minR = height / 2 * 1.25f;
+            float maxR = minR * 1.5f;
             float theta = UnityEngine.Random.Range(0, (float)(Math.PI * 2));
             float radius = UnityEngine.Random.Range(minR, maxR);
             float offsetX = radius * Mathf.Sin(theta);
