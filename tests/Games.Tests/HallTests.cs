@@ -569,6 +569,11 @@ namespace Games.Tests
             Assert.True(Until(() => money.text != "" && card.GetComponentInChildren<UITexture>() != null));
             Assert.Equal(NumberUtil.formatLongNumber(me.golds.ToString(), 0), money.text);
             Assert.Equal("Topper", BGTools.FindChild(card.gameObject, "PlayerNameLabel").GetComponent<UILabel>().Text);
+            // Another player's card asked for while this one is open shows that player.
+            Account other = server.NewAccount("guest", "topper-2", "Second");
+            UserInfoPanel.newUserInfo(other.username, 0);
+            card = UserInfoPanel.insance;
+            Assert.True(Until(() => BGTools.FindChild(card.gameObject, "PlayerNameLabel").GetComponent<UILabel>().Text == "Second"));
         }
 
         [Fact]
