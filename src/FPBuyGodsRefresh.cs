@@ -61,7 +61,7 @@ public class FPBuyGodsRefresh : MonoBehaviour, BGIRequestResult
 				}
 				prefabsList.Clear ();
 
-				int count = 0;
+				int count = FPanelData.PayItems.Count;
 				Debug.Log ("len=" + count + " ");
 				
 				for (int i = 0; i < count; i++) {
@@ -77,6 +77,7 @@ public class FPBuyGodsRefresh : MonoBehaviour, BGIRequestResult
 					FPBuyItemDr prefabDr = go.GetComponent<FPBuyItemDr> ();
                     // Rows here are chip purchases.
                     prefabDr.buyType = FPBuyItemDr.BuyType.chip;
+                    prefabDr.fpPayItem = (FPPayItem)FPanelData.PayItems[i];
 				}
 				// The grid lays the new rows out on its next update.
 				FPanelListViewGrid.GetComponent<UIGrid> ().repositionNow = true;

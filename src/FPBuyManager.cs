@@ -74,6 +74,7 @@ public class FPBuyManager : MonoBehaviour,BGIRequestResult
 		ArrayList pay = rootNode["pay"] as ArrayList;
 		int count = pay.Count;
 		Hashtable fields = null;
+		FPanelData.PayItems.Clear();
 		for(int i = 0; i < count; i ++)
 		{
 			FPPayItem dto = new FPPayItem();
@@ -86,6 +87,7 @@ public class FPBuyManager : MonoBehaviour,BGIRequestResult
 			hs.framework.utils.ObjectUtils.copyValues(pay[i],dto,fields);
 			Debug.Log(string.Format("{0},{1},{2}",dto.payway,dto.paykey,dto.symbol));
 			dto.symbol = "$";
+			FPanelData.PayItems.Add(dto);
 		}
 		
 		checkTabs.transform.FindChild("BuyGolds").GetComponent<FPBuyGodsRefresh>().refreshList();

@@ -39,6 +39,8 @@ public class FPanelData : MonoBehaviour {
     public static ArrayList PayPalChipsItems = new ArrayList();
     public static ArrayList PayPalStonesItems = new ArrayList();
 
+    public static ArrayList PayItems = new ArrayList();
+
     public static ArrayList WorkAndPreItems = null;
     public static ArrayList MyWorkCardList = null;
 

@@ -345,7 +345,9 @@ namespace Games.Tests
             Assert.Equal(new[] { "$1.00", "$1.25", "FPanel_Paycard_white" }, new[] { cards[0].Card_pricenew.GetComponent<UILabel>().text,
                 cards[0].Card_priceold.GetComponent<UILabel>().text, cards[0].Card_Icon.GetComponent<UIFilledSprite>().spriteName });
             Assert.Equal(new Vector3(50, 3, -4), cards[0].transform.Find("redLine").localScale);
-            Assert.Empty(tabs.Find("BuyGolds").GetComponentsInChildren<FPBuyItemDr>());
+            // The gold tab lists the shop's offers.
+            FPBuyItemDr gold = tabs.Find("BuyGolds").GetComponentsInChildren<FPBuyItemDr>()[0];
+            Assert.Equal(new[] { "10,000 chips", "$0.99" }, new[] { gold.Card_name.GetComponent<UILabel>().text, gold.Card_pricenew.GetComponent<UILabel>().text });
 
             // The store answers unpaid: no card comes.
             cards[1].transform.Find("ButtonBuy").SendMessage("OnClick");
