@@ -134,8 +134,9 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult {
 	void Start(){
 		// Start runs after newUserInfo has returned, so _username and _uid are already set. A
 		// username takes precedence over the uid.
-		BGHttpRequest.newRequest(this,BGHttpRequest.RequestType.IMAGE,Configs.HttpServerAvatarUrl+_username,1,20.0f, false,false);
-		Debug.Log("头像地址:"+Configs.HttpServerAvatarUrl+_username);
+		string avatarUrl = _username != null ? Configs.HttpServerAvatarUrl+_username : Configs.HttpServerAvatarUrlUid+_uid;
+		BGHttpRequest.newRequest(this,BGHttpRequest.RequestType.IMAGE,avatarUrl,1,20.0f, false,false);
+		Debug.Log("头像地址:"+avatarUrl);
 		if(_username!=null){
 			if(FPanelData.isMyFriend(_username)){
 				addFriend.gameObject.SetActive(false);
@@ -187,6 +188,7 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult {
 	private void OnFriendClick(){
 		if(!FPanelData.isMyFriend(_username)){
 			CyradorStat.setPoint("ClickAddGameFriend","社交");
+			GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>().sendBeFriend(_username);
 			// The friend is recorded locally before the request is sent.
 			FPanelData.addFriend(info);
 			BGHttpRequest.newRequest(this,BGHttpRequest.RequestType.TEXT,Configs.HttpServerUrl+"/main/purpose.php?ac=drop&cmd=addfriend&sk="+UserData.sessionKey,0,20.0f, false,false);

@@ -355,6 +355,8 @@ namespace Games.Tests
         {
             Bot bob = new Bot(s, "Bob", "room1");
             lock (s.Sync) { bob.a.golds = 3000000000L; bob.a.level = 2; bob.a.exps = 1000; bob.a.rounds = 8; bob.a.wins = 3; }
+            Global.goToGame();
+            FrameLoop.Step(1);
             Enter(0);
             Click("Canvas/seat1/head");
             Assert.True(Wait(() => BJUserInfoPanel.insance != null && BJUserInfoPanel.insance.chipsLabel.text != ""));
@@ -372,6 +374,13 @@ namespace Games.Tests
             Assert.True(FPanelData.isMyFriend(bob.a.username));
             bob.Send(BlackJackMessageHead.GLID_BACCARAT_FRIEND, new { username = UserData.username });
             Assert.True(Wait(() => { lock (s.Sync) return Me.friends.Contains(bob.a.uid) && bob.a.friends.Contains(Me.uid); }));
+            // The hall's user card at the table: its add-friend asks him over the table too.
+            Bot cat = new Bot(s, "Cat", "room1");
+            UserInfoPanel.newUserInfo(cat.a.username);
+            Assert.True(Wait(() => UserInfoPanel.insance._uid == cat.a.uid));
+            UserInfoPanel.insance.addFriend.SendMessage("OnClick");
+            cat.Send(BlackJackMessageHead.GLID_BACCARAT_FRIEND, new { username = UserData.username });
+            Assert.True(Wait(() => { lock (s.Sync) return Me.friends.Contains(cat.a.uid); }));
         }
 
         [Fact]

@@ -574,6 +574,10 @@ namespace Games.Tests
             UserInfoPanel.newUserInfo(other.username, 0);
             card = UserInfoPanel.insance;
             Assert.True(Until(() => BGTools.FindChild(card.gameObject, "PlayerNameLabel").GetComponent<UILabel>().Text == "Second"));
+            // One asked for by uid shows that player's picture.
+            UserInfoPanel.newUserInfo((int)other.uid, 0);
+            card = UserInfoPanel.insance;
+            Assert.True(Until(() => card.GetComponentInChildren<UITexture>() != null));
         }
 
         [Fact]
